@@ -1,0 +1,35 @@
+namespace DallaVik.Droid.App.Enums
+{
+    public enum EIntentExtra
+    {
+        MindfulnessModuleId,
+        MindfulnessModulePlay,
+        ArticleId,
+        ArticleColor,
+        ArticleMetaReadTime,
+        ShouldSync,
+        MeasurementGroupId,
+        DashboardCloseOverlay,
+        MeasurementId,
+        MeasurementDate,
+        IsQol,
+        DashboardUpdateData,
+        LoginActivityError,
+        MeasurementIsEditing,
+        QolAnswerSetId,
+        HasOptionalConsent,
+        AppointmentId,
+        IsAppointment,
+        NodeId,
+        LinkId,
+        Email,
+        Action,
+        CameFromSetup,
+        IsHlq,
+        NotificationType,
+        NotificationContent,
+        NotificationId,
+        HasMarketingConsent,
+        CameFromLogin,
+    }
+}

@@ -1,0 +1,7 @@
+namespace DallaVik.Droid.App.Enums
+{
+    public enum ERequestCode
+    {
+        TermsAndConditions
+    }
+}

@@ -1,0 +1,8 @@
+namespace DallaVik.Droid.App.Enums
+{
+    public enum ERequestCodes
+    {
+        WriteExternalStoragePermission,
+        RegisterActivityPendingIntent,
+    }
+}

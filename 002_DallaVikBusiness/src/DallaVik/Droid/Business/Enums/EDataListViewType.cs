@@ -1,0 +1,8 @@
+namespace DallaVik.Droid.Business.Enums
+{
+    public enum EDataListViewType
+    {
+        Header,
+        Data
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+
+namespace DallaVik.Business.Enum
+{
+    public enum EMemberType
+    {
+        Patient = 0,
+        Carer = 1
+    }
+}

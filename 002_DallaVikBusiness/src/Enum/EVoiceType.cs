@@ -1,0 +1,10 @@
+using System;
+
+namespace DallaVik.Business.Enum
+{
+    public enum EVoiceType
+    {
+        Male,
+        Female
+    }
+}

@@ -1,0 +1,9 @@
+using System.Threading.Tasks;
+
+namespace DallaVik.Business.Interfaces
+{
+    public interface IFavouritesService
+    {
+        Task GetFromServer(string languageCode);
+    }
+}

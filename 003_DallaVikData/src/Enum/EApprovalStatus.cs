@@ -1,0 +1,9 @@
+namespace DallaVik.Data.Enum
+{
+    public enum EApprovalStatus
+    {
+        Pending,
+        Approved,
+        Rejected
+    }
+}

@@ -1,0 +1,9 @@
+namespace DallaVik.Data.Enum
+{
+    public enum EMeasurementDataType
+    {
+        Integer,
+        Decimal,
+        Percentage
+    }
+}

@@ -1,0 +1,8 @@
+namespace DallaVik.Data.Enum
+{
+    public enum EQuestionnaireType
+    {
+        Qol,
+        Hlq
+    }
+}

@@ -1,0 +1,7 @@
+namespace DallaVik.Data.Interfaces
+{
+    public interface IIdentifiable
+    {
+        int Id { get; set; }
+    }
+}

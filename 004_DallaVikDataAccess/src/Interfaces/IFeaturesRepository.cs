@@ -1,0 +1,10 @@
+using DallaVik.Data.Entities;
+using DallaVik.DataAccess.Interfaces.Base;
+
+namespace DallaVik.DataAccess.Interfaces
+{
+    public interface IFeaturesRepository : IBaseRepository<Features>
+    {
+        Features Get();
+    }
+}

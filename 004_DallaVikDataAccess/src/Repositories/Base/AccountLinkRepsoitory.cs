@@ -1,0 +1,18 @@
+using DallaVik.DataAccess.Interfaces;
+using DallaVik.Data.Entities;
+using System.Linq;
+using Realms;
+
+namespace DallaVik.DataAccess.Repositories.Base
+{
+    public class AccountLinkRepsoitory : BaseRepository<AccountLink>, IAccountLinkRepository
+    {
+        [Preserve]
+        public AccountLinkRepsoitory(RealmConfiguration realmConfiguration) : base(realmConfiguration) { }
+
+        public AccountLink Get()
+        {
+            return Realm.GetInstance(_realmConfiguration).All<AccountLink>().SingleOrDefault();
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using DallaVik.ServiceAccess.Requests;
+using DallaVik.ServiceAccess.Responses.Qol;
+
+namespace DallaVik.ServiceAccess.Interfaces
+{
+    public interface IBaseQuestionnaireClient
+    {
+        Task<QolQuestionnaireResponse> GetQuestionnaire(string authToke, string languageCode);
+
+        Task<bool> PostAnswerSet(string authToken, QolAnswerSetRequest answerSet);
+
+        Task<IEnumerable<QolAnswerSetResponse>> GetAnswerSets(string authToken);
+    }
+}

@@ -1,0 +1,29 @@
+/*
+ * A quote with its favourite state; JsonProperty maps the service's QuoteText and QuoteDate onto
+ * Text and DateAdded.
+ */
+using Newtonsoft.Json;
+using System;
+
+namespace DallaVik.ServiceAccess.Responses
+{
+    public class QuoteResponse
+    {
+        public int Id { get; set; }
+
+        [JsonProperty(PropertyName = "QuoteText")]
+        public string Text { get; set; }
+
+        public string Quotee { get; set; }
+
+        [JsonProperty(PropertyName = "QuoteDate")]
+        public DateTime DateAdded { get; set; }
+
+        public bool IsFavourited { get; set; }
+
+        /// <summary>
+        /// This is not nullable, so a missing value reads as DateTime.MinValue.
+        /// </summary>
+        public DateTime DateFavourited { get; set; }
+    }
+}

@@ -1,0 +1,83 @@
+using System;
+using System.Threading.Tasks;
+using Android.App;
+using Android.Content.PM;
+using Android.OS;
+using Android.Runtime;
+using Android.Support.V7.App;
+using Android.Widget;
+using AutoMapper;
+using Com.Google.Android.Flexbox;
+using DallaVik.Business.DependencyResolution;
+using DallaVik.Business.Interfaces;
+using DallaVik.Business.Models;
+using DallaVik.Business.Exceptions;
+using DallaVik.Droid.App.Helpers;
+using DallaVik.Droid.UI.Activities.Base;
+using DallaVik.Droid.UI.Models.Forms;
+using Plugin.Connectivity;
+using Unity;
+
+namespace DallaVik.Droid.UI.Activities.ForgottenPassword
+{
+    [Activity(
+        Theme = "@style/AppTheme_Light.NoActionBar.WhiteStatusBar",
+        ScreenOrientation = ScreenOrientation.Portrait,
+        ConfigurationChanges = ConfigChanges.ScreenSize,
+        WindowSoftInputMode = Android.Views.SoftInput.AdjustResize)]
+    public class ForgottenPasswordActivity : BaseActivity
+    {
+        private readonly IAccountService _accountService;
+        
+        private ForgottenPasswordForm _forgottenPasswordFrom;
+        public ForgottenPasswordActivity()
+        {
+            _accountService = IoC.Container.Resolve<IAccountService>();
+        }
+
+        protected override void OnCreate(Bundle savedInstanceState)
+        {
+            SetContentView(Resource.Layout.forgotten_password_activity);
+            base.OnCreate(savedInstanceState);
+        }
+
+        private void TrySendEmail(object sender,
+            EventArgs e)
+        {
+            if (!CrossConnectivity.Current.IsConnected)
+            {
+                ShowInternetConnectionAlert();
+                return;
+            }
+
+            if (_forgottenPasswordFrom.Validate(false))
+            {
+                Task.Run(() =>
+                {
+                    try
+                    {
+                        _accountService.SendForgottenPasswordEmailAsync(LanguageHelper.GetCurrentCulture(), Mapper.Map<ForgottenPasswordModel>(_forgottenPasswordFrom)); 
+                        RunOnUiThread(() =>
+                        {
+                            StartActivity(typeof(ForgottenPasswordSuccessActivity));
+                            Finish();
+                        });
+                    }
+                    catch (Exception ex)
+                    {
+                        ShowUnexpectedErrorAlert(ex);
+                    }
+                });
+            }
+        }
+
+        void OnEditorAction(object sender, TextView.EditorActionEventArgs e)
+        {
+            if (e.ActionId == Android.Views.InputMethods.ImeAction.Done && !IsBusy)
+            {
+                TrySendEmail(sender, e);
+            }
+            e.Handled = false;
+        }
+    }
+}

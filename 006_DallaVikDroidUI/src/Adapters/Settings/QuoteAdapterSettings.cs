@@ -1,0 +1,10 @@
+using DallaVik.Droid.App.Enums;
+
+namespace DallaVik.Droid.UI.Adapters.Settings
+{
+    public class QuoteAdapterSettings
+    {
+        public bool RemoveOnUnfavourite { get; set; }
+        public EQuoteCardType CardType { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace DallaVik.Droid.UI.Enums
+{
+    public enum EDatePickerType
+    {
+        Past,
+        Future
+    }
+}

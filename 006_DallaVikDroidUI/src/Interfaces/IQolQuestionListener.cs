@@ -1,0 +1,7 @@
+namespace DallaVik.Droid.UI.Interfaces
+{
+    public interface IQolQuestionListener
+    {
+        void AnswerChanged();
+    }
+}

@@ -1,0 +1,8 @@
+namespace DallaVik.Droid.UI.Notifications
+{
+    public enum ENotificationType
+    {
+        Qol,
+        Hlq
+    }
+}
