@@ -5,7 +5,7 @@ namespace DallaVik.Droid.UI
 	public partial class Resource
 	{
 		
-		public class Layout
+		public partial class Layout
 		{
 			
 			// aapt resource value: 0x7f050000
@@ -411,7 +411,7 @@ namespace DallaVik.Droid.UI
 			}
 		}
 		
-		public class Menu
+		public partial class Menu
 		{
 			
 			// aapt resource value: 0x7f100000
@@ -449,7 +449,7 @@ namespace DallaVik.Droid.UI
 			}
 		}
 		
-		public class String
+		public partial class String
 		{
 			
 			// aapt resource value: 0x7f080031

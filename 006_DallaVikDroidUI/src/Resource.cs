@@ -1,7 +1,6 @@
 #pragma warning disable 1591
 
 namespace DallaVik.Droid.UI {
-	[System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Android.Build.Tasks", "1.0.0.0")]
 	public partial class Resource {
 		
 		public class Boolean {
@@ -29,7 +28,7 @@ namespace DallaVik.Droid.UI {
 			}
 		}
 		
-		public class Color {
+		public partial class Color {
 			
 			// aapt resource value: 0x7f0d0096
 			public const int abc_background_cache_hint_selector_material_dark = 2131558550;
@@ -579,7 +578,7 @@ namespace DallaVik.Droid.UI {
 			}
 		}
 		
-		public class Dimension {
+		public partial class Dimension {
 			
 			// aapt resource value: 0x7f0a0015
 			public const int abc_action_bar_content_inset_material = 2131361813;

@@ -31,5 +31,7 @@ namespace DallaVik.Droid.App.Enums
         NotificationId,
         HasMarketingConsent,
         CameFromLogin,
+        NotificationActivity,
+        FlowerImage,
     }
 }

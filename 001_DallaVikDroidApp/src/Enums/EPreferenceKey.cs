@@ -8,6 +8,7 @@ namespace DallaVik.Droid.App.Enums
         UserRole,
         CreateMemberLinkRequest,
         AcceptMemberLink,
-        RejectMemberLink
+        RejectMemberLink,
+        Referral
     }
 }

@@ -5,6 +5,7 @@ namespace DallaVik.Business.Enum
     public enum EMemberType
     {
         Patient = 0,
-        Carer = 1
+        Carer = 1,
+        DirectCustomer = 2
     }
 }

@@ -19,6 +19,6 @@ namespace DallaVik.Business.Interfaces
         IEnumerable<AppointmentModel> GetFutureAppointmentsOrdered();
         void SetIsDeleted(int appointmentId);
         void DownloadAppointmentGuide(Action<string> CompleteAction);
-        Task SyncAsync();
+        Task SyncWithServerAsync();
     }
 }

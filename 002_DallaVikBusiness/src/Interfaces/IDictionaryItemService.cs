@@ -5,7 +5,7 @@ namespace DallaVik.Business.Interfaces
     public interface IDictionaryItemService
     {
         string Get(string key);
-        Task<bool> SaveFromServer(string currentCulture);
+        Task<bool> DownloadAndSaveAsync(string dictionaryCulture, string currentCulture, bool includeCorePages);
         bool HasAlreadyDownloaded();
     }
 }

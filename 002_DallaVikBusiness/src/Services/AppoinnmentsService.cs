@@ -119,7 +119,7 @@ namespace DallaVik.Business.Services
             return true;
         }
 
-        public async Task SyncAsync()
+        public async Task SyncWithServerAsync()
         {
             if (CrossConnectivity.Current.IsConnected && !_isSyncing)
             {
@@ -269,7 +269,7 @@ namespace DallaVik.Business.Services
             _appointmentRepository.SetIsDeleted(appointmentId, true);
 
             //Start a thread to do backround sync
-            Task.Run(SyncAsync);
+            Task.Run(SyncWithServerAsync);
         }
 
         public void DownloadAppointmentGuide(Action<String> CompleteAction)

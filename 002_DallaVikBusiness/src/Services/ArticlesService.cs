@@ -11,7 +11,6 @@ using DallaVik.Data.Entities;
 using System.Linq;
 using System;
 using DallaVik.Business.Config.Models;
-using DallaVik.Business.Models.Base;
 using Android.Runtime;
 
 namespace DallaVik.Business.Services

@@ -24,7 +24,7 @@ namespace DallaVik.Business.Services
         {
             // The static Mapper needs a configured mapping to ArticleModel before this runs, or
             // Map throws.
-            return AutoMapper.Mapper.Map<ArticleModel>(await AccountClient.GetContentGridPage(nodeId));
+            return Mapper.Map<ArticleModel>(await AccountClient.GetContentGridPage(nodeId));
         }
     }
 }

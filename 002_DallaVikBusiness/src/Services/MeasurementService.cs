@@ -5,7 +5,6 @@ using DallaVik.Business.Interfaces;
 using DallaVik.Business.Models.MyData;
 using DallaVik.Data.Entities;
 using DallaVik.DataAccess.Interfaces;
-using DallaVik.ServiceAccess.Exception;
 using DallaVik.ServiceAccess.Interfaces;
 using DallaVik.ServiceAccess.Requests.Measurements;
 using DallaVik.ServiceAccess.Responses.Measurement;

@@ -6,7 +6,6 @@ using DallaVik.Business.Models.Mindfulness;
 using DallaVik.Data.Entities;
 using DallaVik.DataAccess.Interfaces;
 using DallaVik.ServiceAccess.Config;
-using DallaVik.ServiceAccess.Exception;
 using DallaVik.ServiceAccess.Interfaces;
 using DallaVik.ServiceAccess.Responses.Mindfulness;
 using System;

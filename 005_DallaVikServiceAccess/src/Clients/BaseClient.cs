@@ -37,10 +37,10 @@ namespace DallaVik.ServiceAccess.Clients
 
             Config.HttpClient.DefaultRequestHeaders.Authorization = authenticationToken != null ? new AuthenticationHeaderValue(_authenticationTokenType, authenticationToken) : null;
             Config.HttpClient.DefaultRequestHeaders.Remove("cookie");
-            Config.HttpClient.DefaultRequestHeaders.Add("cookie",ServerCookie.Instance.Cookie);
+            Config.HttpClient.DefaultRequestHeaders.TryAddWithoutValidation("cookie",ServerCookie.Instance.Cookie);
 
             try{
-                var response = await Config.HttpClient.PostAsync(Config.Root + relativePath, json);
+                var response = await Config.HttpClient.PostAsync(relativePath, json);
 
                 LogRequest(response);
 
@@ -57,7 +57,7 @@ namespace DallaVik.ServiceAccess.Clients
             try{
                 Config.HttpClient.DefaultRequestHeaders.Authorization = authenticationToken != null ? new AuthenticationHeaderValue(_authenticationTokenType, authenticationToken) : null;
                 Config.HttpClient.DefaultRequestHeaders.Remove("cookie");
-                Config.HttpClient.DefaultRequestHeaders.Add("cookie",ServerCookie.Instance.Cookie);
+                Config.HttpClient.DefaultRequestHeaders.TryAddWithoutValidation("cookie",ServerCookie.Instance.Cookie);
                 var result = await Config.HttpClient.GetAsync(relativePath);
                 LogRequest(result);
                 return result;
@@ -72,7 +72,7 @@ namespace DallaVik.ServiceAccess.Clients
         {
             Config.HttpClient.DefaultRequestHeaders.Authorization = authenticationToken != null ? new AuthenticationHeaderValue(_authenticationTokenType, authenticationToken) : null;
             Config.HttpClient.DefaultRequestHeaders.Remove("cookie");
-            Config.HttpClient.DefaultRequestHeaders.Add("cookie",ServerCookie.Instance.Cookie);
+            Config.HttpClient.DefaultRequestHeaders.TryAddWithoutValidation("cookie",ServerCookie.Instance.Cookie);
 
             try{
                 var result = await Config.HttpClient.DeleteAsync(relativePath);
@@ -89,7 +89,7 @@ namespace DallaVik.ServiceAccess.Clients
         {
             Config.HttpClient.DefaultRequestHeaders.Authorization = authenticationToken != null ? new AuthenticationHeaderValue(_authenticationTokenType, authenticationToken) : null;
             Config.HttpClient.DefaultRequestHeaders.Remove("cookie");
-            Config.HttpClient.DefaultRequestHeaders.Add("cookie",ServerCookie.Instance.Cookie);
+            Config.HttpClient.DefaultRequestHeaders.TryAddWithoutValidation("cookie",ServerCookie.Instance.Cookie);
 
             var json = new StringContent(
                 JsonConvert.SerializeObject(data),
@@ -128,7 +128,7 @@ namespace DallaVik.ServiceAccess.Clients
             {
                 var jsonPropertyAttribute = propertyInfo.GetCustomAttribute<JsonPropertyAttribute>();
                 var key = (jsonPropertyAttribute == null) ? propertyInfo.Name : jsonPropertyAttribute.PropertyName;
-                dict.Add(new KeyValuePair<string, string>(key, propertyInfo.GetValue(data).ToString()));
+                dict.Add(new KeyValuePair<string, string>(key, propertyInfo.GetValue(data)?.ToString()));
             }
 
             return dict;

@@ -22,8 +22,8 @@ namespace DallaVik.ServiceAccess.Responses
         public bool IsFavourited { get; set; }
 
         /// <summary>
-        /// This is not nullable, so a missing value reads as DateTime.MinValue.
+        /// Null when the quote is not a favourite.
         /// </summary>
-        public DateTime DateFavourited { get; set; }
+        public DateTime? DateFavourited { get; set; }
     }
 }

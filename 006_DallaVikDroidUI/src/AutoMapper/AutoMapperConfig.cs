@@ -11,6 +11,8 @@ using DallaVik.Droid.UI.Models.Forms;
 using DallaVik.Droid.UI.Models.AccountLink;
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using DallaVik.ServiceAccess;
 using DallaVik.Business.Models;
 using ArticlePreviewModel = DallaVik.Business.Models.ArticlePreviewModel;
 using DallaVik.ServiceAccess.Responses;
@@ -49,7 +51,7 @@ namespace DallaVik.Droid.UI.AutoMapper
 
                 cfg.CreateMap<RegisterModel, DallaVik.ServiceAccess.Requests.RegisterRequest>()
                     .ForMember(s => s.Email, c => c.MapFrom(m => m.Username))
-                    .ForMember(s => s.TermsAccepted, c => c.UseValue(true))
+                    .ForMember(s => s.TermsAccepted, c => c.MapFrom(_ => true))
                     .ForMember(s => s.DataResearchConsented, c => c.MapFrom(a => a.HasConsentedOptional))
                     .ForMember(s => s.MemberType, c => c.MapFrom(m => m.MemberType))
                     .ForMember(s => s.FirstName, c => c.MapFrom(a => a.FirstName))
@@ -111,10 +113,10 @@ namespace DallaVik.Droid.UI.AutoMapper
 
                 // Entity > Business
                 cfg.CreateMap<QolQuestion, QolQuestionModel>()
-                   .ForMember(s => s.Question, c => c.ResolveUsing<QuestionTextResolver>());
+                   .ForMember(s => s.Question, c => c.MapFrom<QuestionTextResolver>());
 
                 cfg.CreateMap<QolQuestionSection, QolQuestionSectionModel>()
-                   .ForMember(s => s.SectionName, c => c.ResolveUsing<QuestionSectionNameResolver>())
+                   .ForMember(s => s.SectionName, c => c.MapFrom<QuestionSectionNameResolver>())
                    .ForMember(s => s.Questions, c => c.MapFrom(m => m.Questions));
 
                 cfg.CreateMap<QolQuestionnaire, QolQuestionnaireModel>()
@@ -138,12 +140,12 @@ namespace DallaVik.Droid.UI.AutoMapper
 
                 cfg.CreateMap<MindfulnessModuleResponse, MindfulnessModule>()
                     .ConstructUsing(x => new MindfulnessModule(Mapper.Map<IEnumerable<ContentTag>>(x.ContentTags)))
-                    .ForMember(s => s.IsSynced, c => c.UseValue(true));
+                    .ForMember(s => s.IsSynced, c => c.MapFrom(_ => true));
 
                 // Data entity > Business model
                 cfg.CreateMap<AudioFileMeta, AudioFileMetaModel>()
-                    .ForMember(s => s.AudioFileUrl, c => c.ResolveUsing<ModuleUrlResolver>())
-                    .ForMember(s => s.IsDownloaded, c => c.ResolveUsing<IsDownloadedModuleResolver>());
+                    .ForMember(s => s.AudioFileUrl, c => c.MapFrom<ModuleUrlResolver>())
+                    .ForMember(s => s.IsDownloaded, c => c.MapFrom<IsDownloadedModuleResolver>());
 
                 cfg.CreateMap<MindfulnessModule, MindfulnessModuleModel>()
                     .ConstructUsing(x => new MindfulnessModuleModel(x.AudioFiles));
@@ -155,22 +157,22 @@ namespace DallaVik.Droid.UI.AutoMapper
                 ///<summary> Api response > Article Data entity for API>DB saving. Used to save article data. </summary>
                 cfg.CreateMap<ArticlePreviewResponse, Article>()
                     .ConstructUsing(x => new Article(Mapper.Map<IEnumerable<ContentTag>>(x.ContentTags)))
-                    .ForMember(s => s.IsSynced, c => c.UseValue(true))
+                    .ForMember(s => s.IsSynced, c => c.MapFrom(_ => true))
                     .ForMember(s => s.CreatedDate, c => c.MapFrom(m => DateTime.SpecifyKind(m.CreatedDate, DateTimeKind.Utc)));
 
                 /// <summary> Entity > preview Model</summary>
                 cfg.CreateMap<Article, ArticlePreviewModel>()
                     .ForMember(s => s.Title, c => c.MapFrom(m => m.TeaserTitle))
                     .ForMember(s => s.Teaser, c => c.MapFrom(m => m.TeaserDescription))
-                    .ForMember(s => s.DateAndReadTimeText, c => c.ResolveUsing<DateReadTimeTextResolver>())
+                    .ForMember(s => s.DateAndReadTimeText, c => c.MapFrom<DateReadTimeTextResolver>())
                     .ForMember(s => s.ImageUrl, c => c.MapFrom(m => m.ImageUrlSrc))
-                    .ForMember(s => s.ColorResId, c => c.ResolveUsing<ArticlePreviewCardColorResolver>());
+                    .ForMember(s => s.ColorResId, c => c.MapFrom<ArticlePreviewCardColorResolver>());
 
                 /// <summary> Entity > Model</summary>
                 cfg.CreateMap<Article, ArticleModel>()
-                    .ForMember(s => s.DateAndReadTimeText, c => c.ResolveUsing<DateReadTimeArticleTextResolver>())
+                    .ForMember(s => s.DateAndReadTimeText, c => c.MapFrom<DateReadTimeArticleTextResolver>())
                     .ForMember(s => s.ContentTags, c => c.MapFrom(m => m.ContentTags))
-                    .ForMember(s => s.HeroImageUrl, c => c.ResolveUsing<ArticleHeroImageResolver>());
+                    .ForMember(s => s.HeroImageUrl, c => c.MapFrom<ArticleHeroImageResolver>());
 
                 /// <summary> Api response > Article Model for Umb > API > Client read</summary>
                 cfg.CreateMap<ArticleResponse, DallaVik.Data.Entities.Article>()
@@ -179,7 +181,7 @@ namespace DallaVik.Droid.UI.AutoMapper
                     .ForMember(s => s.Introduction, c => c.MapFrom(m => m.HeaderModel.Introduction))
                     .ForMember(s => s.HeroImageUrl, c => c.MapFrom(m => m.HeaderModel.HeroImageUrl))
                     .ForMember(s => s.HeroVideoEmbed, c => c.MapFrom(m => m.HeaderModel.HeroVideoEmbed))
-                    .ForMember(s => s.IsSynced, c => c.UseValue(true));
+                    .ForMember(s => s.IsSynced, c => c.MapFrom(_ => true));
 
                 cfg.CreateMap<ArticleResponse, ArticleModel>()
                     .ForMember(s => s.PageContent, c => c.MapFrom(m => m.PageContent))
@@ -228,7 +230,7 @@ namespace DallaVik.Droid.UI.AutoMapper
 
                 // Measurement  
                 cfg.CreateMap<DallaVik.Data.Entities.MeasurementData, MeasurementDataModel>()
-                    .ForMember(s => s.ViewType, x => x.UseValue(EDataListViewType.LiveData))
+                    .ForMember(s => s.ViewType, x => x.MapFrom(_ => EDataListViewType.Data))
                     .ForMember(s => s.Date, x => x.MapFrom(m => m.MeasurementDate));
 
                 cfg.CreateMap<MeasurementDataModel, DallaVik.Data.Entities.MeasurementData>()
@@ -252,7 +254,7 @@ namespace DallaVik.Droid.UI.AutoMapper
                     .ForMember(s => s.DateModified, x => x.MapFrom(m => m.DateUpdated))
                     .ForMember(s => s.ApiId, x => x.MapFrom(m => m.Id))
                     .ForMember(s => s.MeasurementId, x => x.MapFrom(m => m.MeasurementNodeId))
-                    .ForMember(s => s.IsSynced, x => x.UseValue(true))
+                    .ForMember(s => s.IsSynced, x => x.MapFrom(_ => true))
                     .ForMember(s => s.MeasurementDate, x => x.MapFrom(m => DateTime.SpecifyKind(m.MeasurementDate, DateTimeKind.Utc)));
 
                 #endregion MeasurementData
@@ -261,7 +263,7 @@ namespace DallaVik.Droid.UI.AutoMapper
 
                 /// <summary> Collection API Response > Models </summary>
                 cfg.CreateMap<QolAnswerSetResponse, DallaVik.Data.Entities.QolAnswerSet>()
-                    .ForMember(s => s.IsSynced, x => x.UseValue(true))
+                    .ForMember(s => s.IsSynced, x => x.MapFrom(_ => true))
                     .ForMember(s => s.Id, x => x.MapFrom(m => m.Id))
                     .ForMember(s => s.QuestionnaireId, x => x.MapFrom(m => m.UmbracoQuestionnaireNodeId))
                     .ForMember(s => s.DateCreated, x => x.MapFrom(m => DateTime.SpecifyKind(m.DateSubmitted, DateTimeKind.Utc)))
@@ -314,7 +316,7 @@ namespace DallaVik.Droid.UI.AutoMapper
                 cfg.CreateMap<Appointment, AppointmentModel>()
                     .ForMember(s => s.AppointmentLocationId, x => x.MapFrom(m => m.LocationId))
                     .ForMember(s => s.AppointmentTypeId, x => x.MapFrom(m => m.TypeId))
-                    .ForMember(s => s.ViewType, x => x.UseValue(EDataListViewType.Appointments))
+                    .ForMember(s => s.ViewType, x => x.MapFrom(_ => EDataListViewType.Data))
                     .ForMember(s => s.AppointmentDate, x => x.MapFrom(m => m.AppointmentDate.ToLocalTime()));
 
                 // Entity > API request body 
@@ -338,7 +340,7 @@ namespace DallaVik.Droid.UI.AutoMapper
                     .ForMember(s => s.AppointmentDate, x => x.MapFrom(m => DateTime.SpecifyKind(m.AppointmentDate, DateTimeKind.Utc)))
                     .ForMember(s => s.LocationId, x => x.MapFrom(m => m.AppointmentLocation.Id))
                     .ForMember(s => s.Id, x => x.Ignore())
-                    .ForMember(s => s.IsSynced, x => x.UseValue(true))
+                    .ForMember(s => s.IsSynced, x => x.MapFrom(_ => true))
                     .ForMember(s => s.TypeId, x => x.MapFrom(m => m.AppointmentType.Id));
 
                 #endregion Appointments
@@ -351,9 +353,9 @@ namespace DallaVik.Droid.UI.AutoMapper
                         .ForMember(s => s.Date, x => x.MapFrom(m => m.DateCreated.DateTime.ToLocalTime()))
                         .ForMember(s => s.Id, x => x.MapFrom(m => m.Id))
                         .ForMember(s => s.IsSynced, x => x.MapFrom(m => m.IsSynced))
-                        .ForMember(s => s.MeasurementId, x => x.UseValue(Constants.QolMeasurementId))
-                        .ForMember(s => s.Value, x => x.MapFrom(a => a.Answer))
-                        .ForMember(s => s.ViewType, x => x.UseValue(EDataListViewType.LiveData));
+                        .ForMember(s => s.MeasurementId, x => x.MapFrom(_ => Constants.QolMeasurementId))
+                        .ForMember(s => s.Value, x => x.MapFrom(a => a.Answers.Sum(q => q.Answer)))
+                        .ForMember(s => s.ViewType, x => x.MapFrom(_ => EDataListViewType.Data));
 
                 #endregion QoL Answers
 
@@ -387,7 +389,7 @@ namespace DallaVik.Droid.UI.AutoMapper
 
                 cfg.CreateMap<LinkAccountModel, AccountLinkViewModel>()
                     .ForMember(s => s.Id, c => c.Ignore())
-                    .ForMember(s => s.ViewType, x => x.UseValue(EDataListViewType.AccountLinks));
+                    .ForMember(s => s.ViewType, x => x.MapFrom(_ => EDataListViewType.Data));
 
 
                 #endregion
@@ -410,7 +412,7 @@ namespace DallaVik.Droid.UI.AutoMapper
                 cfg.CreateMap<Quote, QuoteModel>()
                     .ForMember(s => s.Date, c => c.MapFrom(m => m.DateAdded))
                     .ForMember(s => s.Quotee, c => c.MapFrom(m => "- " + m.Quotee))
-                    .ForMember(s => s.ViewType, x => x.UseValue(EDataListViewType.Quotes));
+                    .ForMember(s => s.ViewType, x => x.MapFrom(_ => EDataListViewType.Data));
 
                 #endregion
 

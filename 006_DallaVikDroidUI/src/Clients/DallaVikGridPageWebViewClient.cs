@@ -80,7 +80,7 @@ namespace DallaVik.Droid.UI.Clients
                 if (CrossConnectivity.Current.IsConnected)
                 {
                     var intent = new Intent(_context, typeof(GridContentPageActivity));
-                    intent.PutExtra(EIntentExtra.GridPageId.ToString(), gridId);
+                    intent.PutExtra(EIntentExtra.NodeId.ToString(), gridId.ToString());
                     _context.StartActivity(intent);
                     return true;
                 }

@@ -27,7 +27,6 @@ namespace DallaVik.Droid.UI.DependencyResolution
 
 			
 			container.RegisterInstance(GetServiceConfig());
-			container.RegisterType<IProfileSetupStepsHelper, ProfileSetupStepsHelper>(new ContainerControlledLifetimeManager());
     
             container.RegisterType<IHlqNotificationManager, HlqNotificationManager>();
             container.RegisterType<IQolNotificationManager, QolNotificationManager>();
@@ -40,6 +39,7 @@ namespace DallaVik.Droid.UI.DependencyResolution
 			var container = IoC.Container;
 
 			container.RegisterInstance(GetServiceConfig(username));
+			container.RegisterType<IProfileSetupStepsHelper, ProfileSetupStepsHelper>(new ContainerControlledLifetimeManager());
 		}
 
 		// Get service config
@@ -61,7 +61,7 @@ namespace DallaVik.Droid.UI.DependencyResolution
 		private static void SendBroadcastToLogout()
         {
 			var intent = new Intent();
-			intent.SetAction("com.example.dallavik.logout");
+			intent.SetAction(DallaVik.Droid.App.Constants.IntentActions.Logout);
 			Android.Support.V4.Content.LocalBroadcastManager.GetInstance(Application.Context).SendBroadcast(intent);
         }
     }

@@ -9,14 +9,12 @@ using Android.Support.V7.Widget;
 using Android.Views;
 using Android.Widget;
 using DallaVik.Business.Enum;
-using DallaVik.Business.Extensions;
 using DallaVik.Business.Interfaces;
 using DallaVik.Business.Models;
 using DallaVik.Business.Models.Mindfulness;
 using DallaVik.Droid.App.Helpers;
 using DallaVik.Droid.UI.Activities.Article;
 using DallaVik.Droid.UI.Activities.Favourites;
-using DallaVik.Droid.UI.Activities.Profile;
 using DallaVik.Droid.UI.Activities.Quote;
 using DallaVik.Droid.UI.Adapters.Articles;
 using DallaVik.Droid.UI.Adapters.Mindfulness;
@@ -224,7 +222,7 @@ namespace DallaVik.Droid.UI.Fragments
 
             ArticleAdapterSettings articleSettings = new ArticleAdapterSettings()
             {
-                CardType = App.Enums.EArticleCardType.Home,
+                CardType = App.Enums.EArticleCardType.Vertical,
                 RemoveOnUnfavourite = false,
                 FavouritesClickCallback = null,
             };
@@ -249,7 +247,7 @@ namespace DallaVik.Droid.UI.Fragments
 
             MindfulnessAdapterSettings mindfulnessSettings = new MindfulnessAdapterSettings()
             {
-                CardType = App.Enums.EMindfulnessCardType.Home,
+                CardType = App.Enums.EMindfulnessCardType.Vertical,
                 RemoveOnUnfavourite = false,
                 FavouritesClickCallback = _dashboardEventHandler.UpdateMindfulnessData,
             };

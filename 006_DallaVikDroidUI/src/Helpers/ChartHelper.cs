@@ -12,7 +12,6 @@ using System.Linq;
 using Android.Content;
 using Android.Content.Res;
 using Android.Support.V4.Content;
-using DallaVik.Droid.UI.Extensions;
 using MikePhil.Charting.Util;
 
 namespace DallaVik.Droid.UI.Helpers

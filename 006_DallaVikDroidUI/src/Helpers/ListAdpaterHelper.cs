@@ -17,7 +17,7 @@ namespace DallaVik.Droid.UI.Helpers
                 var first = items.First();
                 DateTime currentMonth = first.Date;
 
-                var objectToAdd = new T { Date = currentMonth, ViewType = EDataListViewType.Heading };
+                var objectToAdd = new T { Date = currentMonth, ViewType = EDataListViewType.Header };
                 items.Insert(0, objectToAdd);
                 for (var i = 2; i < items.Count; i++)
                 {
@@ -25,7 +25,7 @@ namespace DallaVik.Droid.UI.Helpers
                     if (currentMonth.Month != nextMonth.Month
                         || currentMonth.Year != nextMonth.Year)
                     {
-                        var nextMonthHeader = new T { Date = nextMonth, ViewType = EDataListViewType.Heading };
+                        var nextMonthHeader = new T { Date = nextMonth, ViewType = EDataListViewType.Header };
                         objectToAdd = nextMonthHeader;
                         currentMonth = objectToAdd.Date;
                         items.Insert(i, objectToAdd);

@@ -66,7 +66,7 @@ namespace DallaVik.Droid.UI.Helpers
             // Clear activity stack to dashboard
             var intent = new Intent(context, typeof(DashboardActivity));
             intent.AddFlags(ActivityFlags.ClearTask | ActivityFlags.NewTask);
-            intent.PutExtra(EIntentExtra.ShowSetupCompleteMessage.ToString(), true);
+            intent.PutExtra(EIntentExtra.CameFromSetup.ToString(), true);
 
             return intent;
         }

@@ -65,7 +65,7 @@ namespace DallaVik.Droid.UI.Notifications
         {
             var notificationIntent = new Intent(context, typeof(NotificationPublisher));
             notificationIntent.PutExtra(EIntentExtra.NotificationId.ToString(), (int) GetNotificationId());
-            notificationIntent.PutExtra(EIntentExtra.NotificationClass.ToString(), GetNotificationClassType());
+            notificationIntent.PutExtra(EIntentExtra.NotificationType.ToString(), GetNotificationClassType());
 
             // The request code is the questionnaire id, and CancelCurrent voids any earlier
             // matching intent, so each questionnaire has at most one live reminder and

@@ -29,7 +29,7 @@ namespace DallaVik.Droid.UI.Notifications
             var notificationManager = NotificationManagerCompat.From(context);
             CreateNotificationChannel(context);
 
-            var notificationClassString = intent.GetStringExtra(EIntentExtra.NotificationClass.ToString());
+            var notificationClassString = intent.GetStringExtra(EIntentExtra.NotificationType.ToString());
             if (string.IsNullOrEmpty(notificationClassString))
                 return;
 

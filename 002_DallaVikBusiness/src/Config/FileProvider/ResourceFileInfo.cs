@@ -10,13 +10,12 @@ namespace DallaVik.Business.Config.FileProvider
     {
         public ResourceFileInfo(string path)
         {
-            PhysicalPath = path;
             Name = System.IO.Path.GetFileName(path);
         }
 
         public Stream CreateReadStream() 
         {
-            return typeof(ResourceFileInfo).GetTypeInfo().Assembly.GetManifestResourceStream(PhysicalPath);
+            return typeof(ResourceFileInfo).GetTypeInfo().Assembly.GetManifestResourceStream(Name);
         }
 
         public bool Exists
@@ -35,7 +34,7 @@ namespace DallaVik.Business.Config.FileProvider
             }
         }
 
-        public string PhysicalPath { get; }
+        public string PhysicalPath => null;
         public string Name { get; }
 
         public DateTimeOffset LastModified

@@ -45,6 +45,6 @@ namespace DallaVik.DataAccess.Repositories.Base
                 .All<TEntity>()
                 .ToList()
                 .Where(a => a.IsFavourite)
-                .OrderByDescending(a => a.DateModified);
+                .OrderByDescending(a => a.DateFavourited);
     }
 }

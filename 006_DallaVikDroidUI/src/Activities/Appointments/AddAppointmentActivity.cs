@@ -5,7 +5,7 @@ using Android.Views;
 using DallaVik.Business;
 using DallaVik.Business.DependencyResolution;
 using DallaVik.Business.Interfaces;
-using DallaVik.Business.Models.UserProfile;
+using DallaVik.Droid.App.Enums;
 using DallaVik.Droid.UI.Activities.Base;
 using DallaVik.Droid.UI.Fragments.Appointments;
 using Unity;
@@ -25,6 +25,7 @@ namespace DallaVik.Droid.UI.Activities.Appointments
 
         protected override Fragment CreateFragment()
         {
+            _appointmentId = Intent.GetIntExtra(EIntentExtra.AppointmentId.ToString(), 0);
             return new AddAppointmentFragment(_appointmentsService, _appointmentId);
         }
     }

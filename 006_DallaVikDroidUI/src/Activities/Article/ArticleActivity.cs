@@ -49,8 +49,8 @@ namespace DallaVik.Droid.UI.Activities.Article
         {
             SetContentView(Resource.Layout.article_activity);
             _articleId = Intent.GetIntExtra(EIntentExtra.ArticleId.ToString(), 0);
-            _articleColorResId = Intent.GetIntExtra(EIntentExtra.ArticleColorResId.ToString(), 0);
-            _articleMeta = Intent.GetStringExtra(EIntentExtra.ArticleMetaData.ToString());
+            _articleColorResId = Intent.GetIntExtra(EIntentExtra.ArticleColor.ToString(), 0);
+            _articleMeta = Intent.GetStringExtra(EIntentExtra.ArticleMetaReadTime.ToString());
             _tvMetaData = FindViewById<TextView>(Resource.Id.tv_article_meta_dateandreadtime);
             _tvMetaData.Text = _articleMeta;
 
@@ -77,10 +77,15 @@ namespace DallaVik.Droid.UI.Activities.Article
                 {
                     RunOnUiThread(() =>
                     {
-                        ShowUnexpectedErrorAlert(ex, (sender, e) => { Finish(); });
+                        ShowUnexpectedErrorAlert(ex, () => { Finish(); });
                     });
                 }
             });
+        }
+
+        protected override void SetupUI()
+        {
+            BindNavBack(FinishActivityWithAnimation);
         }
 
         private void SetContentTags()

@@ -19,8 +19,7 @@ using DallaVik.Business.Interfaces;
 using DallaVik.Business.DependencyResolution;
 using DallaVik.Droid.App.Helpers;
 using DallaVik.Droid.App.Helpers.Interfaces;
-using DallaVik.Droid.UI.Listeners.BaseActivity;
-using DallaVik.Business.Pocos;
+using static DallaVik.Droid.UI.Listeners.BaseActivity;
 using Android.Runtime;
 using Unity;
 
@@ -148,7 +147,7 @@ namespace DallaVik.Droid.UI.Activities.Base
             }
         }
 
-        public void AlertDialog(string title, string message, string dismissButtonText, string continueButtonText, Action dismissAction, Action continueAction)
+        public void AlertDialog(string title, string message, string dismissButtonText, string continueButtonText, Action dismissAction = null, Action onPossitiveButtonClick = null)
         {
             if (!IsFinishing && !IsDestroyed)
             {
@@ -159,7 +158,7 @@ namespace DallaVik.Droid.UI.Activities.Base
                 }
                 alertDialog.SetMessage(message);
                 alertDialog.SetPositiveButton(continueButtonText, (senderAlert, args) => {
-                    continueAction?.Invoke();
+                    onPossitiveButtonClick?.Invoke();
                 });
                 alertDialog.SetNegativeButton(dismissButtonText, (senderAlert, args) => {
                     dismissAction?.Invoke();
@@ -178,7 +177,7 @@ namespace DallaVik.Droid.UI.Activities.Base
             Toast.MakeText(this, message, ToastLength.Short).Show();
         }
 
-        public void ShowUnexpectedErrorAlert(Exception ex, Action okayAction)
+        public void ShowUnexpectedErrorAlert(Exception ex, Action okayAction = null)
         {
             if (!IsFinishing && !IsDestroyed)
             {

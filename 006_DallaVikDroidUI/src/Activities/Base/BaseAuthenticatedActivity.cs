@@ -32,9 +32,9 @@ namespace DallaVik.Droid.UI.Activities.Base
 
         protected override void OnResume()
         {
-            if (SharedPreferencesHelper.GetBool(EPreferenceKey.IsLoggedIn))
+            if (SharedPreferencesHelper.GetBool(EPreferenceKey.LoggedIn))
             {
-                LocalBroadcastManager.GetInstance(this).RegisterReceiver(_authenticationBroadcastReciever, new IntentFilter("com.norlalor.dallavik.logout"));
+                LocalBroadcastManager.GetInstance(this).RegisterReceiver(_authenticationBroadcastReciever, new IntentFilter(DallaVik.Droid.App.Constants.IntentActions.Logout));
 
                 //Triggered here as want to ensure the user is logged in first before consent form is checked.
                 Task.Run(() =>
@@ -87,14 +87,14 @@ namespace DallaVik.Droid.UI.Activities.Base
                 }
                 Task.Run(async () =>
                 {
-                    var authToken = SharedPreferencesHelper.GetString(EPreferenceKey.AuthToken);
+                    var authToken = SharedPreferencesHelper.GetString(EPreferenceKey.Username);
                     if (await NorralinAccountService.LogoutAsync(authToken))
                     {
-                        SharedPreferencesHelper.SetString(EPreferenceKey.AuthToken, string.Empty);
+                        SharedPreferencesHelper.SetString(EPreferenceKey.Username, string.Empty);
                         UI.DependencyResolution.AndroidIoC.Initialize();
                     }
                 });
-                SharedPreferencesHelper.SetBool(EPreferenceKey.IsLoggedIn, false);
+                SharedPreferencesHelper.SetBool(EPreferenceKey.LoggedIn, false);
                 StartActivity(intent);
                 Finish();
                 _isLoggingOut = false;

@@ -5,7 +5,6 @@ using Android.Views;
 using DallaVik.Business;
 using DallaVik.Business.DependencyResolution;
 using DallaVik.Business.Interfaces;
-using DallaVik.Business.Models.UserProfile;
 using DallaVik.Droid.App.Enums;
 using DallaVik.Droid.App.Helpers;
 using DallaVik.Droid.UI.Activities.Base;
@@ -31,14 +30,16 @@ namespace DallaVik.Droid.UI.Activities.Consent
 
         protected override Fragment CreateFragment()
         {
+            _email = Intent.GetStringExtra(EIntentExtra.Email.ToString());
+            _linkId = Intent.GetStringExtra(EIntentExtra.LinkId.ToString());
             return new ConsentFormFragment(NextActivity, null, false);
         }
 
         private void NextActivity(bool optionalConsent, bool marketingConsent)
         {
             var intent = new Android.Content.Intent(this, typeof(RegisterActivity));
-            intent.PutExtra(EIntentExtra.OptionalConsent.ToString(), optionalConsent);
-            intent.PutExtra(EIntentExtra.MarketingConsent.ToString(), marketingConsent);
+            intent.PutExtra(EIntentExtra.HasOptionalConsent.ToString(), optionalConsent);
+            intent.PutExtra(EIntentExtra.HasMarketingConsent.ToString(), marketingConsent);
             intent.PutExtra(EIntentExtra.Email.ToString(), _email);
             intent.PutExtra(EIntentExtra.LinkId.ToString(), _linkId);
             StartActivity(intent);

@@ -6,7 +6,6 @@ using DallaVik.Business;
 using DallaVik.Business.DependencyResolution;
 using DallaVik.Business.Interfaces;
 using DallaVik.Business.Models;
-using DallaVik.Business.Models.UserProfile;
 using DallaVik.Droid.App.Helpers;
 using DallaVik.Droid.UI.Activities.Base;
 using DallaVik.Droid.UI.Activities.Login;
@@ -56,7 +55,18 @@ namespace DallaVik.Droid.UI.Activities.Consent
 
             _userService.UpdateUser(_currentUser);
 
-            _userService.SyncAsync(LanguageHelper.GetCurrentCulture());
+            System.Threading.Tasks.Task.Run(async () =>
+            {
+                if (await _accountService.AcceptLatestTerms(LanguageHelper.GetCurrentCulture(), marketingConsent))
+                {
+                    await _userService.SyncAsync(LanguageHelper.GetCurrentCulture());
+                    RunOnUiThread(Finish);
+                }
+                else
+                {
+                    ShowUnexpectedErrorBanner();
+                }
+            });
         }
 	}
 }

@@ -15,7 +15,6 @@ using DallaVik.Business.Interfaces;
 using DallaVik.Business.Models;
 using DallaVik.Droid.App.Helpers;
 using DallaVik.Droid.UI.Activities.Base;
-using DallaVik.Droid.UI.Activities.Webview;
 using DallaVik.Droid.UI.Fragments.Content;
 using Unity;
 
@@ -35,6 +34,19 @@ namespace DallaVik.Droid.UI.Activities.Content
         {
             _accountService = IoC.Container.Resolve<IAccountService>();
             _gridPageService = IoC.Container.Resolve<IGridContentService>();
+        }
+
+        protected override void OnCreate(Bundle savedInstanceState)
+        {
+            base.OnCreate(savedInstanceState);
+
+            // The page id comes as an extra, or after the scheme of a dallavik:// link
+            var nodeId = Intent.GetStringExtra(App.Enums.EIntentExtra.NodeId.ToString()) ?? Intent.DataString?.Substring(Constants.DallaVikScheme.Length);
+            System.Threading.Tasks.Task.Run(async () =>
+            {
+                var page = await _gridPageService.GetGridPageAsync(nodeId);
+                RunOnUiThread(() => _frag.UpdateContent(page));
+            });
         }
 
         protected override Fragment CreateFragment()

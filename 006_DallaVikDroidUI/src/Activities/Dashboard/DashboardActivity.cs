@@ -130,7 +130,7 @@ namespace DallaVik.Droid.UI.Activities.Dashboard
             }
             catch (Exception)
             {
-                AndroidIoC.InitializeForUser(SharedPreferencesHelper.GetString(EPreferenceKey.LastUserEmail));
+                AndroidIoC.InitializeForUser(new SharedPreferencesHelper(Android.App.Application.Context).GetString(EPreferenceKey.Username));
                 ResolveDependancies();
             }
         }
@@ -255,7 +255,7 @@ namespace DallaVik.Droid.UI.Activities.Dashboard
                     ShowDataBanner(Dictionary.Get("BannerDataDisclaimerText"), _userService);
 
             // Close MyData overlay if intent extra present
-            if (Intent.GetBooleanExtra(EIntentExtra.OpenNewDataEntry.ToString(), false))
+            if (Intent.GetBooleanExtra(EIntentExtra.DashboardCloseOverlay.ToString(), false))
                 CloseOverlay();
 
             // The culture is read once on the UI thread and the same code is used for all five
@@ -288,6 +288,11 @@ namespace DallaVik.Droid.UI.Activities.Dashboard
                     return;
 
                 await UpdateUIAndPullFromServer(() => UpdateAppointmentData(), () => _appointmentService.SyncWithServerAsync());
+
+                if (_hasPaused)
+                    return;
+
+                await UpdateUIAndPullFromServer(() => UpdateQuestionnaireData(), () => _questionnaireService.SyncAsync());
             });
 
             base.OnResume();
@@ -409,7 +414,7 @@ namespace DallaVik.Droid.UI.Activities.Dashboard
         {
             // A pending link request is kept in preferences as CreateLinkRequest JSON; a null or
             // empty value means nothing is pending.
-            var memberLinkSetupJson = SharedPreferencesHelper.GetString(EPreferenceKey.MemberLinkSetupFlow);
+            var memberLinkSetupJson = SharedPreferencesHelper.GetString(EPreferenceKey.CreateMemberLinkRequest);
 
             // If in the middle of Member Link setup, process link creation on the API
             if (!string.IsNullOrEmpty(memberLinkSetupJson))
@@ -422,29 +427,29 @@ namespace DallaVik.Droid.UI.Activities.Dashboard
                 if (!isLinkCreationSuccessful)
                     ShowBannerError(Dictionary.Get("MyProfileMemberLinkCreationErrorText"), DallaVik.Business.Constants.Constants.ErrorBannerTimeout);
 
-                SharedPreferencesHelper.SetString(EPreferenceKey.MemberLinkSetupFlow, string.Empty);
+                SharedPreferencesHelper.SetString(EPreferenceKey.CreateMemberLinkRequest, string.Empty);
             }
 
             // The approve and reject flags are handled independently. Each flag is cleared only
             // after its server call completes, so a throwing call leaves it set. Both calls use
             // the LinkId of the locally stored link, so a link must exist locally when either flag
             // is set.
-            var isApproveMemberLinkSetup = SharedPreferencesHelper.GetBool(EPreferenceKey.IsMemberLinkSetupApprove);
+            var isApproveMemberLinkSetup = SharedPreferencesHelper.GetBool(EPreferenceKey.AcceptMemberLink);
             if (isApproveMemberLinkSetup)
             {
                 var link = _linkAccountService.Get();
                 await _linkAccountService.ApproveLink(LanguageHelper.GetCurrentCulture(), link.LinkId);
 
-                SharedPreferencesHelper.SetBool(EPreferenceKey.IsMemberLinkSetupApprove, false);
+                SharedPreferencesHelper.SetBool(EPreferenceKey.AcceptMemberLink, false);
             }
 
-            var isRejectMemberLinkSetup = SharedPreferencesHelper.GetBool(EPreferenceKey.IsMemberLinkSetupReject);
+            var isRejectMemberLinkSetup = SharedPreferencesHelper.GetBool(EPreferenceKey.RejectMemberLink);
             if (isRejectMemberLinkSetup)
             {
                 var link = _linkAccountService.Get();
                 await _linkAccountService.DeclineLink(LanguageHelper.GetCurrentCulture(), link.LinkId);
 
-                SharedPreferencesHelper.SetBool(EPreferenceKey.IsMemberLinkSetupReject, false);
+                SharedPreferencesHelper.SetBool(EPreferenceKey.RejectMemberLink, false);
             }
         }
 
@@ -595,10 +600,10 @@ namespace DallaVik.Droid.UI.Activities.Dashboard
         private void AddHlqOption(ViewGroup container)
         {
             var overayView = LayoutInflater.Inflate(Resource.Layout.dashboard_overlay_item, container, false);
-            overayView.FindViewById<TextView>(Resource.Id.overlay_cell_title).Text = Dictionary.Get("MyDataHLQChartTitle");
+            overayView.FindViewById<TextView>(Resource.Id.overlay_cell_title).Text = Dictionary.Get("MyDataHlqChartTitle");
             var abbreviationTextView = overayView.FindViewById<TextView>(Resource.Id.overlay_cell_circle);
-            abbreviationTextView.Text = Dictionary.Get("MyDataHLQChartAbbreviation");
-            var color = Android.Graphics.Color.ParseColor(Dictionary.Get("MyDataHLQChartColour"));
+            abbreviationTextView.Text = Dictionary.Get("MyDataHlqChartAbbreviation");
+            var color = Android.Graphics.Color.ParseColor(Dictionary.Get("MyDataHlqChartColour"));
             DrawableCompat.SetTint(abbreviationTextView.Background, (int)color);
             var darkenedColor = ColorHelper.DarkenColor((int)color, 0.6f);
             abbreviationTextView.SetTextColor(darkenedColor);

@@ -9,7 +9,6 @@ using DallaVik.Droid.UI.Activities.Base;
 using DallaVik.Droid.UI.DependencyResolution;
 using DallaVik.Business.DependencyResolution;
 using DallaVik.Business.Interfaces;
-using DallaVik.Data.Services.FileSystem.Interfaces;
 using Unity;
 
 namespace DallaVik.Droid.UI.Activities.Favourites

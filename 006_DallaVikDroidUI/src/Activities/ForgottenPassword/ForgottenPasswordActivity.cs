@@ -11,10 +11,11 @@ using Com.Google.Android.Flexbox;
 using DallaVik.Business.DependencyResolution;
 using DallaVik.Business.Interfaces;
 using DallaVik.Business.Models;
-using DallaVik.Business.Exceptions;
 using DallaVik.Droid.App.Helpers;
 using DallaVik.Droid.UI.Activities.Base;
 using DallaVik.Droid.UI.Models.Forms;
+using DallaVik.Droid.UI.Models.InputModels;
+using DallaVik.Droid.UI.CustomViews;
 using Plugin.Connectivity;
 using Unity;
 
@@ -41,6 +42,30 @@ namespace DallaVik.Droid.UI.Activities.ForgottenPassword
             base.OnCreate(savedInstanceState);
         }
 
+        protected override void SetupUI()
+        {
+            FindViewById<TextView>(Resource.Id.tv_forgottenpassword_title).Text = Dictionary.Get("ForgottenPasswordTitle");
+            FindViewById<TextView>(Resource.Id.tv_forgottenpassword_subtitle).Text = Dictionary.Get("ForgottenPasswordInstruction");
+            FindViewById<TextView>(Resource.Id.tv_forgottenpassword_email_label).Text = Dictionary.Get("EmailInputLabelText");
+
+            var emailInput = FindViewById<EditText>(Resource.Id.et_forgottenpassword_email);
+            emailInput.Hint = Dictionary.Get("EmailPlaceholderText");
+            emailInput.EditorAction += OnEditorAction;
+
+            var emailField = new TextInputAndError(this)
+            {
+                ErrorMessage = FindViewById<TextView>(Resource.Id.tv_forgottenpassword_email_error),
+                Input = emailInput
+            };
+
+            var button = FindViewById<StateButton>(Resource.Id.btn_forgottenpassword);
+            button.SetText(Dictionary.Get("ForgottenPasswordButtonText"));
+
+            _forgottenPasswordFrom = new ForgottenPasswordForm(Dictionary, emailField, button.Button, HideBanner);
+            _forgottenPasswordFrom.SubmitButton.Click += TrySendEmail;
+            BindNavBack(FinishActivityWithAnimation);
+        }
+
         private void TrySendEmail(object sender,
             EventArgs e)
         {
@@ -52,11 +77,15 @@ namespace DallaVik.Droid.UI.Activities.ForgottenPassword
 
             if (_forgottenPasswordFrom.Validate(false))
             {
-                Task.Run(() =>
+                Task.Run(async () =>
                 {
                     try
                     {
-                        _accountService.SendForgottenPasswordEmailAsync(LanguageHelper.GetCurrentCulture(), Mapper.Map<ForgottenPasswordModel>(_forgottenPasswordFrom)); 
+                        if (!await _accountService.SendForgottenPasswordEmailAsync(LanguageHelper.GetCurrentCulture(), Mapper.Map<ForgottenPasswordModel>(_forgottenPasswordFrom)))
+                        {
+                            ShowUnexpectedErrorBanner();
+                            return;
+                        }
                         RunOnUiThread(() =>
                         {
                             StartActivity(typeof(ForgottenPasswordSuccessActivity));

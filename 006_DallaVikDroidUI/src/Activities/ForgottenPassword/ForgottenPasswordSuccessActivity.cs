@@ -4,6 +4,7 @@ using Android.Content;
 using Android.Content.PM;
 using Android.OS;
 using Android.Widget;
+using DallaVik.Droid.UI.CustomViews;
 using DallaVik.Droid.UI.Activities.Base;
 
 namespace DallaVik.Droid.UI.Activities.ForgottenPassword
@@ -19,6 +20,15 @@ namespace DallaVik.Droid.UI.Activities.ForgottenPassword
         {
             SetContentView(Resource.Layout.forgotten_password_success_activity);
             base.OnCreate(savedInstanceState);
+        }
+
+        protected override void SetupUI()
+        {
+            FindViewById<TextView>(Resource.Id.tv_success_title).Text = Dictionary.Get("ForgottenPasswordEmailSentTitle");
+            FindViewById<TextView>(Resource.Id.tv_success_subtitle).Text = Dictionary.Get("ForgottenPasswordEmailSentInstruction");
+            var button = FindViewById<StateButton>(Resource.Id.btn_success);
+            button.SetText(Dictionary.Get("AppOpenEmailClientText"));
+            button.Button.Click += OnGoToEmailButtonClicked;
         }
 
         void OnGoToEmailButtonClicked(object sender, EventArgs e)

@@ -50,7 +50,7 @@ namespace DallaVik.Droid.UI.Activities.LinkAccount
 
                 RunOnUiThread(() =>
                 {
-                    if (string.IsNullOrEmpty(linkId) || _link.LinkId == linkId && _link.MemberApprovingId == user.Id && _link.ApprovalStatus == EApprovalStatus.Pending)
+                    if (_link != null && (string.IsNullOrEmpty(linkId) || _link.LinkId == linkId && _link.MemberApprovingId == user.Id && _link.ApprovalStatus == EApprovalStatus.Pending))
                     {
                         _frag.ShowForm(_link.OtherPartyMemberEmail);
                     }

@@ -17,7 +17,6 @@ using DallaVik.Business.Interfaces;
 using DallaVik.Business.Models;
 using DallaVik.Droid.App.Enums;
 using DallaVik.Droid.App.Helpers;
-using DallaVik.Droid.App.SharedPreferences;
 using DallaVik.Droid.UI.Activities.Dashboard;
 using DallaVik.Droid.UI.Activities.ForgottenPassword;
 using DallaVik.Droid.UI.Activities.LinkAccount;
@@ -61,14 +60,14 @@ namespace DallaVik.Droid.UI.Activities.Login
 
             base.OnCreate(savedInstanceState);
 
-            _linkId = Intent.GetStringExtra(EIntentExtra.EmailVerificationLinkId.ToString());
-            _email = Intent.GetStringExtra(EIntentExtra.EmailVerificationEmail.ToString());
-            _action = Intent.GetStringExtra(EIntentExtra.EmailVerificationAction.ToString());
+            _linkId = Intent.GetStringExtra(EIntentExtra.LinkId.ToString());
+            _email = Intent.GetStringExtra(EIntentExtra.Email.ToString());
+            _action = Intent.GetStringExtra(EIntentExtra.Action.ToString());
         }
 
         protected override void SetupUI()
         {
-            var successBanner = Intent.GetStringExtra(EIntentExtra.SuccessBanner.ToString());
+            var successBanner = Intent.GetStringExtra(EIntentExtra.LoginActivityError.ToString());
             if (!string.IsNullOrEmpty(successBanner))
             {
                 ShowBannerSuccess(successBanner);
@@ -165,13 +164,13 @@ namespace DallaVik.Droid.UI.Activities.Login
                             if (_action == Constants.DeepLinkLinkQueryString)
                             {
                                 var intent = new Intent(this, typeof(LinkAccountActivity));
-                                intent.PutExtra(EIntentExtra.EmailVerificationLinkId.ToString(), _linkId);
+                                intent.PutExtra(EIntentExtra.LinkId.ToString(), _linkId);
                                 StartActivity(intent);
                             }
                             else
                             {
                                 var intent = new Intent(this, typeof(DashboardActivity));
-                                intent.PutExtra(EIntentExtra.LoggedIn.ToString(), true);
+                                intent.PutExtra(EIntentExtra.CameFromLogin.ToString(), true);
                                 StartActivity(intent);
                             }
                         }
@@ -211,7 +210,7 @@ namespace DallaVik.Droid.UI.Activities.Login
                        if (!result.IsError)
                        {
                            SharedPreferencesHelper.SetString(EPreferenceKey.Username, result.ApiUsername);
-                           SharedPreferencesHelper.SetBool(EPreferenceKey.IsLoggedIn, true);
+                           SharedPreferencesHelper.SetBool(EPreferenceKey.LoggedIn, true);
                            return true;
                        }
 

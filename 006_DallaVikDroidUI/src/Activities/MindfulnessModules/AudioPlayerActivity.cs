@@ -53,12 +53,13 @@ namespace DallaVik.Droid.UI.Activities.MindfulnessModules
         protected override void OnCreate(Bundle savedInstanceState)
         {
             SetContentView(Resource.Layout.audio_player_layout);
-            var moduleId = Intent.GetIntExtra(EIntentExtra.ModuleId.ToString(), -1);
+            var moduleId = Intent.GetIntExtra(EIntentExtra.MindfulnessModuleId.ToString(), -1);
             if (moduleId == -1)
             {
                 Finish();
+                return;
             }
-            if (Intent.GetBooleanExtra(EIntentExtra.IsPlaying.ToString(), false))
+            if (Intent.GetBooleanExtra(EIntentExtra.MindfulnessModulePlay.ToString(), false))
             {
                 _isPlaying = true;
             }
@@ -115,6 +116,15 @@ namespace DallaVik.Droid.UI.Activities.MindfulnessModules
             {
                 LogAudioPlayAnalyticEvent();
             });
+        }
+
+        protected override void SetupUI()
+        {
+            FindViewById<TextView>(Resource.Id.tv_audio_player_title).Text = ViewModel.Title;
+            FindViewById<TextView>(Resource.Id.tv_audio_player_description).Text = ViewModel.Description;
+            _rlButton.Click += OnPlayButtonClicked;
+            BindNavClose(Finish);
+            BindFavouriteIcon();
         }
 
         private void SetupContentTags()

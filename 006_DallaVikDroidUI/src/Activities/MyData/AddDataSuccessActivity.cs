@@ -16,8 +16,6 @@ using DallaVik.Droid.App.Enums;
 using DallaVik.Droid.App.Helpers;
 using DallaVik.Droid.UI.Activities.Base;
 using DallaVik.Droid.UI.Activities.Dashboard;
-using DallaVik.Droid.UI.Fragments.Dashboard;
-using DallaVik.Droid.UI.Fragments.Strategy;
 using Unity;
 
 namespace DallaVik.Droid.UI.Activities.MyData
@@ -42,13 +40,13 @@ namespace DallaVik.Droid.UI.Activities.MyData
             SetContentView(Resource.Layout.measurement_add_success);
             _isQol = Intent.GetBooleanExtra(EIntentExtra.IsQol.ToString(), false);
             _isHlq = Intent.GetBooleanExtra(EIntentExtra.IsHlq.ToString(), false);
-            _isAppointment = Intent.GetBooleanExtra(EIntentExtra.IsNewAppointment.ToString(), false);
+            _isAppointment = Intent.GetBooleanExtra(EIntentExtra.IsAppointment.ToString(), false);
             if (!_isQol && !_isHlq)
             {
                 var measurementGroupId = Intent.GetIntExtra(EIntentExtra.MeasurementGroupId.ToString(), 0);
                 _measurementGroup = _measurementService.GetMeasurementGroupById(measurementGroupId);
             }
-            _isEditing = Intent.GetBooleanExtra(EIntentExtra.IsEditing.ToString(), false);
+            _isEditing = Intent.GetBooleanExtra(EIntentExtra.MeasurementIsEditing.ToString(), false);
             base.OnCreate(savedInstanceState);
         }
 
@@ -56,11 +54,11 @@ namespace DallaVik.Droid.UI.Activities.MyData
         {
             if (_isQol)
             {
-                FindViewById<TextView>(Resource.Id.measurement_add_success_title_txt).Text = Dictionary.Get("MyDataQolChartTitle");
+                FindViewById<TextView>(Resource.Id.measurement_add_success_title_txt).Text = Dictionary.Get("MyDataQoLChartTitle");
                 var abbreviationText = FindViewById<TextView>(Resource.Id.measurement_add_success_abbreviation_txt);
                 abbreviationText.Text = Dictionary.Get("MyDataQoLChartAbbreviation");
 
-                var color = Color.ParseColor(Dictionary.Get("MyDataQolChartColour"));
+                var color = Color.ParseColor(Dictionary.Get("MyDataQoLChartColour"));
                 DrawableCompat.SetTint(abbreviationText.Background, (int)color);
                 var darkColor = ColorHelper.DarkenColor(color, 0.6f);
                 abbreviationText.SetTextColor(darkColor);
@@ -106,7 +104,7 @@ namespace DallaVik.Droid.UI.Activities.MyData
                 if (!_isEditing)
                 {
                     var intent = new Intent(this, typeof(DashboardActivity));
-                    intent.PutExtra(EIntentExtra.NavigateTo.ToString(), true);
+                    intent.PutExtra(EIntentExtra.DashboardCloseOverlay.ToString(), true);
                     StartActivity(intent);
                 }
                 Finish();

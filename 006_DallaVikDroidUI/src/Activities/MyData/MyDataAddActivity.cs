@@ -10,10 +10,8 @@ using DallaVik.Business;
 using DallaVik.Business.Constants;
 using DallaVik.Droid.App.Enums;
 using DallaVik.Droid.UI.Activities.Base;
-using DallaVik.Droid.UI.Activities.Base.View;
 using DallaVik.Droid.UI.Activities.Dashboard;
 using DallaVik.Droid.UI.Fragments.MyData;
-using DallaVik.Droid.UI.Fragments.Onboarding;
 
 namespace DallaVik.Droid.UI.Activities.MyData
 {
@@ -26,8 +24,8 @@ namespace DallaVik.Droid.UI.Activities.MyData
 
         protected override void OnCreate(Bundle savedInstanceState)
         {
-            var ticks = Intent.GetLongExtra(EIntentExtra.Date.ToString(), 0);
-            _isEditing = Intent.GetBooleanExtra(EIntentExtra.IsEditing.ToString(), false);
+            var ticks = Intent.GetLongExtra(EIntentExtra.MeasurementDate.ToString(), 0);
+            _isEditing = Intent.GetBooleanExtra(EIntentExtra.MeasurementIsEditing.ToString(), false);
             if (ticks == 0)
             {
                 _selectedDate = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, 12, 0, 0, DateTimeKind.Local);
@@ -50,7 +48,7 @@ namespace DallaVik.Droid.UI.Activities.MyData
             if (!_isEditing)
             {
                 var intent = new Intent(this, typeof(DashboardActivity));
-                intent.PutExtra(EIntentExtra.NavigateTo.ToString(), true);
+                intent.PutExtra(EIntentExtra.DashboardCloseOverlay.ToString(), true);
                 StartActivity(intent);
             }
             Finish();

@@ -4,7 +4,6 @@ using Android.App;
 using Android.Content.PM;
 using DallaVik.Business.Models.MyData;
 using DallaVik.Business.Constants;
-using DallaVik.Business.Models.MyData.QuestionnaireBased;
 using DallaVik.Droid.UI.Activities.Base;
 using DallaVik.Droid.UI.Fragments.MyData;
 using Android.Support.V4.App;

@@ -30,6 +30,13 @@ namespace DallaVik.Droid.UI.Activities.MyData
             this.StartActivity(intent);
         }
 
+        protected override void OnCreate(Bundle savedInstanceState)
+        {
+            base.OnCreate(savedInstanceState);
+            BindNavBack(FinishActivityWithAnimation);
+            BindNavEdit(StartEdit);
+        }
+
         protected override Fragment CreateFragment()
         {
             _fragment = new MyDataReviewFragment(Measurement, MeasurementGroup, PrimaryColor, PrimaryColorDark);

@@ -48,7 +48,7 @@ namespace DallaVik.Droid.UI.Activities.QOL
         protected void StartNextActivity()
         {
             var intent = new Intent(this, typeof(AddDataSuccessActivity));
-            intent.PutExtra(EIntentExtra.HlqCompleted.ToString(), true);
+            intent.PutExtra(EIntentExtra.IsHlq.ToString(), true);
             StartActivity(intent);
             Finish();
         }

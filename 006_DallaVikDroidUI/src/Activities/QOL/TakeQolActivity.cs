@@ -40,7 +40,7 @@ namespace DallaVik.Droid.UI.Activities.QOL
         protected void StartNextActivity()
         {
             var intent = new Intent(this, typeof(AddDataSuccessActivity));
-            intent.PutExtra(EIntentExtra.QolCompleted.ToString(), true);
+            intent.PutExtra(EIntentExtra.IsQol.ToString(), true);
             StartActivity(intent);
             Finish();
         }

@@ -32,7 +32,7 @@ namespace DallaVik.Droid.UI.Activities.QOL
 
         protected override void OnCreate(Bundle savedInstanceState)
         {
-            var answerSetId = Intent.GetIntExtra(EIntentExtra.QuestionnaireAnswerSetId.ToString(), -1);
+            var answerSetId = Intent.GetIntExtra(EIntentExtra.QolAnswerSetId.ToString(), -1);
             if (answerSetId != -1)
             {
                 CurrentAnswers = QuestionnaireService.GetByAnswerSetId(answerSetId);
@@ -48,7 +48,7 @@ namespace DallaVik.Droid.UI.Activities.QOL
             if(!IsReadOnly)
             {
                 var intent = new Intent(this, typeof(DashboardActivity));
-                intent.PutExtra(EIntentExtra.SelectMyData.ToString(), true);
+                intent.PutExtra(EIntentExtra.DashboardCloseOverlay.ToString(), true);
                 StartActivity(intent);
             }
 

@@ -15,11 +15,9 @@ using DallaVik.Business.Models;
 using DallaVik.Droid.App.Enums;
 using DallaVik.Droid.App.Helpers;
 using DallaVik.Droid.UI.Activities.Base;
-using DallaVik.Droid.UI.Activities.Home;
 using DallaVik.Droid.UI.Activities.Login;
 using DallaVik.Droid.UI.CustomViews;
 using DallaVik.Droid.UI.Models.Forms;
-using DallaVik.Droid.UI.UIModels;
 using System;
 using Plugin.Connectivity;
 using System.Threading.Tasks;
@@ -30,11 +28,7 @@ using DallaVik.Droid.UI.Activities.Consent;
 using System.Collections.Generic;
 using DallaVik.Business.Constants;
 using System.Text;
-using DallaVik.Droid.UI.Utilities;
-using DallaVik.Droid.UI.Activities.Consent.Mandatory;
 using Android.Util;
-using DallaVik.Business.Extensions;
-using DallaVik.Droid.UI.Activities.Register.Optional;
 using DallaVik.Droid.UI.Fragments.Register;
 using DallaVik.Business.Enum;
 
@@ -63,12 +57,23 @@ namespace DallaVik.Droid.UI.Activities.Register
         {
             SetContentView(Resource.Layout.activity_register);
 
-            _hasConsentedOptional = Intent.GetBooleanExtra(EIntentExtra.HasConsentedOptional.ToString(), false);
-            _hasConsentedMarketing = Intent.GetBooleanExtra(EIntentExtra.HasConsentedMarketing.ToString(), false);
+            _hasConsentedOptional = Intent.GetBooleanExtra(EIntentExtra.HasOptionalConsent.ToString(), false);
+            _hasConsentedMarketing = Intent.GetBooleanExtra(EIntentExtra.HasMarketingConsent.ToString(), false);
             _email = Intent.GetStringExtra(EIntentExtra.Email.ToString());
             _linkId = Intent.GetStringExtra(EIntentExtra.LinkId.ToString());
 
             base.OnCreate(savedInstanceState);
+        }
+
+        protected override void SetupUI()
+        {
+            _unexpectedError = Dictionary.Get("AppUnexpectedErrorMessage");
+            _button = FindViewById<StateButton>(Resource.Id.btn_register);
+            _button.SetText(Dictionary.Get("RegisterButtonText"));
+
+            _registerForm = new RegisterForm(Dictionary, SetupEmail(), SetupPassword(), SetupFirstname(), SetupLastname(), SetupUnder16Checkbox(), _button.Button, HideBanner);
+            _registerForm.SubmitButton.Click += RunIfNotBusy(RegisterClickHandler);
+            BindNavBack(FinishActivityWithAnimation);
         }
 
         private TextInputAndError SetupEmail()
@@ -146,7 +151,7 @@ namespace DallaVik.Droid.UI.Activities.Register
 
         private async Task RegisterClickHandler(object sender, EventArgs e)
         {
-            if (await TryRegisterUser() || string.IsNullOrEmpty(_linkId))
+            if (await TryRegisterUser())
             {
                 if (!string.IsNullOrEmpty(_linkId))
                 {
@@ -162,11 +167,12 @@ namespace DallaVik.Droid.UI.Activities.Register
                     });
                 }
                 Task.Run(() => LogRegisterAnalyticEvent("all"));
-                Task.Run(() => LogRegisterAnalyticEvent(SharedPreferencesHelper.GetString(EPreferenceKey.MemberType)));
+                Task.Run(() => LogRegisterAnalyticEvent(SharedPreferencesHelper.GetString(EPreferenceKey.UserRole)));
             }
             else
             {
                 ShowBannerError(_unexpectedError);
+                RunOnUiThread(_button.StopBusy);
             }
         }
 
@@ -187,7 +193,7 @@ namespace DallaVik.Droid.UI.Activities.Register
                     {
                         RunOnUiThread(_button.StartBusy);
                         var registerModel = Mapper.Map<RegisterModel>(_registerForm);
-                        registerModel.MemberType = SharedPreferencesHelper.GetString(EPreferenceKey.MemberType);
+                        registerModel.MemberType = SharedPreferencesHelper.GetString(EPreferenceKey.UserRole);
                         registerModel.HasConsentedOptional = _hasConsentedOptional;
                         registerModel.HasConsentedMarketing = _hasConsentedMarketing;
                         if (!string.IsNullOrEmpty(_linkId))
@@ -220,6 +226,7 @@ namespace DallaVik.Droid.UI.Activities.Register
             if (!loginResult.IsError)
             {
                 SharedPreferencesHelper.SetString(EPreferenceKey.Username, loginResult.ApiUsername);
+                SharedPreferencesHelper.SetBool(EPreferenceKey.LoggedIn, true);
                 SharedPreferencesHelper.SetBool(EPreferenceKey.Referral, true);
                 var userService = IoC.Container.Resolve<IUserService>();
 

@@ -48,6 +48,8 @@ namespace DallaVik.Droid.UI.Activities.Settings
 
             // remove the email address at the top of the screen
             HideEmailTextView();
+
+            RefreshView();
         }
 
         protected override Fragment CreateFragment()

@@ -36,8 +36,8 @@ namespace DallaVik.Droid.UI.Activities.Splash
             SetContentView(Resource.Layout.launch_layout);
             base.OnCreate(savedInstanceState);
             _linkId = Intent.GetStringExtra(EIntentExtra.LinkId.ToString());
-            _email = Intent.GetStringExtra(EIntentExtra.EmailAddress.ToString());
-            _action = Intent.GetStringExtra(EIntentExtra.DeepLink.ToString());
+            _email = Intent.GetStringExtra(EIntentExtra.Email.ToString());
+            _action = Intent.GetStringExtra(EIntentExtra.Action.ToString());
         }
 
         protected override void OnResume ()
@@ -51,7 +51,7 @@ namespace DallaVik.Droid.UI.Activities.Splash
                 var loggedIn = SharedPreferencesHelper.GetBool(EPreferenceKey.LoggedIn);
                 if (loggedIn)
                 {
-                    AndroidIoC.InitializeForUser(SharedPreferencesHelper.GetString(EPreferenceKey.LoggedInEmail));
+                    AndroidIoC.InitializeForUser(SharedPreferencesHelper.GetString(EPreferenceKey.Username));
                     var userService = IoC.Container.Resolve<IUserService>();
                     await GetDictionary(loggedIn);
 
@@ -95,7 +95,7 @@ namespace DallaVik.Droid.UI.Activities.Splash
                                 var loginIntent = new Intent(this, typeof(LoginActivity));
                                 var registerIntent =
                                     new Intent(this, typeof(ConsentFormActivity));
-                                registerIntent.PutExtra(EIntentExtra.EmailAddress.ToString(), _email);
+                                registerIntent.PutExtra(EIntentExtra.Email.ToString(), _email);
                                 registerIntent.PutExtra(EIntentExtra.LinkId.ToString(), _linkId);
 
                                 Android.App.TaskStackBuilder taskStackBuilder = Android.App.TaskStackBuilder.Create(
@@ -117,8 +117,8 @@ namespace DallaVik.Droid.UI.Activities.Splash
 
                                 if (_action == Constants.DeepLinkLinkQueryString)
                                 {
-                                    loginIntent.PutExtra(EIntentExtra.DeepLink.ToString(), _action);
-                                    loginIntent.PutExtra(EIntentExtra.EmailAddress.ToString(), _email);
+                                    loginIntent.PutExtra(EIntentExtra.Action.ToString(), _action);
+                                    loginIntent.PutExtra(EIntentExtra.Email.ToString(), _email);
                                     loginIntent.PutExtra(EIntentExtra.LinkId.ToString(), _linkId);
                                 }
                                 RunOnUiThread(() =>
@@ -172,7 +172,12 @@ namespace DallaVik.Droid.UI.Activities.Splash
 
         private async Task<bool> DownloadDictionary(string dictionaryCulture, string currentCulture)
         {
-            return await Dictionary.DownloadAndSaveAsync(dictionaryCulture, currentCulture, true);
+            var downloaded = await Dictionary.DownloadAndSaveAsync(dictionaryCulture, currentCulture, true);
+            if (downloaded)
+            {
+                SharedPreferencesHelper.SetString(EPreferenceKey.DictionaryCulture, currentCulture);
+            }
+            return downloaded;
         }
     }
 }

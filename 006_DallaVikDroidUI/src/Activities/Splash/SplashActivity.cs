@@ -80,7 +80,7 @@ namespace DallaVik.Droid.UI.Activities.Splash
             var email = Intent.Data.GetQueryParameter(EmailQueryParameter);
             if (!string.IsNullOrEmpty(email))
             {
-                _intent.PutExtra(EIntentExtra.EmailAddress.ToString(), email);
+                _intent.PutExtra(EIntentExtra.Email.ToString(), email);
             }
         }
 
@@ -99,7 +99,7 @@ namespace DallaVik.Droid.UI.Activities.Splash
                 }
                 else
                 {
-                    _intent.PutExtra(EIntentExtra.DeepLink.ToString(), action);
+                    _intent.PutExtra(EIntentExtra.Action.ToString(), action);
                 }
             }
         }

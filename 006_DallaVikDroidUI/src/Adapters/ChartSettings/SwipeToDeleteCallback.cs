@@ -7,7 +7,6 @@ using Android.Support.V4.Content;
 using Android.Support.V7.Widget;
 using Android.Support.V7.Widget.Helper;
 using Android.Views;
-using DallaVik.Business.Extensions;
 using DallaVik.Droid.App.Helpers;
 using DallaVik.Droid.Business.Enums;
 using DallaVik.Droid.UI.Adapters.MyData;
@@ -38,7 +37,7 @@ namespace DallaVik.Droid.UI.Adapters.ChartSettings
 
         public override int GetMovementFlags(RecyclerView recyclerView, RecyclerView.ViewHolder viewHolder)
         {
-            if (_adapter.GetModel()[viewHolder.AdapterPosition].ViewType == EDataListViewType.Seperator)
+            if (_adapter.GetModel()[viewHolder.AdapterPosition].ViewType == EDataListViewType.Header)
             {
                 return 0;
             }

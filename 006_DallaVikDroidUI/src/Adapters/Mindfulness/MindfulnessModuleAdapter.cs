@@ -157,7 +157,7 @@ namespace DallaVik.Droid.UI.Adapters.Mindfulness
                     if (_modules[vh.LayoutPosition].GetAudioFileMeta(_isMaleVoice).IsDownloaded)
                     {
                         var intent = new Intent(_context, typeof(AudioPlayerActivity));
-                        intent.PutExtra(EIntentExtra.ModuleId.ToString(), _modules[vh.LayoutPosition].Id);
+                        intent.PutExtra(EIntentExtra.MindfulnessModuleId.ToString(), _modules[vh.LayoutPosition].Id);
                         _context.StartActivity(intent);
                     }
                 };
@@ -212,10 +212,10 @@ namespace DallaVik.Droid.UI.Adapters.Mindfulness
             View view;
             switch (_settings.CardType)
             {
-                case EMindfulnessCardType.TwoRowContent:
+                case EMindfulnessCardType.Vertical:
                     view = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.cell_mindfulness_module_content_2_row, parent, false);
                     break;
-                case EMindfulnessCardType.OneRowContent:
+                case EMindfulnessCardType.Large:
                 default:
                     view = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.cell_mindfulness_module_content_1_row, parent, false);
                     break;
@@ -230,8 +230,8 @@ namespace DallaVik.Droid.UI.Adapters.Mindfulness
             if (module.GetAudioFileMeta(_isMaleVoice).IsDownloaded)
             {
                 Intent intent = new Intent(_context, typeof(AudioPlayerActivity));
-                intent.PutExtra(EIntentExtra.ModuleId.ToString(), module.Id);
-                intent.PutExtra(EIntentExtra.StartPlaying.ToString(), true);
+                intent.PutExtra(EIntentExtra.MindfulnessModuleId.ToString(), module.Id);
+                intent.PutExtra(EIntentExtra.MindfulnessModulePlay.ToString(), true);
                 _context.StartActivity(intent);
             }
             else if (CrossConnectivity.Current.IsConnected)

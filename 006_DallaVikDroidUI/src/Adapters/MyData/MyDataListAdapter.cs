@@ -3,7 +3,6 @@ using System.Linq;
 using Android.Content;
 using Android.Support.V7.Widget;
 using Android.Views;
-using DallaVik.Business.Extensions;
 using DallaVik.Business.Interfaces;
 using DallaVik.Business.Models.MyData;
 using DallaVik.Data.Enum;
@@ -59,7 +58,7 @@ namespace DallaVik.Droid.UI.Adapters.MyData
         public override void OnBindViewHolder(RecyclerView.ViewHolder holder, int position)
         {
             var currentModel = _model[position];
-            if (holder.ItemViewType == (int) EDataListViewType.Item)
+            if (holder.ItemViewType == (int) EDataListViewType.Data)
             {
                 var vh = holder as MeasurementDataViewHolder;
 
@@ -87,20 +86,20 @@ namespace DallaVik.Droid.UI.Adapters.MyData
                             Intent intent = new Intent(_context, typeof(MyDataAddActivity));
                             intent.PutExtra(EIntentExtra.MeasurementGroupId.ToString(), _measurementGroupId);
                             intent.PutExtra(EIntentExtra.MeasurementId.ToString(), _model[vh.LayoutPosition].MeasurementId);
-                            intent.PutExtra(EIntentExtra.EntryDate.ToString(), _model[vh.LayoutPosition].Date.Ticks);
-                            intent.PutExtra(EIntentExtra.EditMode.ToString(), true);
+                            intent.PutExtra(EIntentExtra.MeasurementDate.ToString(), _model[vh.LayoutPosition].Date.Ticks);
+                            intent.PutExtra(EIntentExtra.MeasurementIsEditing.ToString(), true);
                             _context.StartActivity(intent);
                         }
-                        else if (_questionnaireType == EQuestionnaireType.QOL)
+                        else if (_questionnaireType == EQuestionnaireType.Qol)
                         {
                             var intent = new Intent(_context, typeof(TakeQolActivity));
-                            intent.PutExtra(EIntentExtra.PostDataId.ToString(), _model[vh.LayoutPosition].Id);
+                            intent.PutExtra(EIntentExtra.QolAnswerSetId.ToString(), _model[vh.LayoutPosition].Id);
                             _context.StartActivity(intent);
                         }
-                        else if (_questionnaireType == EQuestionnaireType.HLQ)
+                        else if (_questionnaireType == EQuestionnaireType.Hlq)
                         {
                             var intent = new Intent(_context, typeof(TakeHlqActivity));
-                            intent.PutExtra(EIntentExtra.PostDataId.ToString(), _model[vh.LayoutPosition].Id);
+                            intent.PutExtra(EIntentExtra.QolAnswerSetId.ToString(), _model[vh.LayoutPosition].Id);
                             _context.StartActivity(intent);
                         }
                     };
@@ -115,7 +114,7 @@ namespace DallaVik.Droid.UI.Adapters.MyData
 
         public override RecyclerView.ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType)
         {
-            if (viewType == (int) EDataListViewType.Seperator)
+            if (viewType == (int) EDataListViewType.Header)
             {
                 View itemView = LayoutInflater.From(parent.Context).Inflate(
                     Resource.Layout.item_data_seperator, parent, false);
@@ -138,8 +137,8 @@ namespace DallaVik.Droid.UI.Adapters.MyData
                 nextModel = _model[position + 1];
             }
 
-            if (currentModel.ViewType == EDataListViewType.Seperator &&
-                (nextModel == null || nextModel.ViewType == EDataListViewType.Seperator))
+            if (currentModel.ViewType == EDataListViewType.Header &&
+                (nextModel == null || nextModel.ViewType == EDataListViewType.Header))
             {
                 _model.RemoveAt(position);
                 _model.RemoveAt(position - 1);

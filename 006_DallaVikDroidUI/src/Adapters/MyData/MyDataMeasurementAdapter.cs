@@ -7,7 +7,6 @@ using Android.Support.V7.Widget;
 using Android.Views;
 using Android.Widget;
 using DallaVik.Business.Constants;
-using DallaVik.Business.Extensions;
 using DallaVik.Business.Interfaces;
 using DallaVik.Business.Models.MyData;
 using DallaVik.Droid.App.Enums;

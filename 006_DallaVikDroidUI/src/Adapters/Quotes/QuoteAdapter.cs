@@ -114,14 +114,14 @@ namespace DallaVik.Droid.UI.Adapters.Quotes
             }
 
             // Wisdom Quote
-            if (_settings.CardType == EQuoteCardType.Launch)
+            if (_settings.CardType == EQuoteCardType.EDateCard)
             {
                 var itemView = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.CardView_QuoteLaunch, parent, false);
 
                 var vh = new QuoteViewHolder(_context, itemView);
                 return vh;
             }
-            else if (_settings.CardType == EQuoteCardType.Simple)
+            else if (_settings.CardType == EQuoteCardType.ENoDateCard)
             {//Simple - should only be for MyData
                 var itemView = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.CardView_QuoteSimple, parent, false);
 

@@ -7,8 +7,6 @@ using DallaVik.Business.Constants;
 using DallaVik.Business.Interfaces;
 using DallaVik.Data.Enum;
 using DallaVik.Droid.UI.Activities.Base;
-using DallaVik.Droid.UI.Activities.Contact;
-using DallaVik.Droid.UI.Activities.LegalDocs;
 using DallaVik.Droid.UI.Activities.MyData;
 using DallaVik.Droid.UI.Activities.QOL;
 using DallaVik.Droid.UI.Activities.Settings;

@@ -7,7 +7,7 @@ namespace DallaVik.Droid.UI.Attributes.InputValidation
     [AttributeUsage(AttributeTargets.Property, AllowMultiple = false)]
     public class ValidationEmail : BaseValidationAttribute
     {
-        public ValidationEmail(string key, int priority, bool disableButton) 
+        public ValidationEmail(string key, int priority, bool disableButton = true) 
             : base(key, priority, disableButton)
         { }
 

@@ -6,7 +6,7 @@ namespace DallaVik.Droid.UI.Attributes.InputValidation
     [AttributeUsage(AttributeTargets.Property, AllowMultiple = false)]
     public class ValidationRequired : BaseValidationAttribute
     {
-        public ValidationRequired(string key, int priority, bool disableButton) 
+        public ValidationRequired(string key, int priority, bool disableButton = true) 
             : base(key, priority, disableButton)
         { }
 

@@ -6,10 +6,9 @@ namespace DallaVik.Droid.UI.Fragments.Appointments
     using System.Threading.Tasks;
     using Adapters;
     using App.Enums;
-    using AutoMapper;
     using Base;
-    using Business.Interfaces;
-    using Business.Models.Appointments;
+    using DallaVik.Business.Interfaces;
+    using DallaVik.Business.Models.Appointments;
     using DallaVik.Business.Enum;
     using DallaVik.DataAccess;
     using Android.Content;
@@ -18,7 +17,7 @@ namespace DallaVik.Droid.UI.Fragments.Appointments
     using Android.Widget;
     using CustomViews;
     using Enums;
-    using InputModels;
+    using Models.InputModels;
     using Models.Forms;
     using Pickers;
 
@@ -71,9 +70,9 @@ namespace DallaVik.Droid.UI.Fragments.Appointments
                 dictionary: Dictionary,
                 appointmentType: GetAppointmentTypeInput(view),
                 appointmentLocation: GetAppointmentLocationInput(view),
-                date: GetDateInput(view),
+                appointmentDate: GetDateInput(view),
                 button: GetButton(view),
-                removePromptAction: () => { }
+                removeOtherErrorsAction: () => { }
             );
 
             return view;
@@ -108,7 +107,7 @@ namespace DallaVik.Droid.UI.Fragments.Appointments
                         _appointmentsService.Save(appointment);
 
                         var intent = new Intent(Activity, typeof(DallaVik.Droid.UI.Activities.MyData.AddDataSuccessActivity));
-                        intent.PutExtra(EIntentExtra.InProgrammeDataAdded.ToString(), true);
+                        intent.PutExtra(EIntentExtra.IsAppointment.ToString(), true);
                         StartActivity(intent);
                         Activity.Finish();
 
@@ -163,7 +162,7 @@ namespace DallaVik.Droid.UI.Fragments.Appointments
 
             _appointmentLocationSpinner.Adapter = locationAdapter;
 
-            ValueInputAndError appointmentLocationInput = new ValueInputAndError(Activity, setNormal: SetSpinnerLocationNormal, setError: SetSpinnerLocationError)
+            ValueInputAndError appointmentLocationInput = new ValueInputAndError(Activity, setNormalState: SetSpinnerLocationNormal, setErrorState: SetSpinnerLocationError)
             {
                 ErrorMessage = error,
                 Input = string.Empty
@@ -218,7 +217,7 @@ namespace DallaVik.Droid.UI.Fragments.Appointments
 
             _appointmentTypeSpinner.Adapter = typeAdapter;
 
-            ValueInputAndError appointmentTypeInput = new ValueInputAndError(Activity, setNormal: SetSpinnerTypeNormal, setError: SetSpinnerTypeError)
+            ValueInputAndError appointmentTypeInput = new ValueInputAndError(Activity, setNormalState: SetSpinnerTypeNormal, setErrorState: SetSpinnerTypeError)
             {
                 ErrorMessage = error,
                 Input = string.Empty

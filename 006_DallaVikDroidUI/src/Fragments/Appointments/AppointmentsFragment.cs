@@ -156,12 +156,12 @@ namespace DallaVik.Droid.UI.Fragments.Appointments {
         private void AddHeadingsToList() {
             if(_appointments.Any()) {
                 DateTime lastDate = _appointments.First().AppointmentDate;
-                var dateNode = new AppointmentModel { AppointmentDate = lastDate, ViewType = EDataListViewType.Heading };
+                var dateNode = new AppointmentModel { AppointmentDate = lastDate, ViewType = EDataListViewType.Header };
                 _appointments.Insert(0, dateNode);
                 for(int i = 2; i < _appointments.Count; i++) {
                     DateTime appointmentDate = _appointments.ElementAt(i).AppointmentDate;
                     if(lastDate.Month != appointmentDate.Month || lastDate.Year != appointmentDate.Year) {
-                        dateNode = new AppointmentModel { AppointmentDate = appointmentDate, ViewType = EDataListViewType.Heading };
+                        dateNode = new AppointmentModel { AppointmentDate = appointmentDate, ViewType = EDataListViewType.Header };
                         lastDate = dateNode.AppointmentDate;
                         _appointments.Insert(i, dateNode);
                         i++;
@@ -188,6 +188,14 @@ namespace DallaVik.Droid.UI.Fragments.Appointments {
                 DownloadPdf();
             } else {
                 RequestPermissions(new[] { Android.Manifest.Permission.WriteExternalStorage }, 0);
+            }
+        }
+
+        public override void OnRequestPermissionsResult(int requestCode, string[] permissions, Permission[] grantResults) {
+            if(requestCode == 0 && grantResults.Length == 1 && grantResults[0] == Permission.Granted) {
+                DownloadPdf();
+            } else {
+                base.OnRequestPermissionsResult(requestCode, permissions, grantResults);
             }
         }
 

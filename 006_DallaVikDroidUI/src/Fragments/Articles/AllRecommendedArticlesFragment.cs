@@ -27,7 +27,7 @@ namespace DallaVik.Droid.UI.Fragments.Articles
             
             _articleAdapterSettings = new ArticleAdapterSettings
             {
-                CardType = EArticleCardType.Compact,
+                CardType = EArticleCardType.Large,
                 RemoveOnUnfavourite = false
             };
         }
@@ -60,6 +60,7 @@ namespace DallaVik.Droid.UI.Fragments.Articles
         {
             Task.Run(async () =>
             {
+                await _articlesService.PullAllRecommendedFromServerAsync(DallaVik.Droid.App.Helpers.LanguageHelper.GetCurrentCulture());
                 GetArticles();
 
                 Activity.RunOnUiThread(() => _adapter.UpdateArticles(_articles));

@@ -6,7 +6,6 @@ using Android.Webkit;
 using DallaVik.Business.Constants;
 using DallaVik.Business.DependencyResolution;
 using DallaVik.Business.Models;
-using DallaVik.Business.Models.HelpMe;
 using DallaVik.Droid.UI.Activities.Base;
 using DallaVik.Droid.UI.Clients;
 using DallaVik.Droid.UI.Fragments.Base;

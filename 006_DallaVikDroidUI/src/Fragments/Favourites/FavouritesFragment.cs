@@ -5,6 +5,7 @@ using Android.OS;
 using Android.Support.V7.Widget;
 using Android.Views;
 using Android.Widget;
+using DallaVik.Business.DependencyResolution;
 using DallaVik.Business.Interfaces;
 using DallaVik.Business.Models;
 using DallaVik.Business.Models.Mindfulness;
@@ -14,6 +15,7 @@ using DallaVik.Droid.UI.Adapters.Mindfulness;
 using DallaVik.Droid.UI.Adapters.Quotes;
 using DallaVik.Droid.UI.Adapters.Settings;
 using DallaVik.Droid.UI.Fragments.Base;
+using Unity;
 
 namespace DallaVik.Droid.UI.Fragments.Favourites
 {
@@ -79,7 +81,7 @@ namespace DallaVik.Droid.UI.Fragments.Favourites
 
             var articleSettings = new ArticleAdapterSettings
             {
-                CardType = App.Enums.EArticleCardType.Compact,
+                CardType = App.Enums.EArticleCardType.Large,
                 RemoveOnUnfavourite = true,
                 FavouritesClickCallback = UpdateTotalCount
             };
@@ -101,12 +103,12 @@ namespace DallaVik.Droid.UI.Fragments.Favourites
             
             var mindfulnessCardSettings = new MindfulnessAdapterSettings
             {
-                CardType = App.Enums.EMindfulnessCardType.Compact,
+                CardType = App.Enums.EMindfulnessCardType.Large,
                 RemoveOnUnfavourite = true,
                 FavouritesClickCallback = UpdateTotalCount
             };
             
-            _mindfulnessAdapter = new MindfulnessModuleAdapter(Activity, null, _mindfulnessModuleService, _favouriteMindfulnessModules, mindfulnessCardSettings);
+            _mindfulnessAdapter = new MindfulnessModuleAdapter(Activity, null, _mindfulnessModuleService, _favouriteMindfulnessModules, mindfulnessCardSettings, IoC.Container.Resolve<IUserService>().GetCurrentUser().MaleAudioGenderPreference);
             var mindfulnessLayoutManager = new LinearLayoutManager(Activity);
             _mindfulnessRecyclerView.NestedScrollingEnabled = false;
             _mindfulnessRecyclerView.SetLayoutManager(mindfulnessLayoutManager);
@@ -123,7 +125,7 @@ namespace DallaVik.Droid.UI.Fragments.Favourites
             
             var quoteSettings = new QuoteAdapterSettings
             {
-                CardType = App.Enums.EQuoteCardType.Compact,
+                CardType = App.Enums.EQuoteCardType.ENoDateCard,
                 RemoveOnUnfavourite = true,
             };
             

@@ -7,12 +7,12 @@ namespace DallaVik.Droid.UI.Fragments.Mindfulness
     using Android.Views;
     using Android.Widget;
     using App.Enums;
-    using Business.Enum;
-    using Business.Interfaces;
-    using Business.Models;
-    using Business.Models.Mindfulness;
+    using DallaVik.Business.Enum;
+    using DallaVik.Business.Interfaces;
+    using DallaVik.Business.Models;
+    using DallaVik.Business.Models.Mindfulness;
     using Interfaces;
-    using Settings;
+    using Adapters.Settings;
     using Adapters.Mindfulness;
     using Android.Support.V7.Widget;
 
@@ -112,7 +112,7 @@ namespace DallaVik.Droid.UI.Fragments.Mindfulness
 
             var settings = new MindfulnessAdapterSettings
             {
-                CardType = EMindfulnessCardType.SmallCard,
+                CardType = EMindfulnessCardType.Vertical,
                 RemoveOnUnfavourite = false,
                 FavouritesClickCallback = _dashboardEventHandler.UpdateMindfulnessData
             };
@@ -133,7 +133,7 @@ namespace DallaVik.Droid.UI.Fragments.Mindfulness
 
             var settings = new MindfulnessAdapterSettings
             {
-                CardType = EMindfulnessCardType.LargeCard,
+                CardType = EMindfulnessCardType.Large,
                 RemoveOnUnfavourite = false,
                 FavouritesClickCallback = _dashboardEventHandler.UpdateMindfulnessData,
             };

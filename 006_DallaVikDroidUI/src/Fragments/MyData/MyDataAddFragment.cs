@@ -9,7 +9,6 @@ using Android.Widget;
 using DallaVik.Business.Interfaces;
 using DallaVik.Business.Models.MyData;
 using DallaVik.Droid.App.Enums;
-using DallaVik.Droid.Managers.Analytics;
 using DallaVik.Droid.UI.Activities.MyData;
 using DallaVik.Droid.UI.Activities.Base;
 using DallaVik.Droid.UI.Adapters.MyData;
@@ -89,7 +88,7 @@ namespace DallaVik.Droid.UI.Fragments.MyData
             #region Save
 
             _stateButton = view.FindViewById<StateButton>(Resource.Id.fragment_my_data_add_save_button);
-            _stateButton.SetText(Dictionary.Get("MeasurementInputSavebuttonText"));
+            _stateButton.SetText(Dictionary.Get("MeasurementInputSaveButtonText"));
             _stateButton.Button.Enabled = false;
 
             _stateButton.Button.Click += (sender, e) =>
@@ -99,14 +98,14 @@ namespace DallaVik.Droid.UI.Fragments.MyData
                     System.Threading.Tasks.Task.Run(() =>
                     {
                         var dataPoints = _dataInputs.Where(a => !string.IsNullOrEmpty(a.Input.Text));
-                        var measurementDataCollection = AutoMapper.Mapper.Map<IEnumerable<MeasurementDataModel>>(dataPoints);
+                        var measurementDataCollection = Mapper.Map<IEnumerable<MeasurementDataModel>>(dataPoints);
 
                         // Save this reading
                         _measurementService.Save(measurementDataCollection, _selectedDate);
 
                         Intent intent = new Intent(Activity, typeof(AddDataSuccessActivity));
                         intent.PutExtra(EIntentExtra.MeasurementGroupId.ToString(), _measurementGroup.Id);
-                        intent.PutExtra(EIntentExtra.IsEditing.ToString(), _isEditing);
+                        intent.PutExtra(EIntentExtra.MeasurementIsEditing.ToString(), _isEditing);
                         StartActivity(intent);
                         Activity.Finish();
 

@@ -7,7 +7,6 @@ using DallaVik.Business.DependencyResolution;
 using DallaVik.Business.Interfaces;
 using DallaVik.Business.Models.AccountLink;
 using DallaVik.Business.Models.MyData;
-using DallaVik.Droid.Managers.Analytics;
 using DallaVik.Droid.UI.Activities.Dashboard;
 using DallaVik.Droid.UI.Adapters.MyData;
 using DallaVik.Droid.UI.CustomViews;
@@ -20,6 +19,7 @@ using Plugin.Connectivity;
 using DallaVik.Data.Enum;
 using Android.OS;
 using DallaVik.Business.Constants;
+using Unity;
 
 namespace DallaVik.Droid.UI.Fragments.MyData
 {
@@ -232,7 +232,7 @@ namespace DallaVik.Droid.UI.Fragments.MyData
 
                     await _activity.PullMemberLinkFromServer();
 
-                    if (_memberLink != null && _memberLink.ApprovalStatus == EApprovalStatus.WaitingApproval)
+                    if (_memberLink != null && _memberLink.ApprovalStatus == EApprovalStatus.Pending)
                     {
                         _activity.ShowBannerInfo(Dictionary.Get("MemberLinkPendingText"), Constants.ErrorBannerTimeout);
                     }

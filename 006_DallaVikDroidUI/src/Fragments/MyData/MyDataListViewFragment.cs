@@ -111,9 +111,9 @@ namespace DallaVik.Droid.UI.Fragments.MyData
         private EQuestionnaireType? GetQuestionnaireType()
         {
             if (_measurementId == Constants.QolMeasurementId)
-                return EQuestionnaireType.QualityOfLife;
+                return EQuestionnaireType.Qol;
             if (_measurementId == Constants.HlqMeasurementId)
-                return EQuestionnaireType.Literacy;
+                return EQuestionnaireType.Hlq;
 
             return null;
         }

@@ -88,8 +88,10 @@ namespace DallaVik.Droid.UI.Fragments.MyData
             {
                 changeViewTitle.Text = String.Format("{0} ({1})", _measurement.DisplayName, _measurement.Abbreviation);
             }
-
-            changeViewTitle.Text = _measurement.DisplayName;
+            else
+            {
+                changeViewTitle.Text = _measurement.DisplayName;
+            }
 
             overlayView.SetBackgroundColor(_primaryColor);
 

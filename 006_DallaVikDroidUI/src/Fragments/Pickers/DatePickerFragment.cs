@@ -28,7 +28,7 @@ namespace DallaVik.Droid.UI.Fragments.Pickers
             var v = new DatePickerDialog(_context, Resource.Style.PickerDialogTheme, _listener, _date.Year, _date.Month - 1, _date.Day);
 
             var origin = new DateTime(1970, 1, 1).ToLocalTime();
-            if (_datePickerType == Enums.EDatePickerType.AllowPast)
+            if (_datePickerType == Enums.EDatePickerType.Past)
                 v.DatePicker.MaxDate = (long)(MaxDate - origin).TotalMilliseconds;
             else
                 v.DatePicker.MinDate = (long)(MaxDate - origin).TotalMilliseconds;

@@ -22,7 +22,7 @@ namespace DallaVik.Droid.UI.Fragments.Pickers
 
         public override Dialog OnCreateDialog(Bundle savedInstanceState)
         {
-            var t = new TimePickerDialog(_context, Resource.Style.PickerDialogTheme, _listener, 0, 0, true);
+            var t = new TimePickerDialog(_context, Resource.Style.PickerDialogTheme, _listener, _date.Hour, _date.Minute, true);
             t.SetTitle("");
             t.RequestWindowFeature(1);
             return t;

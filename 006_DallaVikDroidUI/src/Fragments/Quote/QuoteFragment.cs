@@ -10,7 +10,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Android.Support.V7.Widget;
-using DallaVik.Business.Extensions;
 using DallaVik.Droid.App.Helpers;
 using Android.App;
 
@@ -23,7 +22,7 @@ namespace DallaVik.Droid.UI.Fragments.Quote
         private List<QuoteModel> _quotes = new List<QuoteModel>();
         private readonly QuoteAdapterSettings QUOTE_ADAPTER_SETTINGS = new QuoteAdapterSettings()
         {
-            CardType = App.Enums.EQuoteCardType.Default
+            CardType = App.Enums.EQuoteCardType.EDateCard
         };
 
         public QuoteFragment(

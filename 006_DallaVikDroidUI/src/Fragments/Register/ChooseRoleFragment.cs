@@ -4,7 +4,6 @@ using Android.Views;
 using DallaVik.Droid.App.Enums;
 using DallaVik.Droid.App.Helpers;
 using DallaVik.Droid.App.Helpers.Interfaces;
-using DallaVik.Droid.UI.ComponentAdapters;
 using DallaVik.Droid.UI.CustomViews;
 using DallaVik.Droid.UI.Fragments.Base;
 using DallaVik.Droid.UI.Interfaces;
@@ -45,7 +44,7 @@ namespace DallaVik.Droid.UI.Fragments.Register
             _btn.Button.Enabled = false;
             _btn.Button.Click += (sender, e) =>
             {
-                _sharedPreferenceHelper.SetString(EPreferenceKey.MemberType, GetMemberType(_memberTypeRadioGroup).ToString());
+                _sharedPreferenceHelper.SetString(EPreferenceKey.UserRole, GetMemberType(_memberTypeRadioGroup).ToString());
                 _startNextActivityAction.Invoke();
             };
 
@@ -65,16 +64,16 @@ namespace DallaVik.Droid.UI.Fragments.Register
             _memberTypeRadioGroup.CheckedChange += (sender, e) => { _btn.Button.Enabled = true; };
         }
 
-        private Business.Enum.EMemberType GetMemberType(Android.Widget.RadioGroup memberTypeRadioGroup)
+        private DallaVik.Business.Enum.EMemberType GetMemberType(Android.Widget.RadioGroup memberTypeRadioGroup)
         {
             switch (memberTypeRadioGroup.CheckedRadioButtonId)
             {
                 case Resource.Id.profile_setup_user_type_patient:
-                    return Business.Enum.EMemberType.Patient;
+                    return DallaVik.Business.Enum.EMemberType.Patient;
                 case Resource.Id.profile_setup_user_type_carer:
-                    return Business.Enum.EMemberType.Carer;
+                    return DallaVik.Business.Enum.EMemberType.Carer;
             }
-            return Business.Enum.EMemberType.Patient;
+            return DallaVik.Business.Enum.EMemberType.Patient;
         }
     }
 }

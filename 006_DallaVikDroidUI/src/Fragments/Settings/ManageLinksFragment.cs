@@ -135,7 +135,7 @@ namespace DallaVik.Droid.UI.Fragments.Settings
         {
             if (Plugin.Connectivity.CrossConnectivity.Current.IsConnected)
             {
-                _baseActivity.CloseKeyboard(_form.EmailField.Input);
+                _baseActivity.CloseKeyboard((View)_form.EmailField.Input);
 
                 if (_form.Validate(false))
                 {
@@ -163,8 +163,8 @@ namespace DallaVik.Droid.UI.Fragments.Settings
 
         private void ResetFormCallback()
         {
-            _form.EmailField.Input.Text = "";
-            _form.NameField.Input.Text = "";
+            ((EditText)_form.EmailField.Input).Text = "";
+            ((EditText)_form.NameField.Input).Text = "";
 
             _form.Validate(true);
         }
@@ -369,7 +369,7 @@ namespace DallaVik.Droid.UI.Fragments.Settings
                  && _currentLink.ApprovalStatus != Data.Enum.EApprovalStatus.Rejected
                  && !_currentLink.OtherPartyMemberName.ToLowerInvariant().Contains("unregistered"))
                     {
-                        _form.NameField.Input.Text = _currentLink.OtherPartyMemberName;
+                        ((EditText)_form.NameField.Input).Text = _currentLink.OtherPartyMemberName;
 
                         _form.SubmitButton.Enabled = false;
                     }

@@ -54,7 +54,7 @@ namespace DallaVik.Droid.UI.Fragments.Settings
         private readonly string _dataDisclaimerText;
         #endregion
 
-        public PersonalDetailsFragment(IUserService userService, IFeaturesService featuresService, Action completeAction, string saveButtonText, bool hideNameFields, bool loadWithDisabledButton, string dataDisclaimerText, bool showEmail = false)
+        public PersonalDetailsFragment(IUserService userService, IFeaturesService featuresService, Action completeAction, string saveButtonText, bool hideNameFields = false, bool loadWithDisabledButton = false, string dataDisclaimerText = null, bool showEmail = false)
         {
             _userService = userService;
             _featuresService = featuresService;
@@ -297,15 +297,15 @@ namespace DallaVik.Droid.UI.Fragments.Settings
 
                 RadioButton male = view.FindViewById<RadioButton>(Resource.Id.male);
 
-                male.Tag = EGender.M.ToString();
+                male.Tag = EGender.Male.ToString();
                 male.Text = Dictionary.Get("GenderMale");
 
                 RadioButton female = view.FindViewById<RadioButton>(Resource.Id.female);
-                female.Tag = EGender.F.ToString();
+                female.Tag = EGender.Female.ToString();
                 female.Text = Dictionary.Get("GenderFemale");
 
                 RadioButton other = view.FindViewById<RadioButton>(Resource.Id.other);
-                other.Tag = EGender.X.ToString();
+                other.Tag = EGender.Other.ToString();
                 other.Text = Dictionary.Get("GenderOther");
 
                 _radioGroup = view.FindViewById<RadioGroup>(Resource.Id.gender_radiobutton_group);

@@ -125,7 +125,7 @@ namespace DallaVik.Droid.UI.Fragments.Settings
                     _userService.SyncConsent(e.IsChecked, Droid.App.Helpers.LanguageHelper.GetCurrentCulture());
                     ((BaseActivity) Activity).ShowBannerSuccess(
                         Dictionary.Get("MyProfileDetailsUpdatedMsg"),
-                        Business.Constants.Constants.ErrorBannerTimeout);
+                        Constants.ErrorBannerTimeout);
                     _user = _userService.GetCurrentUser();
                 }
             };
@@ -143,7 +143,7 @@ namespace DallaVik.Droid.UI.Fragments.Settings
                     _userService.SyncMarketingConsent(e.IsChecked, Droid.App.Helpers.LanguageHelper.GetCurrentCulture());
                     ((BaseActivity) Activity).ShowBannerSuccess(
                         Dictionary.Get("MyProfileDetailsUpdatedMsg"),
-                        Business.Constants.Constants.ErrorBannerTimeout);
+                        Constants.ErrorBannerTimeout);
                     _user = _userService.GetCurrentUser();
                 }
             };
@@ -165,7 +165,7 @@ namespace DallaVik.Droid.UI.Fragments.Settings
                     Activity.RunOnUiThread(() =>
                     {
                         ((BaseActivity) Activity).ShowUnexpectedErrorBanner(
-                            Business.Constants.Constants.ErrorBannerTimeout);
+                            Constants.ErrorBannerTimeout);
                         _deleteButton.StopBusy();
                     });
                 }

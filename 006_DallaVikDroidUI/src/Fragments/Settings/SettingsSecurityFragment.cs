@@ -5,8 +5,6 @@ using Android.Widget;
 using DallaVik.Business.Constants;
 using DallaVik.Business.Interfaces;
 using DallaVik.Droid.App;
-using DallaVik.Droid.App.Authentication;
-using DallaVik.Droid.App.EventArgs;
 using DallaVik.Droid.App.Helpers;
 using DallaVik.Droid.UI.Activities.Base;
 using DallaVik.Droid.UI.CustomViews;
@@ -102,7 +100,7 @@ namespace DallaVik.Droid.UI.Fragments.Settings
                     
                     if (success)
                     {
-                        _changePasswordForm.PasswordField.Input.Text = string.Empty;
+                        ((EditText)_changePasswordForm.PasswordField.Input).Text = string.Empty;
                         
                         ((BaseActivity)Activity).ShowBannerSuccess(Dictionary.Get("MyProfileDetailsUpdatedMsg"), Constants.ErrorBannerTimeout);
                     }

@@ -57,7 +57,7 @@ namespace DallaVik.Droid.UI.Models.ProfileSetupSteps
 		{
 		}
 
-		public override EProfileSetupStep ProfileSetupStep => EProfileSetupStep.ProfileDetails;
+		public override EProfileSetupStep ProfileSetupStep => EProfileSetupStep.YourDetails;
 
 		public override Type GetActivityType() => typeof(SetupYourDetailsActivity);
 

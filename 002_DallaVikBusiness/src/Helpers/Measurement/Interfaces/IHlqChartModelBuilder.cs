@@ -1,0 +1,6 @@
+namespace DallaVik.Business.Helpers.Measurement.Interfaces
+{
+    public interface IHlqChartModelBuilder : IQuestionnaireChartModelBulder
+    {
+    }
+}

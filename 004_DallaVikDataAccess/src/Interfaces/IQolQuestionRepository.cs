@@ -1,0 +1,9 @@
+using DallaVik.Data.Entities;
+using DallaVik.DataAccess.Interfaces.Base;
+
+namespace DallaVik.DataAccess.Interfaces
+{
+    public interface IQolQuestionRepository : IBaseRepository<QolQuestion>
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace DallaVik.ServiceAccess.Interfaces
+{
+    public interface IQolClient : IBaseQuestionnaireClient
+    {
+    }
+}

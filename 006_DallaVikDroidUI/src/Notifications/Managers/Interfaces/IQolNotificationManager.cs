@@ -1,0 +1,6 @@
+namespace DallaVik.Droid.UI.Notifications.Managers.Interfaces
+{
+    public interface IQolNotificationManager : IBaseNotificationManager
+    {
+    }
+}
