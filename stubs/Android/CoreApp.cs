@@ -47,7 +47,7 @@ namespace Android.App
         public Android.App.FragmentManager FragmentManager => _fragmentManager ??= new FragmentManager(this);
         public LayoutInflater LayoutInflater => new LayoutInflater(this);
         public MenuInflater MenuInflater => new MenuInflater(this);
-        internal Menu OptionsMenu;
+        public Menu OptionsMenu { get; internal set; }
         /// <summary>The window's content frame (id android:content): what the device prints.</summary>
         public ViewGroup ContentRoot => _content ??= new ContentFrame(this);
 
@@ -83,12 +83,12 @@ namespace Android.App
         public virtual bool OnPrepareOptionsMenu(IMenu menu) => true;
         public virtual bool OnOptionsItemSelected(IMenuItem item) => false;
 
-        internal void PerformCreate() { OnCreate(null); Created = true; if (!IsFinishing) { OnPostCreate(null); } }
-        internal void PerformStart(bool restart) { if (restart) OnRestart(); OnStart(); Started = true; DispatchFragments(FragmentState.Started); }
-        internal void PerformResume() { OnResume(); Resumed = true; OnPostResume(); DispatchFragments(FragmentState.Resumed); }
+        internal void PerformCreate() { Created = true; OnCreate(null); if (!IsFinishing) { OnPostCreate(null); } }
+        internal void PerformStart(bool restart) { Started = true; if (restart) OnRestart(); OnStart(); DispatchFragments(FragmentState.Started); }
+        internal void PerformResume() { Resumed = true; OnResume(); OnPostResume(); DispatchFragments(FragmentState.Resumed); }
         internal void PerformPause() { Resumed = false; DispatchFragments(FragmentState.Started); OnPause(); }
         internal void PerformStop() { Started = false; DispatchFragments(FragmentState.Created); OnStop(); }
-        internal void PerformDestroy() { DispatchFragments(FragmentState.Destroyed); OnDestroy(); IsDestroyed = true; }
+        internal void PerformDestroy() { IsDestroyed = true; DispatchFragments(FragmentState.Destroyed); OnDestroy(); }
         internal void PerformNewIntent(Intent intent) => OnNewIntent(intent);
         internal virtual void DispatchFragments(FragmentState state) { }
 
@@ -188,13 +188,14 @@ namespace Android.App
             catch (Exception ex) { Device.LogException(ex); if (top != null && !top.Resumed) Guard(top, top.PerformResume); return; }
             created.Intent = intent;
             _stack.Add(created);
-            if (!Guard(created, created.PerformCreate) || created.IsFinishing)
+            Guard(created, created.PerformCreate);
+            if (created.IsFinishing)
             {
-                if (!created.IsFinishing) { created.IsFinishing = true; Remove(created, false); }
                 if (top != null && Top == top && !top.Resumed) Guard(top, top.PerformResume);
                 return;
             }
-            if (!Guard(created, () => created.PerformStart(false)) || !Guard(created, created.PerformResume)) return;
+            Guard(created, () => created.PerformStart(false));
+            Guard(created, created.PerformResume);
             CreateMenu(created);
             if (top != null && top.Started && Top != top)
             {
@@ -351,7 +352,7 @@ namespace Android.App
         PendingIntent(Kind kind, Context context, int requestCode, Intent[] intents, PendingIntentFlags flags) { _kind = kind; _context = context; _requestCode = requestCode; _intents = intents; _flags = flags; }
 
         static string Key(Kind k, int rc, Intent i) => k + "|" + rc + "|" + i.Action + "|" + i.Data + "|" + i.Type + "|" + i.TargetType?.FullName + "|" + string.Join(",", i.Categories);
-        string Key() => Key(_kind, _requestCode, _intents[_intents.Length - 1]);
+        internal string Key() => Key(_kind, _requestCode, _intents[_intents.Length - 1]);
 
         static PendingIntent Get(Kind kind, Context context, int rc, Intent[] intents, PendingIntentFlags flags)
         {
@@ -440,20 +441,20 @@ namespace Android.App
         public const long IntervalDay = 86400000L, IntervalHour = 3600000L;
         void Add(AlarmType type, long at, long interval, PendingIntent op)
         {
-            lock (Alarms) { Alarms.RemoveAll(a => a.Operation == op); Alarms.Add(new Alarm { Type = type, TriggerAtMillis = at, IntervalMillis = interval, Operation = op }); }
+            lock (Alarms) { Alarms.RemoveAll(a => a.Operation.IsCanceled || a.Operation.Key() == op.Key()); Alarms.Add(new Alarm { Type = type, TriggerAtMillis = at, IntervalMillis = interval, Operation = op }); }
         }
         public void Set(AlarmType type, long triggerAtMillis, PendingIntent operation) => Add(type, triggerAtMillis, 0, operation);
         public void SetExact(AlarmType type, long triggerAtMillis, PendingIntent operation) => Add(type, triggerAtMillis, 0, operation);
         public void SetExactAndAllowWhileIdle(AlarmType type, long triggerAtMillis, PendingIntent operation) => Add(type, triggerAtMillis, 0, operation);
         public void SetRepeating(AlarmType type, long triggerAtMillis, long intervalMillis, PendingIntent operation) => Add(type, triggerAtMillis, intervalMillis, operation);
         public void SetInexactRepeating(AlarmType type, long triggerAtMillis, long intervalMillis, PendingIntent operation) => Add(type, triggerAtMillis, intervalMillis, operation);
-        public void Cancel(PendingIntent operation) { lock (Alarms) Alarms.RemoveAll(a => a.Operation == operation); }
+        public void Cancel(PendingIntent operation) { lock (Alarms) Alarms.RemoveAll(a => a.Operation.IsCanceled || a.Operation.Key() == operation.Key()); }
 
         /// <summary>Fires every alarm that is set (the `alarms` command): repeating ones move on, others go.</summary>
         public static int FireAll()
         {
             List<Alarm> due;
-            lock (Alarms) due = Alarms.OrderBy(a => a.TriggerAtMillis).ToList();
+            lock (Alarms) { Alarms.RemoveAll(a => a.Operation.IsCanceled); due = Alarms.OrderBy(a => a.TriggerAtMillis).ToList(); }
             foreach (var a in due)
             {
                 Device.Log("alarm fired: " + DateTimeOffset.FromUnixTimeMilliseconds(a.TriggerAtMillis).ToLocalTime().ToString("yyyy-MM-dd HH:mm", CultureInfo.InvariantCulture) + " " + a.Operation.Describe());

@@ -260,7 +260,8 @@ namespace Android.Content
         public static void Register(List<(BroadcastReceiver r, IntentFilter f)> list, BroadcastReceiver r, IntentFilter f) { lock (list) list.Add((r, f)); }
         public static void Unregister(List<(BroadcastReceiver r, IntentFilter f)> list, BroadcastReceiver r)
         {
-            lock (list) { if (list.RemoveAll(x => x.r == r) == 0) throw new Java.Lang.IllegalArgumentException("Receiver not registered: " + r); }
+            // Context.UnregisterReceiver throws for an unknown receiver; LocalBroadcastManager ignores it.
+            lock (list) { if (list.RemoveAll(x => x.r == r) == 0 && list == Global) throw new Java.Lang.IllegalArgumentException("Receiver not registered: " + r); }
         }
 
         /// <summary>Delivers a broadcast on the UI thread: explicit → a new instance of the receiver class;

@@ -31,6 +31,7 @@ namespace Android.App
         public static System.Xml.Linq.XElement Manifest { get; private set; }
         public static string PackageName { get; private set; } = "com.dallavik.droid";
         public static Application App { get; internal set; }
+        public static void SetApplication(Application app) => App = app;
         public static Context AppContext => App;
         public static Assembly[] AppAssemblies { get; private set; } = new Assembly[0];
         public static Activity TopActivity => ActivityStack.Top;
@@ -96,7 +97,16 @@ namespace Android.App
             try { a(); } catch (Exception ex) { LogException(ex); }
         }
 
-        static int BusyWorkers()
+        /// <summary>Runs one due item, or waits up to waitMs for one (the idle UI thread between commands).</summary>
+        public static void PumpOnce(int waitMs)
+        {
+            var a = TakeDue(Now);
+            if (a != null) { RunItem(a); return; }
+            lock (_lock) Monitor.Wait(_lock, waitMs);
+        }
+        public static void Wake() { lock (_lock) Monitor.PulseAll(_lock); }
+
+        public static int BusyWorkers()
         {
             ThreadPool.GetAvailableThreads(out int w, out _); ThreadPool.GetMaxThreads(out int mw, out _);
             return mw - w;
@@ -111,9 +121,9 @@ namespace Android.App
             {
                 var a = TakeDue(Now);
                 if (a != null) { RunItem(a); quietSince = -1; continue; }
-                bool quiet = Interlocked.Read(ref _ops) <= 0 && Interlocked.Read(ref _http) <= 0 && BusyWorkers() <= busyBaseline
-                             && ThreadPool.PendingWorkItemCount == 0;
-                if (quiet) { if (quietSince < 0) quietSince = Now; else if (Now - quietSince >= 150) return; }
+                bool quiet = Interlocked.Read(ref _ops) <= 0 && Interlocked.Read(ref _http) <= 0;
+                bool poolQuiet = BusyWorkers() <= busyBaseline && ThreadPool.PendingWorkItemCount == 0;
+                if (quiet) { if (quietSince < 0) quietSince = Now; else if (Now - quietSince >= (poolQuiet ? 150 : 2000)) return; }
                 else quietSince = -1;
                 lock (_lock) Monitor.Wait(_lock, 20);
             }
@@ -197,9 +207,10 @@ namespace Android.App
             if (top == null) { sb.AppendLine("== (no activity: the app is closed)"); return sb.ToString(); }
             sb.AppendLine("== " + top.GetType().Name + (top.Title != null ? "  \"" + top.Title + "\"" : ""));
             var content = top.ContentRoot;
-            if (content != null) DumpView(sb, content, 1);
-            if (top.OptionsMenu != null && top.OptionsMenu.Items.Count > 0)
-                sb.AppendLine("  menu: " + string.Join(", ", top.OptionsMenu.Items.Where(i => i.IsVisible).Select(i => NameOf(i.ItemId) + (i.TitleText != null ? " \"" + i.TitleText + "\"" : ""))));
+            for (int i = 0; i < content.ChildCount; i++) DumpView(sb, content.GetChildAt(i), 1);
+            var menu = (top.OptionsMenu?.Items ?? new List<MenuItem>()).Where(i => i.IsVisible).Select(i => NameOf(i.ItemId) + (i.TitleText != null ? " \"" + i.TitleText + "\"" : "")).ToList();
+            if (top is Android.Support.V7.App.AppCompatActivity compat && compat.SupportActionBar?.HomeAsUp == true) menu.Insert(0, "home");
+            if (menu.Count > 0) sb.AppendLine("  menu: " + string.Join(", ", menu));
             var dlg = OpenDialog;
             if (dlg != null) sb.Append(dlg.Describe());
             var outer = string.Join(", ", ActivityStack.Activities.Reverse().Skip(1).Select(a => a.GetType().Name));
@@ -207,7 +218,13 @@ namespace Android.App
             return sb.ToString();
         }
 
-        public static string NameOf(int id) => id == Android.Resource.Id.Home ? "home" : id > 0 ? Resources?.GetResourceEntryName(id) ?? ("0x" + id.ToString("x")) : null;
+        public static string NameOf(int id)
+        {
+            if (id == Android.Resource.Id.Home) return "home";
+            if (id == Android.Resource.Id.Content) return "content";
+            if (id <= 0) return null;
+            return Resources != null && Resources.TryName(id, out _, out var name) ? name : "0x" + id.ToString("x");
+        }
 
         static string Q(string s) => s == null ? null : "\"" + s.Replace("\n", "\\n") + "\"";
 
@@ -261,16 +278,20 @@ namespace Android.App
             if (v is ViewGroup g) for (int i = 0; i < g.ChildCount; i++) foreach (var c in Walk(g.GetChildAt(i))) yield return c;
         }
 
-        /// <summary>Finds a visible view by id name (as in the layout, e.g. ET_Email) or by its text.</summary>
+        /// <summary>Finds a visible view by id name (as in the layout, e.g. ET_Email), "NAME#N" for the N-th (0-based)
+        /// visible view with that id, or by its text.</summary>
         public static View FindVisible(string idName)
         {
             var views = VisibleViews().ToList();
-            return views.FirstOrDefault(v => v.Id > 0 && string.Equals(NameOf(v.Id), idName, StringComparison.Ordinal))
-                ?? views.FirstOrDefault(v => v.Id > 0 && string.Equals(NameOf(v.Id), idName, StringComparison.OrdinalIgnoreCase))
-                ?? views.FirstOrDefault(v => { try { return v.DeviceText == idName; } catch { return false; } });
+            int nth = 0, hash = idName.LastIndexOf('#');
+            if (hash > 0 && int.TryParse(idName.Substring(hash + 1), out nth)) idName = idName.Substring(0, hash); else nth = 0;
+            var byId = views.Where(v => v.Id > 0 && string.Equals(NameOf(v.Id), idName, StringComparison.Ordinal)).ToList();
+            if (byId.Count == 0) byId = views.Where(v => v.Id > 0 && string.Equals(NameOf(v.Id), idName, StringComparison.OrdinalIgnoreCase)).ToList();
+            if (byId.Count == 0) byId = views.Where(v => { try { return v.DeviceText == idName; } catch { return false; } }).ToList();
+            return nth < byId.Count ? byId[nth] : null;
         }
 
-        internal static IEnumerable<Type> AppTypes()
+        public static IEnumerable<Type> AppTypes()
         {
             foreach (var asm in AppAssemblies)
             {

@@ -84,7 +84,7 @@ namespace Android.Content.Res
         public string GetResourceEntryName(int id) => _byId.TryGetValue(id, out var e) ? e.name : throw new NotFoundException("Resource ID #0x" + id.ToString("x"));
         public string GetResourceTypeName(int id) => _byId.TryGetValue(id, out var e) ? e.kind : throw new NotFoundException("Resource ID #0x" + id.ToString("x"));
         public string GetResourceName(int id) => "dallavik:" + GetResourceTypeName(id) + "/" + GetResourceEntryName(id);
-        internal bool TryName(int id, out string kind, out string name)
+        public bool TryName(int id, out string kind, out string name)
         {
             if (_byId.TryGetValue(id, out var e)) { kind = e.kind; name = e.name; return true; }
             kind = name = null; return false;

@@ -67,33 +67,35 @@ namespace Android.Support.V4.App
         /// <summary>Moves the fragment through its lifecycle to the given state, as the fragment manager does.</summary>
         internal void MoveTo(FragmentState target, FragmentActivity activity, FragmentManager fm)
         {
+            // Each callback is guarded: an exception in one is printed and the fragment still moves on.
+            static void Step(Action a) { try { a(); } catch (Exception ex) { Device.LogException(ex); } }
             if (State == FragmentState.Destroyed && target > FragmentState.Destroyed)
             {
                 Activity = activity; FragmentManager = fm;
-                OnAttach(activity);
-                OnCreate(null);
+                State = FragmentState.Created;
+                Step(() => OnAttach(activity));
+                Step(() => OnCreate(null));
                 var container = ContainerId != 0 ? activity.FindViewById(ContainerId) as ViewGroup : null;
                 if (ContainerId != 0 && container == null)
-                    throw new Java.Lang.IllegalArgumentException("No view found for id 0x" + ContainerId.ToString("x") + " (" + Device.NameOf(ContainerId) + ") for fragment " + GetType().Name);
-                View = OnCreateView(activity.LayoutInflater, container, null);
-                State = FragmentState.Created;
+                    Device.LogException(new Java.Lang.IllegalArgumentException("No view found for id 0x" + ContainerId.ToString("x") + " (" + Device.NameOf(ContainerId) + ") for fragment " + GetType().Name));
+                Step(() => View = OnCreateView(activity.LayoutInflater, container, null));
                 if (View != null)
                 {
                     if (container != null && View.Parent == null) container.AddView(View);
-                    OnViewCreated(View, null);
+                    Step(() => OnViewCreated(View, null));
                 }
-                OnActivityCreated(null);
+                Step(() => OnActivityCreated(null));
             }
-            if (State == FragmentState.Created && target >= FragmentState.Started) { OnStart(); State = FragmentState.Started; }
-            if (State == FragmentState.Started && target >= FragmentState.Resumed) { OnResume(); State = FragmentState.Resumed; }
-            if (State == FragmentState.Resumed && target < FragmentState.Resumed) { OnPause(); State = FragmentState.Started; }
-            if (State == FragmentState.Started && target < FragmentState.Started) { OnStop(); State = FragmentState.Created; }
+            if (State == FragmentState.Created && target >= FragmentState.Started) { State = FragmentState.Started; Step(OnStart); }
+            if (State == FragmentState.Started && target >= FragmentState.Resumed) { State = FragmentState.Resumed; Step(OnResume); }
+            if (State == FragmentState.Resumed && target < FragmentState.Resumed) { State = FragmentState.Started; Step(OnPause); }
+            if (State == FragmentState.Started && target < FragmentState.Started) { State = FragmentState.Created; Step(OnStop); }
             if (State == FragmentState.Created && target == FragmentState.Destroyed)
             {
-                OnDestroyView();
+                Step(OnDestroyView);
                 (View?.Parent as ViewGroup)?.RemoveView(View);
                 View = null;
-                OnDestroy(); OnDetach();
+                Step(OnDestroy); Step(OnDetach);
                 State = FragmentState.Destroyed; Activity = null;
             }
         }

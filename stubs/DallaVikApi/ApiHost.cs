@@ -3,6 +3,7 @@ using System;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Text.Encodings.Web;
 using System.Text.Json;
 using System.Text.Json.Nodes;
 using System.Text.RegularExpressions;
@@ -27,7 +28,7 @@ namespace DallaVikApi
         public int TokenSeconds { get; set; } = 3600;
         public int RefreshTokenSeconds { get; set; } = 14 * 24 * 3600;
         // Start of the links sent in e-mails (invitations, password reset), which the app opens as deep links.
-        public string AppLinkBase { get; set; } = "https://app.dallavik.example/";
+        public string AppLinkBase { get; set; } = "https://localhost/";
 
         public static ApiOptions FromArgsAndEnvironment(string[] args)
         {
@@ -69,7 +70,7 @@ namespace DallaVikApi
 
     public partial class Api
     {
-        public static readonly JsonSerializerOptions Json = new JsonSerializerOptions { PropertyNamingPolicy = null };
+        public static readonly JsonSerializerOptions Json = new JsonSerializerOptions { PropertyNamingPolicy = null, Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
 
         public ApiOptions Options { get; }
         public Store Store { get; }
@@ -83,13 +84,14 @@ namespace DallaVikApi
         }
 
         /// <summary>Builds the server; Run() it, or StartAsync() it and read BaseUrl (port 0 picks a free port).</summary>
-        public static WebApplication Build(ApiOptions options)
+        public static WebApplication Build(ApiOptions options) => Build(new Api(options));
+
+        public static WebApplication Build(Api api)
         {
             var builder = WebApplication.CreateSlimBuilder();
-            builder.WebHost.UseUrls($"http://127.0.0.1:{options.Port}");
+            builder.WebHost.UseUrls($"http://127.0.0.1:{api.Options.Port}");
             builder.Logging.SetMinimumLevel(LogLevel.Warning);
             var app = builder.Build();
-            var api = new Api(options);
 
             // POST URLs are Root + "/umbraco/...", so "//" arrives; paths are matched with single slashes.
             app.Use((ctx, next) =>
@@ -162,9 +164,13 @@ namespace DallaVikApi
             }
         }
 
-        public static IResult Ok(object value) => Results.Json(value, Json);
+        public static IResult Ok(object value) => value == null ? Results.Content("null", "application/json") : Results.Json(value, Json);
 
-        public static IResult Bad(string why) => Results.Json(false, Json, statusCode: 400);
+        public static IResult Bad(string why)
+        {
+            Console.WriteLine($"[refused] {why}");
+            return Results.Json(false, Json, statusCode: 400);
+        }
 
         public static string Str(JsonNode body, string name) => body?[name]?.ToString();
 

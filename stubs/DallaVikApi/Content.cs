@@ -3,10 +3,13 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Text.Json;
 using System.Text.Json.Nodes;
 
 namespace DallaVikApi
 {
+    public record Interest(int Id, string DisplayText, string IconClass);
+
     public class Content
     {
         public const string DefaultLanguage = "en-GB";
@@ -20,7 +23,9 @@ namespace DallaVikApi
         public JsonNode Read(string name)
         {
             var path = Path.Combine(_dir, name + ".json");
-            return File.Exists(path) ? JsonNode.Parse(File.ReadAllText(path)) : null;
+            return File.Exists(path)
+                ? JsonNode.Parse(File.ReadAllText(path), null, new JsonDocumentOptions { CommentHandling = JsonCommentHandling.Skip, AllowTrailingCommas = true })
+                : null;
         }
 
         JsonArray List(string name) => Read(name)?.AsArray() ?? new JsonArray();
@@ -244,12 +249,8 @@ namespace DallaVikApi
             }).ToList()
         };
 
-        public IEnumerable<object> Interests(string lang) => List("interests").Select(i => new
-        {
-            Id = Int(i, "Id"),
-            DisplayText = Text(i["DisplayText"], lang),
-            IconClass = i["IconClass"]?.ToString()
-        }).ToList();
+        public List<Interest> Interests(string lang) => List("interests")
+            .Select(i => new Interest(Int(i, "Id"), Text(i["DisplayText"], lang), i["IconClass"]?.ToString())).ToList();
 
         public IEnumerable<(int Id, string DisplayText)> AppointmentChoices(string kind, string lang) =>
             (Read("appointments")?[kind]?.AsArray() ?? new JsonArray())

@@ -211,7 +211,7 @@ namespace DallaVik.Droid.UI.AutoMapper
                 cfg.CreateMap<PossibleInterest, InterestModel>();
 
                 cfg.CreateMap<User, InterestsRequest>()
-                    .ForMember(s => s.InterestNodeIds, c => c.MapFrom(m => m.Interests));
+                    .ForMember(s => s.InterestNodeIds, c => c.MapFrom(m => m.InterestIds));
 
                 #endregion
 

@@ -29,35 +29,30 @@ namespace Android.Graphics
         public static int GetGreenComponent(int color) => color >> 8 & 0xff;
         public static int GetBlueComponent(int color) => color & 0xff;
 
-        // #RRGGBB or #AARRGGBB (and the short #RGB/#ARGB forms resources use), or a colour name; else IllegalArgument
+        static readonly System.Collections.Generic.Dictionary<string, uint> Named = new System.Collections.Generic.Dictionary<string, uint>
+        {
+            ["black"] = 0xff000000, ["darkgray"] = 0xff444444, ["gray"] = 0xff888888, ["lightgray"] = 0xffcccccc,
+            ["white"] = 0xffffffff, ["red"] = 0xffff0000, ["green"] = 0xff00ff00, ["blue"] = 0xff0000ff,
+            ["yellow"] = 0xffffff00, ["cyan"] = 0xff00ffff, ["magenta"] = 0xffff00ff, ["aqua"] = 0xff00ffff,
+            ["fuchsia"] = 0xffff00ff, ["darkgrey"] = 0xff444444, ["grey"] = 0xff888888, ["lightgrey"] = 0xffcccccc,
+            ["lime"] = 0xff00ff00, ["maroon"] = 0xff800000, ["navy"] = 0xff000080, ["olive"] = 0xff808000,
+            ["purple"] = 0xff800080, ["silver"] = 0xffc0c0c0, ["teal"] = 0xff008080, ["transparent"] = 0,
+        };
+
+        // #RRGGBB or #AARRGGBB, or a colour name; else IllegalArgumentException, as on Android
         public static Color ParseColor(string colorString)
         {
             if (colorString != null && colorString.StartsWith("#"))
             {
                 var hex = colorString.Substring(1);
-                if (hex.Length == 3 || hex.Length == 4)
-                {
-                    var full = "";
-                    foreach (var ch in hex) full += new string(ch, 2);
-                    hex = full;
-                }
                 if ((hex.Length == 6 || hex.Length == 8) && uint.TryParse(hex, NumberStyles.HexNumber, CultureInfo.InvariantCulture, out var v))
                     return new Color(unchecked((int)(hex.Length == 6 ? v | 0xff000000 : v)));
             }
-            else if (colorString != null)
+            else if (colorString != null && Named.TryGetValue(colorString.ToLowerInvariant(), out var named))
             {
-                switch (colorString.ToLowerInvariant())
-                {
-                    case "black": return Black;
-                    case "white": return White;
-                    case "red": return new Color(unchecked((int)0xffff0000));
-                    case "green": return new Color(unchecked((int)0xff00ff00));
-                    case "blue": return new Color(unchecked((int)0xff0000ff));
-                    case "gray": case "grey": return new Color(unchecked((int)0xff888888));
-                    case "transparent": return Transparent;
-                }
+                return new Color(unchecked((int)named));
             }
-            throw new ArgumentException("Unknown color: " + colorString);
+            throw new Java.Lang.IllegalArgumentException("Unknown color");
         }
 
         public static implicit operator int(Color c) => c._argb;

@@ -42,7 +42,7 @@ namespace Android.Graphics.Drawables
             if (string.IsNullOrEmpty(raw) || raw == "@null")
                 return null;
             if (raw.StartsWith("#"))
-                return new ColorDrawable(Color.ParseColor(raw)) { DeviceSource = raw };
+                return new ColorDrawable(new Color(res.ResolveColor(raw))) { DeviceSource = raw };
             if (!raw.StartsWith("@"))
                 return null;
             var body = raw.Substring(1).Replace("+", "");
@@ -53,6 +53,8 @@ namespace Android.Graphics.Drawables
             var colon = type.IndexOf(':');
             if (colon >= 0)
                 type = type.Substring(colon + 1);
+            if (type == "color")
+                return new ColorDrawable(new Color(res.ResolveColor(raw))) { DeviceSource = raw };
             return Load(res, type, body.Substring(slash + 1));
         }
 
@@ -94,7 +96,7 @@ namespace Android.Graphics.Drawables
                     {
                         var id = Attr(items[i], "id");
                         if (id != null)
-                            layers.SetId(i, res.GetIdentifier(id.Substring(id.IndexOf('/') + 1), "id", null));
+                            layers.SetId(i, res.ResolveId(id));
                     }
                     return layers;
                 case "selector":

@@ -624,7 +624,10 @@ namespace MikePhil.Charting.Charts
         public override void DeviceTapRow(int row)
         {
             if (!TouchEnabled || !HighlightPerTapEnabled || !HasData)
+            {
+                Android.App.Device.Log("chart: " + (HasData ? "touch is off" : NoDataText));
                 return;
+            }
             var set = _data.GetDataSetByIndex(0);
             ChartHighlight h = null;
             if (set != null && row >= 0 && row < set.EntryCount)

@@ -102,7 +102,7 @@ namespace Android.Widget
         }
     }
 
-    /// <summary>Shows the selected item; the screen lists every item as a row, and `tap ID ROW` picks one.
+    /// <summary>Shows the selected item; `tap ID` opens the drop-down (its items listed as rows) and `tap ID ROW` picks one.
     /// A changed selection is reported by ItemSelected on the next UI-thread turn, as Android does after layout.</summary>
     public class Spinner : AdapterView
     {
@@ -171,6 +171,17 @@ namespace Android.Widget
             if (SelectedItemPosition >= 0) OnItemSelected(SelectedView, SelectedItemPosition);
         }
 
+        bool _open;
+
+        /// <summary>A tap opens the drop-down list: its items are then shown as rows until one is picked.</summary>
+        public override bool PerformClick()
+        {
+            if (!Enabled) return false;
+            base.PerformClick();
+            _open = _adapter != null;
+            return true;
+        }
+
         public override string DeviceText => SelectedView?.DeviceText;
         public override bool DeviceDumpChildren => false;
 
@@ -178,7 +189,7 @@ namespace Android.Widget
         {
             get
             {
-                if (_adapter == null) return new List<View>();
+                if (!_open || _adapter == null) return null;
                 var rows = new List<View>();
                 for (int i = 0; i < _adapter.Count; i++) rows.Add(_adapter.GetDropDownView(i, null, this));
                 return rows;
@@ -191,6 +202,7 @@ namespace Android.Widget
             if (!Enabled) throw new InvalidOperationException("the spinner is disabled");
             if (_adapter == null || row < 0 || row >= _adapter.Count) throw new ArgumentOutOfRangeException(nameof(row), "row " + row + " of " + (_adapter?.Count ?? 0));
             if (_adapter is IListAdapter l && !l.IsEnabled(row)) { Device.Log("note: item " + row + " of the spinner is disabled"); return; }
+            _open = false;
             SetSelection(row);
         }
     }

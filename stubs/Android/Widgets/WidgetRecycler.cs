@@ -121,6 +121,22 @@ namespace Android.Support.V7.Widget
             }
         }
 
+        /// <summary>`tap ID ROW`: a tap in the middle of the row reaches the outermost view of the row that handles
+        /// clicks (the row itself, or the container that fills it).</summary>
+        public override void DeviceTapRow(int row)
+        {
+            var queue = new Queue<View>();
+            queue.Enqueue(HolderAt(row).ItemView);
+            while (queue.Count > 0)
+            {
+                var v = queue.Dequeue();
+                if (v.Visibility != ViewStates.Visible) continue;
+                if (v.HasClickHandler) { if (!v.PerformClick()) Device.Log("note: the row's " + v.DeviceTypeName + " is disabled"); return; }
+                if (v is ViewGroup g) for (int i = 0; i < g.ChildCount; i++) queue.Enqueue(g.GetChildAt(i));
+            }
+            Device.Log("note: row " + row + " does not handle taps");
+        }
+
         /// <summary>`swipe ID ROW`: a full swipe of that row through the attached ItemTouchHelper, in a direction
         /// its callback allows for the row.</summary>
         public override void DeviceSwipeRow(int row)

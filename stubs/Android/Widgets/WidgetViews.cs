@@ -92,6 +92,20 @@ namespace Android.Widget
         }
 
         public override string DeviceText => _formatted is SpannedString s ? s.WithLinks() : _text;
+
+        /// <summary>`link URL` on a link of this text (clickable through LinkMovementMethod): the touch goes to the
+        /// Touch handlers first, which may swallow it; else the link opens with ACTION_VIEW, as a URLSpan does.</summary>
+        public override bool DeviceFollowLink(string url)
+        {
+            if (MovementMethod == null || !(_formatted is SpannedString s) || !s.Links.Any(l => l.url == url)) return false;
+            if (DispatchTouch(MotionEventActions.Down) | DispatchTouch(MotionEventActions.Up))
+            {
+                Device.Log("note: the link was not followed (the touch was handled)");
+                return true;
+            }
+            Context.StartActivity(new Intent(Intent.ActionView, Android.Net.Uri.Parse(url)));
+            return true;
+        }
         public override string DeviceHint => Hint;
 
         public class EditorActionEventArgs : EventArgs
@@ -363,12 +377,15 @@ namespace Android.Widget
             // A plain ProgressBar spins (indeterminate); the horizontal style shows progress.
             var style = attrs?.GetAttributeValue(null, "style") ?? "";
             Indeterminate = Resources.ResolveBool(attrs?.GetAttributeValue(null, "indeterminate"), !style.Contains("Horizontal", StringComparison.OrdinalIgnoreCase));
+            IndeterminateDrawable = Drawable.CreateFromRaw(Resources, attrs?.GetAttributeValue(null, "indeterminateDrawable")) ?? IndeterminateDrawable;
+            ProgressDrawable = Drawable.CreateFromRaw(Resources, attrs?.GetAttributeValue(null, "progressDrawable")) ?? ProgressDrawable;
         }
         protected ProgressBar(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
         public bool Indeterminate { get; set; } = true;
-        public Drawable IndeterminateDrawable { get; set; }
-        public Drawable ProgressDrawable { get; set; }
+        // The theme's drawables, as every ProgressBar has them.
+        public Drawable IndeterminateDrawable { get; set; } = new ColorDrawable { DeviceSource = "@android:drawable/progress_indeterminate" };
+        public Drawable ProgressDrawable { get; set; } = new ColorDrawable { DeviceSource = "@android:drawable/progress_horizontal" };
 
         public virtual int Max
         {

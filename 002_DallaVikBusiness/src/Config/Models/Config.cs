@@ -23,7 +23,15 @@ namespace DallaVik.Business.Config.Models
 
         public static ActiveConfig GetActiveConfig()
         {
-            return GetConfig<ActiveConfig>(CONFIG_NAME);
+            var activeConfig = GetConfig<ActiveConfig>(CONFIG_NAME);
+            // DALLAVIK_API_ROOT points the app at an API server on another address (the tests' stand-in).
+            var root = System.Environment.GetEnvironmentVariable("DALLAVIK_API_ROOT");
+            if (!string.IsNullOrEmpty(root))
+            {
+                activeConfig.Api.Root = root;
+                activeConfig.Api.WebsiteUrl = root;
+            }
+            return activeConfig;
         }
     }
 }

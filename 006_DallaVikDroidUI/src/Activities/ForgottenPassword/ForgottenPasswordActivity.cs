@@ -44,8 +44,7 @@ namespace DallaVik.Droid.UI.Activities.ForgottenPassword
 
         protected override void SetupUI()
         {
-            FindViewById<TextView>(Resource.Id.tv_forgottenpassword_title).Text = Dictionary.Get("ForgottenPasswordTitle");
-            FindViewById<TextView>(Resource.Id.tv_forgottenpassword_subtitle).Text = Dictionary.Get("ForgottenPasswordInstruction");
+            FindViewById<TextView>(Resource.Id.tv_forgottenpassword_title).Text = Dictionary.Get("LoginPageForgottenPasswordText");
             FindViewById<TextView>(Resource.Id.tv_forgottenpassword_email_label).Text = Dictionary.Get("EmailInputLabelText");
 
             var emailInput = FindViewById<EditText>(Resource.Id.et_forgottenpassword_email);
@@ -59,7 +58,7 @@ namespace DallaVik.Droid.UI.Activities.ForgottenPassword
             };
 
             var button = FindViewById<StateButton>(Resource.Id.btn_forgottenpassword);
-            button.SetText(Dictionary.Get("ForgottenPasswordButtonText"));
+            button.SetText(Dictionary.Get("ProfileSetupContinueButtonText"));
 
             _forgottenPasswordFrom = new ForgottenPasswordForm(Dictionary, emailField, button.Button, HideBanner);
             _forgottenPasswordFrom.SubmitButton.Click += TrySendEmail;

@@ -24,7 +24,7 @@ namespace DallaVik.Droid.UI.Activities.ForgottenPassword
 
         protected override void SetupUI()
         {
-            FindViewById<TextView>(Resource.Id.tv_success_title).Text = Dictionary.Get("ForgottenPasswordEmailSentTitle");
+            FindViewById<TextView>(Resource.Id.tv_success_title).Text = Dictionary.Get("RegistrationEmailSentTitle");
             FindViewById<TextView>(Resource.Id.tv_success_subtitle).Text = Dictionary.Get("ForgottenPasswordEmailSentInstruction");
             var button = FindViewById<StateButton>(Resource.Id.btn_success);
             button.SetText(Dictionary.Get("AppOpenEmailClientText"));

@@ -32,7 +32,7 @@ namespace DallaVik.Droid.UI.Activities.ProfileSetup
 
             // Step n of the steps the server's features enable
             var stepNumber = FindViewById<TextView>(Resource.Id.tv_setup_step);
-            stepNumber.Text = string.Format(Dictionary.Get("ProfileSetupStepNumberText"),
+            stepNumber.Text = string.Format("{0}/{1}",
                 ProfileSetupStepsHelper.GetCurrentStepIndex(ProfileSetupStep) + 1, ProfileSetupStepsHelper.GetStepsCount());
             stepNumber.Visibility = ViewStates.Visible;
         }
@@ -40,7 +40,7 @@ namespace DallaVik.Droid.UI.Activities.ProfileSetup
         protected void ShowSkipButton()
         {
             var skip = FindViewById<Button>(Resource.Id.btn_skip);
-            skip.Text = Dictionary.Get("ProfileSetupSkipButtonText");
+            skip.Text = Dictionary.Get("DontLinkAccountText");
             skip.Visibility = ViewStates.Visible;
             skip.Click += RunIfNotBusy(GoToNextStep);
         }

@@ -18,7 +18,7 @@ namespace DallaVik.Droid.UI.Activities.ProfileSetup
 
         protected override EProfileSetupStep ProfileSetupStep => EProfileSetupStep.YourDetails;
 
-        protected override string TitleDictionaryKey => "ProfileSetupYourDetailsTitle";
+        protected override string TitleDictionaryKey => "ProfileSetupStep1SubTitle";
 
         public SetupYourDetailsActivity()
         {
@@ -29,7 +29,7 @@ namespace DallaVik.Droid.UI.Activities.ProfileSetup
         protected override Android.Support.V4.App.Fragment CreateFragment()
         {
             return new PersonalDetailsFragment(_userService, _featuresService, OnSave, Dictionary.Get("ProfileSetupContinueButtonText"),
-                hideNameFields: true, loadWithDisabledButton: true, dataDisclaimerText: Dictionary.Get("ProfileSetupDataDisclaimerText"));
+                hideNameFields: true, loadWithDisabledButton: true);
         }
 
         private void OnSave()

@@ -69,7 +69,7 @@ namespace DallaVik.Droid.UI.Activities.Register
         {
             _unexpectedError = Dictionary.Get("AppUnexpectedErrorMessage");
             _button = FindViewById<StateButton>(Resource.Id.btn_register);
-            _button.SetText(Dictionary.Get("RegisterButtonText"));
+            _button.SetText(Dictionary.Get("LoginPageCreateAccountText"));
 
             _registerForm = new RegisterForm(Dictionary, SetupEmail(), SetupPassword(), SetupFirstname(), SetupLastname(), SetupUnder16Checkbox(), _button.Button, HideBanner);
             _registerForm.SubmitButton.Click += RunIfNotBusy(RegisterClickHandler);

@@ -11,6 +11,7 @@ namespace DallaVik.Droid.UI.Fragments.Appointments
     using DallaVik.Business.Models.Appointments;
     using DallaVik.Business.Enum;
     using DallaVik.DataAccess;
+    using Android.App;
     using Android.Content;
     using Android.OS;
     using Android.Views;

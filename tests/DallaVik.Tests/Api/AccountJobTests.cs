@@ -1,0 +1,225 @@
+// Account and profile jobs of the business layer, through the app's IoC, against the API stand-in.
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using DallaVik.Business.Interfaces;
+using DallaVik.Business.Models;
+using DallaVik.Business.Models.MyData;
+using Xunit;
+using static DallaVik.Tests.Api.ApiServer;
+
+namespace DallaVik.Tests.Api
+{
+    [Collection("App")]
+    public class AccountJobTests
+    {
+        [Fact]
+        public async Task Dictionary_is_downloaded_in_the_culture_asked_with_the_core_pages()
+        {
+            TestApp.Initialize();
+            var dictionary = TestApp.Resolve<IDictionaryItemService>();
+
+            Assert.True(await dictionary.DownloadAndSaveAsync("en-GB", "en-US", true));
+
+            Assert.Equal("Favorite quotes", dictionary.Get("FavourtiesQuoteTitleText"));
+            Assert.Equal("Log in", dictionary.Get("LoginButtonText"));
+            Assert.Equal("1001", dictionary.Get("TermsAndConditionsPageNodeId"));
+        }
+
+        [Fact]
+        public async Task Register_creates_the_member_with_role_and_consents()
+        {
+            var email = await Register("Carer", "Cara");
+
+            var member = Member(email);
+            Assert.Equal(("Carer", "Cara", true), (member.Role, member.FirstName, member.DataResearchConsented));
+            Assert.False(await TestApp.Resolve<IAccountService>().RegisterAsync(Lang, new RegisterModel { Username = email, Password = Password, MemberType = "Patient" }));
+        }
+
+        [Fact]
+        public async Task Login_stores_tokens_creates_the_user_and_syncs_the_content()
+        {
+            var (email, userId) = await NewMember();
+
+            Assert.NotEmpty(TestApp.Resolve<IAccountStoreHelper>().GetAuthToken(userId));
+            var user = TestApp.Resolve<IUserService>().GetCurrentUser();
+            Assert.Equal((email, "Patient", "Pat"), (user.EmailAddress, user.Role, user.FirstName));
+            Assert.Equal(3, TestApp.Resolve<IArticlesService>().GetRecommendedArticlesMeta().Count());
+            Assert.Equal(2, TestApp.Resolve<IMindfulnessModuleService>().GetRecommended().Count());
+            Assert.Equal("Be gentle with yourself; you are doing the best you can.", TestApp.Resolve<IQuoteService>().GetLatest().Text);
+            var questionnaires = TestApp.Resolve<IQuestionnaireService>();
+            Assert.Equal((1601, 1651), (questionnaires.GetQolQuestionnaireId(), questionnaires.GetHlqQuestionnaireId()));
+            Assert.Equal(2, TestApp.Resolve<IMeasurementService>().GetAllMeasurementGroups().Count());
+            Assert.Equal(5, TestApp.Resolve<IInterestsService>().GetPossibleInterests().Count());
+            Assert.Equal(4, TestApp.Resolve<IAppointmentsService>().GetAppointmentDataModel().AppointmentTypes.Count());
+            Assert.True(TestApp.Resolve<IFeaturesService>().IsProfileSetupHlqEnabled());
+            Assert.True(await TestApp.Resolve<ILinkAccountService>().PullFromServerAsync());
+            Assert.Null(TestApp.Resolve<ILinkAccountService>().Get());
+        }
+
+        [Fact]
+        public async Task A_wrong_password_gives_the_servers_message()
+        {
+            var email = await Register();
+
+            var result = await TestApp.Resolve<IAccountService>().LoginAsync(Lang, new LoginModel { Username = email, Password = "wrong" });
+
+            Assert.True(result.IsError);
+            Assert.Equal("The user name or password is incorrect.", result.ErrorMessage);
+        }
+
+        [Fact]
+        public async Task Forgotten_password_sends_the_reset_email()
+        {
+            var email = await Register();
+
+            Assert.True(await TestApp.Resolve<IAccountService>().SendForgottenPasswordEmailAsync(Lang, new ForgottenPasswordModel { Email = email }));
+
+            Assert.Contains("action=forgottenpassword", Server(d => d.Emails.Last(e => e.To == email)).Body);
+        }
+
+        [Fact]
+        public async Task An_expired_token_is_refreshed_and_a_refused_refresh_logs_out()
+        {
+            var (email, userId) = await NewMember();
+            var store = TestApp.Resolve<IAccountStoreHelper>();
+            var auth = TestApp.Resolve<IAuthenticationService>();
+            store.UpdateAccountStore(userId, "stale", store.GetRefreshToken(userId), DateTime.UtcNow.AddSeconds(-1));
+            var logouts = TestApp.LogoutCount;
+
+            var fresh = await auth.GetAuthTokenAsync();
+            Assert.True(Server(d => d.AccessTokens.Any(t => t.Value == fresh && t.MemberId.ToString() == userId)));
+
+            Server(d => d.RefreshTokens.RemoveAll(t => t.MemberId.ToString() == userId));
+            store.UpdateAccountStore(userId, fresh, store.GetRefreshToken(userId), DateTime.UtcNow.AddSeconds(-1));
+            Assert.Equal("", await auth.GetAuthTokenAsync());
+            Assert.Equal(logouts + 1, TestApp.LogoutCount);
+        }
+
+        [Fact]
+        public async Task A_token_expired_on_the_server_keeps_unsent_readings()
+        {
+            var (email, userId) = await NewMember();
+            Server(d => d.AccessTokens.Where(t => t.MemberId.ToString() == userId).ToList().ForEach(t => t.Expires = DateTime.UtcNow.AddSeconds(-1)));
+            var measurements = TestApp.Resolve<IMeasurementService>();
+            measurements.Save(new[] { new MeasurementDataModel { MeasurementId = 1521, Value = 70 } }, DateTime.Today);
+
+            await measurements.SyncAsync();
+
+            Assert.Empty(Member(email).Measurements);
+            Assert.False(measurements.GetMeasurementDataByMeasurementId(1521).Single().IsSynced);
+        }
+
+        [Fact]
+        public async Task Profile_changes_are_sent_and_pulled()
+        {
+            var (email, _) = await NewMember();
+            var users = TestApp.Resolve<IUserService>();
+            var user = users.GetCurrentUser();
+            user.FirstName = "Robin";
+            user.YearOfBirth = "1980";
+            user.Gender = "Other";
+            users.UpdateUser(user);
+
+            Assert.True(await users.SyncAsync(Lang));
+            Assert.Equal(("Robin", "1980", "Other"), (Member(email).FirstName, Member(email).YearOfBirth, Member(email).Gender));
+
+            Server(d => Member(email).LastName = "Changed");
+            await users.SyncAsync(Lang);
+            Assert.Equal("Changed", users.GetCurrentUser().LastName);
+        }
+
+        [Fact]
+        public async Task Interests_are_saved_and_synced()
+        {
+            var (email, _) = await NewMember();
+
+            TestApp.Resolve<IInterestsService>().SaveInterests(new System.Collections.Generic.List<int> { 1801, 1803 });
+            await TestApp.Resolve<IUserService>().SyncAsync(Lang);
+
+            Assert.Equal(new[] { 1801, 1803 }, Member(email).InterestNodeIds);
+        }
+
+        [Fact]
+        public async Task Consents_are_sent()
+        {
+            var (email, _) = await NewMember();
+            var users = TestApp.Resolve<IUserService>();
+
+            await users.SyncConsent(false, Lang);
+            await users.SyncMarketingConsent(true, Lang);
+
+            Assert.Equal((false, true), (Member(email).DataResearchConsented, Member(email).EmailMarketingSubscribed));
+        }
+
+        [Fact]
+        public async Task New_terms_must_be_accepted_once()
+        {
+            var (email, _) = await NewMember();
+            var accounts = TestApp.Resolve<IAccountService>();
+            var settings = File.ReadAllText(ContentFile("settings"));
+            try
+            {
+                File.WriteAllText(ContentFile("settings"), settings.Replace("\"TermsVersion\": 1", "\"TermsVersion\": 2"));
+                Assert.False(await accounts.HasAcceptedLatestTerms(Lang));
+
+                Assert.True(await accounts.AcceptLatestTerms(Lang, true));
+
+                Assert.True(await accounts.HasAcceptedLatestTerms(Lang));
+                Assert.True(Member(email).EmailMarketingSubscribed);
+            }
+            finally
+            {
+                File.WriteAllText(ContentFile("settings"), settings);
+            }
+        }
+
+        [Fact]
+        public async Task Export_writes_the_members_data_as_csv()
+        {
+            var (email, _) = await NewMember();
+
+            var path = await TestApp.Resolve<IAccountService>().ExportToCsv(Lang);
+
+            Assert.EndsWith("dallavik_data.csv", path);
+            Assert.Contains("Profile,Email," + email, File.ReadAllText(path));
+        }
+
+        [Fact]
+        public async Task A_changed_password_is_the_one_that_logs_in()
+        {
+            var (email, _) = await NewMember();
+
+            Assert.True(await TestApp.Resolve<IAccountService>().ChangePassword("NewSecret9"));
+
+            var old = await TestApp.Resolve<IAccountService>().LoginAsync(Lang, new LoginModel { Username = email, Password = Password });
+            Assert.True(old.IsError);
+            await Login(email, "NewSecret9");
+        }
+
+        [Fact]
+        public async Task Delete_account_removes_the_member_and_the_local_user()
+        {
+            var (email, _) = await NewMember();
+
+            Assert.True(await TestApp.Resolve<IAccountService>().DeleteAccount());
+
+            Assert.Null(Member(email));
+            Assert.Null(TestApp.Resolve<IUserService>().GetCurrentUser());
+        }
+
+        [Fact]
+        public async Task Logout_drops_the_tokens_here_and_on_the_server()
+        {
+            var (_, userId) = await NewMember();
+            var accounts = TestApp.Resolve<IAccountService>();
+
+            accounts.LogoutOnApi();
+            Assert.True(await Eventually(() => !Server(d => d.RefreshTokens.Any(t => t.MemberId.ToString() == userId))));
+            Assert.True(await accounts.LogoutAsync(userId));
+
+            Assert.Null(TestApp.Resolve<IAccountStoreHelper>().GetRefreshToken(userId));
+        }
+    }
+}
