@@ -1,15 +1,18 @@
 #!/usr/bin/env bash
-# The start: builds, starts the DallaVik API stand-in (unless one already listens on its port) and then the app on
-# the device stand-in. Device commands are read from standard input; arguments go to the device (a deep-link URI).
-set -e
+# Starts the API stand-in (stubs/DallaVikApi) on 127.0.0.1:${DALLAVIK_API_PORT:-5080}, then the app on the device
+# stand-in (stubs/Device), which reads commands from standard input. Usage: ./start.sh [deep-link URI]
+set -euo pipefail
 cd "$(dirname "$0")"
-dotnet build stubs/DallaVikApi/DallaVikApi.csproj -nologo -v q >&2
-dotnet build stubs/Device/Device.csproj -nologo -v q >&2
-PORT=5080  # config.json points the app at this port
-if ! (exec 3<>"/dev/tcp/127.0.0.1/$PORT") 2>/dev/null; then
-  dotnet stubs/DallaVikApi/bin/Debug/net10.0/DallaVikApi.dll --port "$PORT" > "${TMPDIR:-/tmp}/dallavik-api.log" 2>&1 &
-  API_PID=$!
-  trap 'kill $API_PID 2>/dev/null' EXIT
-  for _ in $(seq 1 100); do (exec 3<>"/dev/tcp/127.0.0.1/$PORT") 2>/dev/null && break; sleep 0.2; done
-fi
+port="${DALLAVIK_API_PORT:-5080}"
+dotnet build stubs/DallaVikApi/DallaVikApi.csproj -v q -nologo >&2
+dotnet build stubs/Device/Device.csproj -v q -nologo >&2
+dotnet stubs/DallaVikApi/bin/Debug/net10.0/DallaVikApi.dll --port "$port" >"${DALLAVIK_API_LOG:-/tmp/dallavik-api.log}" 2>&1 &
+api=$!
+trap 'kill $api 2>/dev/null' EXIT
+for _ in $(seq 1 100); do
+  (exec 3<>"/dev/tcp/127.0.0.1/$port") 2>/dev/null && break
+  sleep 0.2
+done
+export DALLAVIK_API_ROOT="http://127.0.0.1:$port/"
+export DALLAVIK_DATA="${DALLAVIK_DATA:-$PWD/device-data}"
 dotnet stubs/Device/bin/Debug/net10.0/Device.dll "$@"

@@ -38,12 +38,10 @@ namespace Android.App
         protected Activity(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
         public Intent Intent { get; set; }
-        public Window Window { get; } = new Window();
         public string Title { get; set; }
         public Application Application => Device.App;
         public bool IsDestroyed { get; internal set; }
         public bool IsFinishing { get; internal set; }
-        public View CurrentFocus => View.Focused != null && View.Focused.RootView == _content ? View.Focused : null;
         public Android.App.FragmentManager FragmentManager => _fragmentManager ??= new FragmentManager(this);
         public LayoutInflater LayoutInflater => new LayoutInflater(this);
         public MenuInflater MenuInflater => new MenuInflater(this);
@@ -59,10 +57,8 @@ namespace Android.App
         public void SetTitle(int resId) => Title = GetString(resId);
 
         public virtual void Finish() { if (IsFinishing) return; IsFinishing = true; ActivityStack.Finish(this); }
-        public virtual void FinishAffinity() { foreach (var a in ActivityStack.Activities.ToList()) a.Finish(); }
         public virtual void OnBackPressed() => Finish();
         public void OverridePendingTransition(int enterAnim, int exitAnim) { }
-        public void InvalidateOptionsMenu() { if (Resumed) ActivityStack.CreateMenu(this); }
         public virtual void SetResult(Result resultCode) { }
         public virtual void SetResult(Result resultCode, Intent data) { }
         public void RequestPermissions(string[] permissions, int requestCode) => Permissions.Request(permissions, requestCode, (p, g) => OnRequestPermissionsResult(requestCode, p, g));
@@ -278,7 +274,6 @@ namespace Android.App
         protected Application(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public static Context Context => Device.App;
         public virtual void OnCreate() { }
-        public virtual void OnTerminate() { }
     }
 
     // ---- manifest attributes ----
@@ -287,7 +282,6 @@ namespace Android.App
     {
         public string Label { get; set; }
         public string Icon { get; set; }
-        public string RoundIcon { get; set; }
         public string Theme { get; set; }
         public string Name { get; set; }
         public bool MainLauncher { get; set; }
@@ -308,19 +302,15 @@ namespace Android.App
         public string[] Categories { get; set; }
         public string DataScheme { get; set; }
         public string DataHost { get; set; }
-        public string DataPath { get; set; }
         public string DataPathPrefix { get; set; }
-        public string DataMimeType { get; set; }
         public string Label { get; set; }
         public int Priority { get; set; }
-        public bool AutoVerify { get; set; }
     }
 
     [AttributeUsage(AttributeTargets.Class | AttributeTargets.Assembly)]
     public sealed class ApplicationAttribute : Attribute
     {
         public bool Debuggable { get; set; }
-        public bool AllowBackup { get; set; }
         public string Label { get; set; }
         public string Icon { get; set; }
         public string Theme { get; set; }
@@ -376,7 +366,6 @@ namespace Android.App
             }
         }
         public static PendingIntent GetBroadcast(Context context, int requestCode, Intent intent, PendingIntentFlags flags) => Get(Kind.Broadcast, context, requestCode, new[] { intent }, flags);
-        public static PendingIntent GetActivity(Context context, int requestCode, Intent intent, PendingIntentFlags flags) => Get(Kind.Activity, context, requestCode, new[] { intent }, flags);
         public static PendingIntent GetActivities(Context context, int requestCode, Intent[] intents, PendingIntentFlags flags) => Get(Kind.Activities, context, requestCode, intents, flags);
         internal static void Reset() { lock (_live) _live.Clear(); }
 
@@ -421,15 +410,7 @@ namespace Android.App
             _intents.AddRange(parents); _intents.Add(nextIntent);
             return this;
         }
-        public TaskStackBuilder AddParentStack(Type sourceActivityClass)
-        {
-            for (var t = sourceActivityClass.GetCustomAttribute<ActivityAttribute>()?.ParentActivity; t != null; t = t.GetCustomAttribute<ActivityAttribute>()?.ParentActivity)
-                _intents.Insert(_intents.Count, new Intent(_context, t));
-            return this;
-        }
-        public int IntentCount => _intents.Count;
         public PendingIntent GetPendingIntent(int requestCode, PendingIntentFlags flags) => PendingIntent.GetActivities(_context, requestCode, _intents.ToArray(), flags);
-        public void StartActivities() => GetPendingIntent(0, PendingIntentFlags.UpdateCurrent).Send();
     }
 
     public enum AlarmType { RtcWakeup = 0, Rtc = 1, ElapsedRealtimeWakeup = 2, ElapsedRealtime = 3 }
@@ -438,16 +419,11 @@ namespace Android.App
     {
         public sealed class Alarm { public AlarmType Type; public long TriggerAtMillis; public long IntervalMillis; public PendingIntent Operation; }
         public static readonly List<Alarm> Alarms = new List<Alarm>();
-        public const long IntervalDay = 86400000L, IntervalHour = 3600000L;
         void Add(AlarmType type, long at, long interval, PendingIntent op)
         {
             lock (Alarms) { Alarms.RemoveAll(a => a.Operation.IsCanceled || a.Operation.Key() == op.Key()); Alarms.Add(new Alarm { Type = type, TriggerAtMillis = at, IntervalMillis = interval, Operation = op }); }
         }
         public void Set(AlarmType type, long triggerAtMillis, PendingIntent operation) => Add(type, triggerAtMillis, 0, operation);
-        public void SetExact(AlarmType type, long triggerAtMillis, PendingIntent operation) => Add(type, triggerAtMillis, 0, operation);
-        public void SetExactAndAllowWhileIdle(AlarmType type, long triggerAtMillis, PendingIntent operation) => Add(type, triggerAtMillis, 0, operation);
-        public void SetRepeating(AlarmType type, long triggerAtMillis, long intervalMillis, PendingIntent operation) => Add(type, triggerAtMillis, intervalMillis, operation);
-        public void SetInexactRepeating(AlarmType type, long triggerAtMillis, long intervalMillis, PendingIntent operation) => Add(type, triggerAtMillis, intervalMillis, operation);
         public void Cancel(PendingIntent operation) { lock (Alarms) Alarms.RemoveAll(a => a.Operation.IsCanceled || a.Operation.Key() == operation.Key()); }
 
         /// <summary>Fires every alarm that is set (the `alarms` command): repeating ones move on, others go.</summary>
@@ -469,7 +445,6 @@ namespace Android.App
     [Flags] public enum NotificationDefaults { Sound = 1, Vibrate = 2, Lights = 4, All = -1 }
     public enum NotificationImportance { None = 0, Min = 1, Low = 2, Default = 3, High = 4, Max = 5 }
     public enum NotificationPriority { Min = -2, Low = -1, Default = 0, High = 1, Max = 2 }
-    public enum NotificationVisibility { Secret = -1, Private = 0, Public = 1 }
 
     public class Notification : Java.Lang.Object
     {
@@ -504,7 +479,6 @@ namespace Android.App
             Device.Log("notification " + id + ": \"" + notification.Title + "\" " + (notification.BigText ?? notification.Text));
         }
         public void Cancel(int id) { lock (Posted) Posted.RemoveAll(p => p.id == id); }
-        public void CancelAll() { lock (Posted) Posted.Clear(); }
 
         /// <summary>Taps notification N (its id): performs its content intent; auto-cancel removes it.</summary>
         public static void Tap(int id)
@@ -529,14 +503,12 @@ namespace Android.App
         public string TitleText { get; protected set; }
         public bool Cancelable { get; private set; } = true;
         public View ContentView { get; private set; }
-        public Window Window { get; } = new Window();
         public event EventHandler DismissEvent;
         public event EventHandler CancelEvent;
         public virtual void SetTitle(string title) => TitleText = title;
         public void SetTitle(int titleId) => TitleText = Context.GetString(titleId);
         public bool RequestWindowFeature(int featureId) => true;
         public void SetCancelable(bool flag) => Cancelable = flag;
-        public void SetCanceledOnTouchOutside(bool cancel) { }
         public void SetContentView(View view) => ContentView = view;
         public void SetContentView(int layoutResID) => ContentView = LayoutInflater.From(Context).Inflate(layoutResID, null);
         public View FindViewById(int id) => ContentView?.FindViewById(id);
@@ -661,7 +633,6 @@ namespace Android.App
             SetButton(DialogButtonType.Positive, "OK", null);
             SetButton(DialogButtonType.Negative, "Cancel", null);
         }
-        public void UpdateTime(int hourOfDay, int minuteOfHour) { _picker.Hour = hourOfDay; _picker.Minute = minuteOfHour; }
         public override string Describe() => base.Describe() + "    time " + _picker.Hour.ToString("00") + ":" + _picker.Minute.ToString("00") + "\n";
         protected override void OnButton(DialogButtonType type, string value)
         {

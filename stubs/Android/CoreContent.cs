@@ -20,16 +20,13 @@ namespace Android.Content
         public const string AlarmService = "alarm";
         public const string InputMethodService = "input_method";
         public const string NotificationService = "notification";
-        public const string ConnectivityService = "connectivity";
         public const string LayoutInflaterService = "layout_inflater";
-        public const string ClipboardService = "clipboard";
 
         protected Context() { }
         protected Context(IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
         public virtual Resources Resources => Device.Resources;
         public virtual AssetManager Assets => Resources.Assets;
-        public virtual Context ApplicationContext => Device.App;
         public virtual string PackageName => Device.PackageName;
         public virtual PackageManager PackageManager => PackageManager.Instance;
         public string GetString(int resId) => Resources.GetString(resId);
@@ -43,9 +40,6 @@ namespace Android.Content
             return new Java.IO.File(p);
         }
         public virtual Java.IO.File FilesDir => Dir("files");
-        public virtual Java.IO.File CacheDir => Dir("cache");
-        public virtual Java.IO.File GetExternalFilesDir(string type) => type == null ? Dir("sdcard", "Android", "files") : Dir("sdcard", "Android", "files", type);
-        public virtual Java.IO.File GetDir(string name, FileCreationMode mode) => Dir("app_" + name);
 
         public virtual Java.Lang.Object GetSystemService(string name) => SystemServices.Get(name);
 
@@ -121,12 +115,7 @@ namespace Android.Content
         public const string CategoryLauncher = "android.intent.category.LAUNCHER";
         public const string CategoryAppBrowser = "android.intent.category.APP_BROWSER";
         public const string CategoryAppEmail = "android.intent.category.APP_EMAIL";
-        public const string ExtraText = "android.intent.extra.TEXT";
-        public const string ExtraSubject = "android.intent.extra.SUBJECT";
-        public const string ExtraEmail = "android.intent.extra.EMAIL";
-        public const string ExtraStream = "android.intent.extra.STREAM";
         public const string ExtraIntent = "android.intent.extra.INTENT";
-        public const string ExtraTitle = "android.intent.extra.TITLE";
 
         readonly Bundle _extras = new Bundle();
         readonly List<string> _categories = new List<string>();
@@ -149,20 +138,14 @@ namespace Android.Content
         public ComponentName Component { get; set; }
         public Intent Selector { get; set; }
         public ICollection<string> Categories => _categories;
-        public Bundle Extras => _extras.IsEmpty ? null : _extras;
         public Type TargetType => Component?.Type;
 
         public Intent SetAction(string action) { Action = action; return this; }
         public Intent SetData(Android.Net.Uri data) { Data = data; Type = null; return this; }
-        public Intent SetType(string type) { Type = type; Data = null; return this; }
         public Intent SetDataAndType(Android.Net.Uri data, string type) { Data = data; Type = type; return this; }
         public Intent SetFlags(ActivityFlags flags) { Flags = flags; return this; }
         public Intent AddFlags(ActivityFlags flags) { Flags |= flags; return this; }
         public Intent AddCategory(string category) { if (!_categories.Contains(category)) _categories.Add(category); return this; }
-        public Intent SetClass(Context context, Type type) { Component = new ComponentName(context, type); return this; }
-        public Intent SetComponent(ComponentName component) { Component = component; return this; }
-        public Intent SetPackage(string packageName) => this;
-        public void SetSelector(Intent selector) => Selector = selector;
 
         public Intent PutExtra(string name, bool value) { _extras.Put(name, value); return this; }
         public Intent PutExtra(string name, int value) { _extras.Put(name, value); return this; }
@@ -174,16 +157,10 @@ namespace Android.Content
         public Intent PutExtra(string name, Bundle value) { _extras.Put(name, value); return this; }
         public Intent PutExtra(string name, IParcelable value) { _extras.Put(name, value); return this; }
         public Intent PutExtra(string name, Java.Lang.ICharSequence value) { _extras.Put(name, value?.ToString()); return this; }
-        public Intent PutExtras(Bundle extras) { _extras.PutAll(extras); return this; }
-        public bool HasExtra(string name) => _extras.ContainsKey(name);
-        public void RemoveExtra(string name) => _extras.Remove(name);
         public string GetStringExtra(string name) => _extras.GetRaw(name) as string;
         public bool GetBooleanExtra(string name, bool defaultValue) => _extras.GetBoolean(name, defaultValue);
         public int GetIntExtra(string name, int defaultValue) => _extras.GetInt(name, defaultValue);
         public long GetLongExtra(string name, long defaultValue) => _extras.GetRaw(name) is int i ? i : _extras.GetLong(name, defaultValue);
-        public double GetDoubleExtra(string name, double defaultValue) => _extras.GetDouble(name, defaultValue);
-        public string[] GetStringArrayExtra(string name) => _extras.GetStringArray(name);
-        public Bundle GetBundleExtra(string name) => _extras.GetBundle(name);
         public T GetParcelableExtra<T>(string name) where T : class => _extras.GetRaw(name) as T;
         public Java.Lang.Object GetParcelableExtra(string name) => _extras.GetRaw(name) as Java.Lang.Object;
 
@@ -225,7 +202,6 @@ namespace Android.Content
         readonly List<string> _actions = new List<string>();
         public IntentFilter() { }
         public IntentFilter(string action) { _actions.Add(action); }
-        public void AddAction(string action) => _actions.Add(action);
         public IEnumerable<string> Actions => _actions;
         public bool HasAction(string action) => _actions.Contains(action);
     }
@@ -389,7 +365,6 @@ namespace Android.Content
     }
     public interface IDialogInterfaceOnCancelListener { void OnCancel(IDialogInterface dialog); }
     public interface IDialogInterfaceOnDismissListener { void OnDismiss(IDialogInterface dialog); }
-    public interface IDialogInterfaceOnClickListener { void OnClick(IDialogInterface dialog, int which); }
 
     public class DialogClickEventArgs : EventArgs
     {

@@ -39,7 +39,6 @@ namespace Android.App
         public static Dialog OpenDialog => _dialogs.Count > 0 ? _dialogs[_dialogs.Count - 1] : null;
         static readonly List<Dialog> _dialogs = new List<Dialog>();
         public static bool IsUiThread => Thread.CurrentThread == _uiThread;
-        public static SynchronizationContext UiContext => _context;
 
         /// <summary>Sets the device up (the start program calls it on the thread that becomes the UI thread).</summary>
         public static void Boot(Type resourceClass, string resourcesDir, string manifestPath, string dataDir, params Assembly[] appAssemblies)
@@ -53,7 +52,7 @@ namespace Android.App
             System.IO.Directory.CreateDirectory(DataDir);
             Resources = new Resources(resourceClass, resourcesDir);
             AppAssemblies = appAssemblies;
-            lock (_lock) _queue.Clear();
+            lock (_lock) { _queue.Clear(); _ops = 0; _http = 0; }
             _dialogs.Clear();
             _notes.Clear();
             ActivityStack.Reset();

@@ -24,7 +24,6 @@ namespace Java.Lang
         public static implicit operator Object(bool value) => new Object(value);
         public static implicit operator Object(float value) => new Object(value);
         public static implicit operator Object(double value) => new Object(value);
-        public static string ToText(ICharSequence cs) => cs?.ToString();
         public override string ToString() => _value != null ? Convert.ToString(_value, System.Globalization.CultureInfo.InvariantCulture) : base.ToString();
         public override bool Equals(object obj) => _value != null && obj is Object o ? Equals(_value, o._value) : base.Equals(obj);
         public override int GetHashCode() => _value?.GetHashCode() ?? base.GetHashCode();

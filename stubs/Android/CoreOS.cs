@@ -32,12 +32,6 @@ namespace Android.OS
         public void PutInt(string key, int value) => _map[key] = value;
         public void PutLong(string key, long value) => _map[key] = value;
         public void PutBoolean(string key, bool value) => _map[key] = value;
-        public void PutDouble(string key, double value) => _map[key] = value;
-        public void PutFloat(string key, float value) => _map[key] = value;
-        public void PutStringArray(string key, string[] value) => _map[key] = value;
-        public void PutIntArray(string key, int[] value) => _map[key] = value;
-        public void PutBundle(string key, Bundle value) => _map[key] = value;
-        public void PutSerializable(string key, object value) => _map[key] = value;
         public string GetString(string key) => Get<string>(key, null);
         public string GetString(string key, string defaultValue) => Get(key, defaultValue);
         public int GetInt(string key) => Get(key, 0);
@@ -46,33 +40,21 @@ namespace Android.OS
         public long GetLong(string key, long defaultValue) => Get(key, defaultValue);
         public bool GetBoolean(string key) => Get(key, false);
         public bool GetBoolean(string key, bool defaultValue) => Get(key, defaultValue);
-        public double GetDouble(string key, double defaultValue = 0) => Get(key, defaultValue);
         public float GetFloat(string key, float defaultValue = 0) => Get(key, defaultValue);
         public string[] GetStringArray(string key) => Get<string[]>(key, null);
         public int[] GetIntArray(string key) => Get<int[]>(key, null);
-        public Bundle GetBundle(string key) => Get<Bundle>(key, null);
         public override string ToString() => "Bundle[{" + string.Join(", ", _map.Select(kv => kv.Key + "=" + kv.Value)) + "}]";
-    }
-
-    public sealed class Looper : Java.Lang.Object
-    {
-        Looper() { }
-        public static Looper MainLooper { get; } = new Looper();
-        public static Looper MyLooper() => Device.IsUiThread ? MainLooper : null;
-        public static void Prepare() { }
     }
 
     /// <summary>Runs its callbacks on the device's UI thread.</summary>
     public class Handler : Java.Lang.Object
     {
         public Handler() { }
-        public Handler(Looper looper) { }
         public bool Post(Action action) { Device.Post(action); return true; }
         public bool Post(Java.Lang.IRunnable r) { Device.Post(r.Run); return true; }
         public bool PostDelayed(Action action, long delayMillis) { Device.PostDelayed(action, delayMillis); return true; }
         public bool PostDelayed(Java.Lang.IRunnable r, long delayMillis) { Device.PostDelayed(r.Run, delayMillis); return true; }
         public void RemoveCallbacks(Action action) => Device.RemoveCallbacks(action);
-        public void RemoveCallbacksAndMessages(Java.Lang.Object token) { }
     }
 
     public enum BuildVersionCodes
@@ -82,16 +64,9 @@ namespace Android.OS
 
     public static class Build
     {
-        public static string Manufacturer => "DallaVik";
-        public static string Model => "Headless device";
         public static class VERSION
         {
             public static BuildVersionCodes SdkInt => BuildVersionCodes.P;
-            public static string Release => "9";
-        }
-        public static class VERSION_CODES
-        {
-            public const int N = 24, O = 26, P = 28;
         }
     }
 
@@ -102,14 +77,6 @@ namespace Android.OS
         {
             get { var p = System.IO.Path.Combine(Device.DataDir, "sdcard"); System.IO.Directory.CreateDirectory(p); return new Java.IO.File(p); }
         }
-        public static Java.IO.File GetExternalStoragePublicDirectory(string type)
-        {
-            var p = System.IO.Path.Combine(Device.DataDir, "sdcard", type ?? ""); System.IO.Directory.CreateDirectory(p); return new Java.IO.File(p);
-        }
-        public static string ExternalStorageState => MediaMounted;
-        public const string MediaMounted = "mounted";
-        public static string DirectoryDownloads => "Download";
-        public static string DirectoryDocuments => "Documents";
     }
 }
 
@@ -128,7 +95,6 @@ namespace Android.Net
         public abstract int Port { get; }
         public abstract string GetQueryParameter(string key);
         public abstract IList<string> PathSegments { get; }
-        public string LastPathSegment => PathSegments.LastOrDefault();
         public abstract override string ToString();
         public override bool Equals(object obj) => obj is Uri u && u.ToString() == ToString();
         public override int GetHashCode() => ToString().GetHashCode();

@@ -83,7 +83,6 @@ namespace Android.Content.Res
         public int IdOf(string kind, string name) => _byName.TryGetValue(kind, out var map) && map.TryGetValue(name, out var id) ? id : 0;
         public string GetResourceEntryName(int id) => _byId.TryGetValue(id, out var e) ? e.name : throw new NotFoundException("Resource ID #0x" + id.ToString("x"));
         public string GetResourceTypeName(int id) => _byId.TryGetValue(id, out var e) ? e.kind : throw new NotFoundException("Resource ID #0x" + id.ToString("x"));
-        public string GetResourceName(int id) => "dallavik:" + GetResourceTypeName(id) + "/" + GetResourceEntryName(id);
         public bool TryName(int id, out string kind, out string name)
         {
             if (_byId.TryGetValue(id, out var e)) { kind = e.kind; name = e.name; return true; }
@@ -146,7 +145,6 @@ namespace Android.Content.Res
         public Java.Lang.ICharSequence GetText(int id) => new Java.Lang.String(GetString(id));
         public string[] GetStringArray(int id) => Value(id, "array").Elements("item").Select(i => ResolveText(Unescape(i))).ToArray();
         public int[] GetIntArray(int id) => Value(id, "array").Elements("item").Select(i => int.Parse(ResolveText(i.Value.Trim()), CultureInfo.InvariantCulture)).ToArray();
-        public int GetInteger(int id) => int.Parse(ResolveText(Value(id, "integer").Value.Trim()), CultureInfo.InvariantCulture);
         public bool GetBoolean(int id) => ResolveBool(Value(id, "bool").Value.Trim(), false);
 
         static string Unescape(XElement e)
@@ -238,7 +236,6 @@ namespace Android.Content.Res
         // ---- dimensions ---------------------------------------------------------------------------------
         public float GetDimension(int id) => ResolveDimension(Value(id, "dimen").Value.Trim());
         public int GetDimensionPixelSize(int id) { var f = GetDimension(id); return f == 0 ? 0 : Math.Max(1, (int)(f + 0.5f)); }
-        public int GetDimensionPixelOffset(int id) => (int)GetDimension(id);
         public float ResolveDimension(string raw)
         {
             if (string.IsNullOrEmpty(raw)) return 0;
@@ -296,7 +293,6 @@ namespace Android.Content.Res
     {
         public ColorStateList(int defaultColor) { DefaultColor = defaultColor; }
         public int DefaultColor { get; }
-        public static ColorStateList ValueOf(Android.Graphics.Color color) => new ColorStateList((int)color);
     }
 
     public class AssetManager : Java.Lang.Object { }
@@ -320,7 +316,6 @@ namespace Android
         public static class Permission
         {
             public const string WriteExternalStorage = "android.permission.WRITE_EXTERNAL_STORAGE";
-            public const string ReadExternalStorage = "android.permission.READ_EXTERNAL_STORAGE";
         }
     }
 }

@@ -30,14 +30,9 @@ namespace Android.Support.V4.App
         public string Tag { get; internal set; }
         public int Id => ContainerId;
         public bool IsAdded => Activity != null && State > FragmentState.Destroyed;
-        public bool IsResumed => State == FragmentState.Resumed;
         public bool IsVisible => IsAdded && View != null && View.IsShown;
-        public bool IsDetached => Detached;
-        public bool IsRemoving { get; internal set; }
         public virtual bool UserVisibleHint { get; set; } = true;
         public FragmentManager FragmentManager { get; internal set; }
-        FragmentManager _child;
-        public FragmentManager ChildFragmentManager => _child ??= new FragmentManager(Activity);
         public LayoutInflater LayoutInflater => (Activity ?? throw NotAttached()).LayoutInflater;
         public Resources Resources => (Activity ?? throw NotAttached()).Resources;
         Exception NotAttached() => new Java.Lang.IllegalStateException("Fragment " + GetType().Name + " not attached to a context.");
@@ -46,7 +41,6 @@ namespace Android.Support.V4.App
         public void StartActivity(Intent intent) => (Activity ?? throw NotAttached()).StartActivity(intent);
         public void RequestPermissions(string[] permissions, int requestCode) => Android.App.Permissions.Request(permissions, requestCode, (p, g) => OnRequestPermissionsResult(requestCode, p, g));
         public virtual void SetMenuVisibility(bool menuVisible) { }
-        public void SetHasOptionsMenu(bool hasMenu) { }
 
         public virtual void OnAttach(Context context) { }
         public virtual void OnCreate(Bundle savedInstanceState) { }
@@ -60,9 +54,7 @@ namespace Android.Support.V4.App
         public virtual void OnDestroyView() { }
         public virtual void OnDestroy() { }
         public virtual void OnDetach() { }
-        public virtual void OnHiddenChanged(bool hidden) { }
         public virtual void OnRequestPermissionsResult(int requestCode, string[] permissions, Permission[] grantResults) { }
-        public virtual void OnActivityResult(int requestCode, int resultCode, Intent data) { }
 
         /// <summary>Moves the fragment through its lifecycle to the given state, as the fragment manager does.</summary>
         internal void MoveTo(FragmentState target, FragmentActivity activity, FragmentManager fm)
@@ -104,96 +96,56 @@ namespace Android.Support.V4.App
     public class FragmentManager : Java.Lang.Object
     {
         internal readonly List<Fragment> Added = new List<Fragment>();
-        internal readonly Stack<List<Action>> BackStack = new Stack<List<Action>>();
-        readonly List<FragmentTransaction> _pending = new List<FragmentTransaction>();
         internal FragmentManager(FragmentActivity activity) { Activity = activity; }
         internal FragmentActivity Activity { get; }
         internal FragmentState Target => Activity == null ? FragmentState.Destroyed : Activity.Resumed ? FragmentState.Resumed : Activity.Started ? FragmentState.Started : Activity.IsDestroyed ? FragmentState.Destroyed : FragmentState.Created;
 
         public FragmentTransaction BeginTransaction() => new FragmentTransaction(this);
         public IList<Fragment> Fragments => Added.ToList();
-        public Fragment FindFragmentById(int id) => Added.LastOrDefault(f => f.ContainerId == id);
         public Fragment FindFragmentByTag(string tag) => Added.LastOrDefault(f => f.Tag == tag);
-        public int BackStackEntryCount => BackStack.Count;
-        public bool ExecutePendingTransactions()
-        {
-            List<FragmentTransaction> p;
-            lock (_pending) { p = _pending.ToList(); _pending.Clear(); }
-            foreach (var t in p) t.Run();
-            return p.Count > 0;
-        }
-        internal void Enqueue(FragmentTransaction t)
-        {
-            lock (_pending) _pending.Add(t);
-            Device.Post(() => { bool mine; lock (_pending) mine = _pending.Remove(t); if (mine) t.Run(); });
-        }
-        public bool PopBackStackImmediate()
-        {
-            if (BackStack.Count == 0) return false;
-            foreach (var undo in BackStack.Pop().AsEnumerable().Reverse()) undo();
-            return true;
-        }
-        public void PopBackStack() => Device.Post(() => PopBackStackImmediate());
 
         internal void Dispatch(FragmentState state) { foreach (var f in Added.ToList()) if (!f.Detached) f.MoveTo(state, Activity, this); }
-        internal void AddFragment(Fragment f) { if (!Added.Contains(f)) Added.Add(f); f.IsRemoving = false; f.MoveTo(Target, Activity, this); }
-        internal void RemoveFragment(Fragment f) { f.IsRemoving = true; f.MoveTo(FragmentState.Destroyed, Activity, this); Added.Remove(f); }
+        internal void AddFragment(Fragment f) { if (!Added.Contains(f)) Added.Add(f); f.MoveTo(Target, Activity, this); }
+        internal void RemoveFragment(Fragment f) { f.MoveTo(FragmentState.Destroyed, Activity, this); Added.Remove(f); }
     }
 
+    /// <summary>A transaction's operations run together: at Commit on the UI thread's next turn, at CommitNow at once.</summary>
     public class FragmentTransaction : Java.Lang.Object
     {
         readonly FragmentManager _fm;
-        readonly List<(Action run, Action undo)> _ops = new List<(Action, Action)>();
-        bool _backStack, _committed;
+        readonly List<Action> _ops = new List<Action>();
+        bool _committed;
         internal FragmentTransaction(FragmentManager fm) { _fm = fm; }
 
-        public FragmentTransaction Add(int containerViewId, Fragment fragment) => Add(containerViewId, fragment, null);
-        public FragmentTransaction Add(Fragment fragment, string tag) => Add(0, fragment, tag);
         public FragmentTransaction Add(int containerViewId, Fragment fragment, string tag)
         {
-            _ops.Add((() => { fragment.ContainerId = containerViewId; fragment.Tag = tag; _fm.AddFragment(fragment); }, () => _fm.RemoveFragment(fragment)));
+            _ops.Add(() => { fragment.ContainerId = containerViewId; fragment.Tag = tag; _fm.AddFragment(fragment); });
             return this;
         }
-        public FragmentTransaction Replace(int containerViewId, Fragment fragment) => Replace(containerViewId, fragment, null);
-        public FragmentTransaction Replace(int containerViewId, Fragment fragment, string tag)
+        public FragmentTransaction Replace(int containerViewId, Fragment fragment)
         {
-            List<Fragment> old = null;
-            _ops.Add((() =>
+            _ops.Add(() =>
             {
-                old = _fm.Added.Where(f => f.ContainerId == containerViewId && f != fragment).ToList();
-                foreach (var f in old) _fm.RemoveFragment(f);
-                fragment.ContainerId = containerViewId; fragment.Tag = tag; _fm.AddFragment(fragment);
-            }, () => { _fm.RemoveFragment(fragment); foreach (var f in old ?? new List<Fragment>()) _fm.AddFragment(f); }));
+                foreach (var f in _fm.Added.Where(f => f.ContainerId == containerViewId && f != fragment).ToList()) _fm.RemoveFragment(f);
+                fragment.ContainerId = containerViewId; _fm.AddFragment(fragment);
+            });
             return this;
         }
-        public FragmentTransaction Remove(Fragment fragment) { _ops.Add((() => _fm.RemoveFragment(fragment), () => _fm.AddFragment(fragment))); return this; }
         public FragmentTransaction Detach(Fragment fragment)
         {
-            _ops.Add((() => { fragment.MoveTo(FragmentState.Created, fragment.Activity, _fm); fragment.Detached = true; if (fragment.View != null) fragment.View.Visibility = ViewStates.Gone; }, () => { }));
+            _ops.Add(() => { fragment.MoveTo(FragmentState.Created, fragment.Activity, _fm); fragment.Detached = true; if (fragment.View != null) fragment.View.Visibility = ViewStates.Gone; });
             return this;
         }
         public FragmentTransaction Attach(Fragment fragment)
         {
-            _ops.Add((() => { fragment.Detached = false; if (fragment.View != null) fragment.View.Visibility = ViewStates.Visible; fragment.MoveTo(_fm.Target, _fm.Activity, _fm); }, () => { }));
+            _ops.Add(() => { fragment.Detached = false; if (fragment.View != null) fragment.View.Visibility = ViewStates.Visible; fragment.MoveTo(_fm.Target, _fm.Activity, _fm); });
             return this;
         }
-        public FragmentTransaction Show(Fragment fragment) { _ops.Add((() => { if (fragment.View != null) fragment.View.Visibility = ViewStates.Visible; fragment.OnHiddenChanged(false); }, () => { })); return this; }
-        public FragmentTransaction Hide(Fragment fragment) { _ops.Add((() => { if (fragment.View != null) fragment.View.Visibility = ViewStates.Gone; fragment.OnHiddenChanged(true); }, () => { })); return this; }
-        public FragmentTransaction AddToBackStack(string name) { _backStack = true; return this; }
-        public FragmentTransaction SetCustomAnimations(int enter, int exit) => this;
-        public FragmentTransaction SetCustomAnimations(int enter, int exit, int popEnter, int popExit) => this;
-        public FragmentTransaction SetTransition(int transit) => this;
 
-        public int Commit() { Check(); _fm.Enqueue(this); return 0; }
-        public int CommitAllowingStateLoss() => Commit();
-        public void CommitNow() { Check(); Run(); }
-        public void CommitNowAllowingStateLoss() => CommitNow();
+        public int Commit() { Check(); Device.Post(Run); return 0; }
+        public void CommitNowAllowingStateLoss() { Check(); Run(); }
         void Check() { if (_committed) throw new Java.Lang.IllegalStateException("commit already called"); _committed = true; }
-        internal void Run()
-        {
-            foreach (var op in _ops) op.run();
-            if (_backStack) _fm.BackStack.Push(_ops.Select(o => o.undo).ToList());
-        }
+        void Run() { foreach (var op in _ops) op(); }
     }
 
     public class FragmentActivity : Android.App.Activity
@@ -203,11 +155,6 @@ namespace Android.Support.V4.App
         protected FragmentActivity(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public FragmentManager SupportFragmentManager => _support ??= new FragmentManager(this);
         internal override void DispatchFragments(FragmentState state) => _support?.Dispatch(state);
-        public override void OnBackPressed()
-        {
-            if (_support != null && _support.PopBackStackImmediate()) return;
-            base.OnBackPressed();
-        }
         public override void OnRequestPermissionsResult(int requestCode, string[] permissions, Permission[] grantResults) { }
     }
 
@@ -258,17 +205,13 @@ namespace Android.Support.V4.App
 
     public class NotificationCompat
     {
-        public const int PriorityHigh = 1, PriorityDefault = 0, PriorityLow = -1, PriorityMax = 2;
-        public const int DefaultAll = -1;
-
         public abstract class Style : Java.Lang.Object { internal abstract void Apply(Notification n); }
         public class BigTextStyle : Style
         {
-            string _text, _title;
+            string _text;
             public BigTextStyle() { }
             public BigTextStyle BigText(string cs) { _text = cs; return this; }
-            public BigTextStyle SetBigContentTitle(string title) { _title = title; return this; }
-            internal override void Apply(Notification n) { n.BigText = _text; if (_title != null) n.Title = _title; }
+            internal override void Apply(Notification n) => n.BigText = _text;
         }
 
         public class Builder : Java.Lang.Object
@@ -286,9 +229,6 @@ namespace Android.Support.V4.App
             public Builder SetDefaults(int defaults) { _n.Defaults = defaults; return this; }
             public Builder SetPriority(int pri) { _n.Priority = pri; return this; }
             public Builder SetStyle(Style style) { _style = style; return this; }
-            public Builder SetChannelId(string channelId) { _n.ChannelId = channelId; return this; }
-            public Builder SetColor(int argb) => this;
-            public Builder SetVibrate(long[] pattern) => this;
             public Notification Build() { _style?.Apply(_n); return _n; }
         }
     }
@@ -299,15 +239,8 @@ namespace Android.Support.V4.App
         NotificationManagerCompat(Context context) { _context = context; }
         public static NotificationManagerCompat From(Context context) => new NotificationManagerCompat(context);
         public void Notify(int id, Notification notification) => ((NotificationManager)_context.GetSystemService(Context.NotificationService)).Notify(id, notification);
-        public void Cancel(int id) => ((NotificationManager)_context.GetSystemService(Context.NotificationService)).Cancel(id);
-        public bool AreNotificationsEnabled() => true;
     }
 
-    public class ActivityCompat : Android.Support.V4.Content.ContextCompat
-    {
-        public static void RequestPermissions(Android.App.Activity activity, string[] permissions, int requestCode) => activity.RequestPermissions(permissions, requestCode);
-        public static void FinishAffinity(Android.App.Activity activity) => activity.FinishAffinity();
-    }
 }
 
 namespace Android.Support.V4.Content
@@ -329,12 +262,6 @@ namespace Android.Support.V4.Content
         public void UnregisterReceiver(BroadcastReceiver receiver) => BroadcastRegistry.Unregister(BroadcastRegistry.Local, receiver);
         public bool SendBroadcast(Intent intent) => BroadcastRegistry.Send(Device.App, intent, BroadcastRegistry.Local);
     }
-
-    public class FileProvider : Java.Lang.Object
-    {
-        public static Android.Net.Uri GetUriForFile(Context context, string authority, Java.IO.File file)
-            => Android.Net.Uri.Parse("content://" + authority + "/" + System.IO.Path.GetRelativePath(Device.DataDir, file.AbsolutePath).Replace('\\', '/'));
-    }
 }
 
 namespace Android.Support.V7.App
@@ -346,7 +273,6 @@ namespace Android.Support.V7.App
         protected AppCompatActivity(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public ActionBar SupportActionBar => _actionBar;
         public void SetSupportActionBar(Android.Support.V7.Widget.Toolbar toolbar) => _actionBar = toolbar == null ? null : new ActionBar(this, toolbar);
-        public void SupportInvalidateOptionsMenu() => InvalidateOptionsMenu();
     }
 
     public class ActionBar : Java.Lang.Object
@@ -357,35 +283,24 @@ namespace Android.Support.V7.App
         public bool HomeAsUp { get; private set; }
         public virtual void SetDisplayHomeAsUpEnabled(bool showHomeAsUp) => HomeAsUp = showHomeAsUp;
         public virtual void SetDisplayShowHomeEnabled(bool showHome) { }
-        public virtual void SetDisplayShowTitleEnabled(bool showTitle) { }
-        public virtual void SetHomeButtonEnabled(bool enabled) { }
-        public virtual void SetHomeAsUpIndicator(int resId) { }
-        public virtual void Hide() { }
-        public virtual void Show() { }
     }
 
     public class AlertDialog : Android.App.AlertDialog
     {
         public AlertDialog(Context context) : base(context) { }
-        public AlertDialog(Context context, int themeResId) : base(context, themeResId) { }
 
         public new class Builder : Java.Lang.Object
         {
             readonly AlertDialog _d;
             public Builder(Context context) { _d = new AlertDialog(context); }
-            public Builder(Context context, int themeResId) { _d = new AlertDialog(context, themeResId); }
             public Builder SetTitle(string title) { _d.SetTitle(title); return this; }
-            public Builder SetTitle(int titleId) { _d.SetTitle(titleId); return this; }
             public Builder SetMessage(string message) { _d.SetMessage(message); return this; }
             public Builder SetPositiveButton(string text, EventHandler<DialogClickEventArgs> handler) { _d.SetButton(DialogButtonType.Positive, text, handler); return this; }
             public Builder SetNegativeButton(string text, EventHandler<DialogClickEventArgs> handler) { _d.SetButton(DialogButtonType.Negative, text, handler); return this; }
             public Builder SetNeutralButton(string text, EventHandler<DialogClickEventArgs> handler) { _d.SetButton(DialogButtonType.Neutral, text, handler); return this; }
             public Builder SetOnCancelListener(IDialogInterfaceOnCancelListener listener) { _d.SetOnCancelListener(listener); return this; }
             public Builder SetOnDismissListener(IDialogInterfaceOnDismissListener listener) { _d.SetOnDismissListener(listener); return this; }
-            public Builder SetCancelable(bool cancelable) { _d.SetCancelable(cancelable); return this; }
-            public Builder SetView(View view) { _d.SetContentView(view); return this; }
             public AlertDialog Create() => _d;
-            public AlertDialog Show() { _d.Show(); return _d; }
         }
     }
 }

@@ -41,8 +41,7 @@ namespace DallaVik.Device
             var culture = !string.IsNullOrEmpty(locale) ? new CultureInfo(locale)
                 : CultureInfo.CurrentCulture.Name.Length > 0 ? CultureInfo.CurrentCulture : new CultureInfo("en-US");
             CultureInfo.DefaultThreadCurrentCulture = CultureInfo.DefaultThreadCurrentUICulture = culture;
-            if (Environment.GetEnvironmentVariable("DALLAVIK_TRACE") == "1")
-                AppDomain.CurrentDomain.FirstChanceException += (s, e) => Console.Error.WriteLine("W/trace: " + e.Exception.GetType().Name + ": " + e.Exception.Message);
+            InstallCrashHandler();
             var started = new TaskCompletionSource<string>();
             int baseline = Android.App.Device.BusyWorkers();
             _ui = new Thread(() => UiThread(dataDir, deepLink, baseline, started)) { Name = "main (UI)", IsBackground = true };
@@ -65,7 +64,7 @@ namespace DallaVik.Device
                 Directory.CreateDirectory(files);
                 Realms.RealmConfiguration.DefaultDirectory = files;
                 Xamarin.Auth.AccountStore.DefaultDirectory = files;
-                StartApplication(deepLink);
+                try { StartApplication(deepLink); } catch (Exception ex) { Android.App.Device.LogException(ex); }
                 Android.App.Device.RunUntilIdle(60000, baseline);
                 started.SetResult(Android.App.Device.Screen());
             }
@@ -83,6 +82,15 @@ namespace DallaVik.Device
                 }
                 Android.App.Device.PumpOnce(20);
             }
+        }
+
+        static int _crashHandler;
+        /// <summary>An exception that escapes on any thread of the app is printed as logcat would, and the device goes on.</summary>
+        static void InstallCrashHandler()
+        {
+            if (Interlocked.Exchange(ref _crashHandler, 1) != 0) return;
+            try { System.Runtime.ExceptionServices.ExceptionHandling.SetUnhandledExceptionHandler(ex => { Android.App.Device.LogException(ex); return true; }); }
+            catch (InvalidOperationException) { }
         }
 
         static void StartApplication(string deepLink)
@@ -234,7 +242,19 @@ namespace DallaVik.Device
             if (!v.PerformClick()) note.AppendLine("(" + (Android.App.Device.NameOf(v.Id) ?? v.DeviceTypeName) + " has no click handler)");
         }
 
-        static View Find(string id) => Android.App.Device.FindVisible(id) ?? throw new CommandException("no visible view " + id);
+        static View Find(string id)
+        {
+            var v = Android.App.Device.FindVisible(id) ?? throw new CommandException("no visible view " + id);
+            var d = Android.App.Device.OpenDialog;
+            if (d != null && !InTree(d.ContentView, v)) throw new CommandException("a dialog is open: answer it with `dialog ...` or `back`");
+            return v;
+        }
+
+        static bool InTree(View root, View v)
+        {
+            for (var p = v; p != null; p = p.Parent as View) if (p == root) return true;
+            return false;
+        }
 
         sealed class CommandException : Exception { public CommandException(string m) : base(m) { } }
 

@@ -197,8 +197,7 @@ namespace DallaVik.Business.Services
                     {
                         SubscribeToEmailMarketing = AllowEmailMarketing
                     };
-                    await _accountClient.AcceptLatestTerms(languageCode, apiRequest, authToken);
-                    return true;
+                    return await _accountClient.AcceptLatestTerms(languageCode, apiRequest, authToken);
                 }
             }
             else

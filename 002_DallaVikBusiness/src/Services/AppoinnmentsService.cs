@@ -124,47 +124,54 @@ namespace DallaVik.Business.Services
             if (CrossConnectivity.Current.IsConnected && !_isSyncing)
             {
                 _isSyncing = true;
-                //Push all waiting data
-                var unsyncedAppointments = _appointmentRepository.GetAllUnsycedData();
-
-                if (unsyncedAppointments.Any())
+                try
                 {
-                    var records = Mapper.Map<IEnumerable<Appointment>>(unsyncedAppointments);
+                    //Push all waiting data
+                    var pushed = true;
+                    var unsyncedAppointments = _appointmentRepository.GetAllUnsycedData();
 
-                    foreach (var record in records)
+                    if (unsyncedAppointments.Any())
                     {
-                        if (!record.ApiId.HasValue && record.IsDeleted)
+                        var records = Mapper.Map<IEnumerable<Appointment>>(unsyncedAppointments);
+
+                        foreach (var record in records)
                         {
-                            //Appointment has been created and destroyed before leaving device
-                            _appointmentRepository.DeleteByApiId(record.Id);
-                        }
-                        else if (!record.ApiId.HasValue)
-                        {
-                            await Post(record);
-                        }
-                        else if (!record.IsDeleted)
-                        {
-                            await Put(record);
-                        }
-                        else
-                        {
-                            await Delete(record);
+                            if (!record.ApiId.HasValue && record.IsDeleted)
+                            {
+                                //Appointment has been created and destroyed before leaving device
+                                _appointmentRepository.DeleteByApiId(record.Id);
+                            }
+                            else if (!record.ApiId.HasValue)
+                            {
+                                pushed &= await Post(record);
+                            }
+                            else if (!record.IsDeleted)
+                            {
+                                pushed &= await Put(record);
+                            }
+                            else
+                            {
+                                pushed &= await Delete(record);
+                            }
                         }
                     }
-                }
 
-                //Then request new one incase more have been added
-                var authToken = await AuthenticationService.GetAuthTokenAsync();
-                if (!String.IsNullOrEmpty(authToken))
+                    //Then request new one incase more have been added
+                    var authToken = await AuthenticationService.GetAuthTokenAsync();
+                    if (pushed && !String.IsNullOrEmpty(authToken))
+                    {
+                        var response = await _appointmentsClient.GetAll(authToken);
+
+                        var items = Mapper.Map<IEnumerable<Appointment>>(response);
+
+                        _appointmentRepository.DeleteAll();
+                        _appointmentRepository.AddOrUpdateMany(items);
+                    }
+                }
+                finally
                 {
-                    var response = await _appointmentsClient.GetAll(authToken);
-
-                    var items = Mapper.Map<IEnumerable<Appointment>>(response);
-
-                    _appointmentRepository.DeleteAll();
-                    _appointmentRepository.AddOrUpdateMany(items);
+                    _isSyncing = false;
                 }
-                _isSyncing = false;
             }
         }
 

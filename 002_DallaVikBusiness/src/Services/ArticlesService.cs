@@ -83,7 +83,7 @@ namespace DallaVik.Business.Services
                 return Mapper.Map<ArticleModel>(EntityRepository.GetById(id));
             }
 
-            return null;
+            return Mapper.Map<ArticleModel>(EntityRepository.GetById(id));
         }
 
         public bool IsStoredLocally(int id)
@@ -97,20 +97,26 @@ namespace DallaVik.Business.Services
             if (CrossConnectivity.Current.IsConnected && !_isSyncing)
             {
                 _isSyncing = true;
-                var authToken = await AuthenticationService.GetAuthTokenAsync();
-                if (!String.IsNullOrEmpty(authToken))
+                try
                 {
-                    var articlePreviewResponses = await _articlesClient.GetAllRecommendedArticles(authToken, languageCode);
-                    int i = 0;
-                    foreach (ArticlePreviewResponse item in articlePreviewResponses)
+                    var authToken = await AuthenticationService.GetAuthTokenAsync();
+                    if (!String.IsNullOrEmpty(authToken))
                     {
-                        item.SortOrder = i;
-                        i++;
-                        EntityRepository.UpdateEntity<ArticlePreviewResponse>(item);
-                    }
-                    _isSyncing = false;
+                        var articlePreviewResponses = await _articlesClient.GetAllRecommendedArticles(authToken, languageCode);
+                        int i = 0;
+                        foreach (ArticlePreviewResponse item in articlePreviewResponses)
+                        {
+                            item.SortOrder = i;
+                            i++;
+                            EntityRepository.UpdateEntity<ArticlePreviewResponse>(item);
+                        }
 
-                    return true;
+                        return true;
+                    }
+                }
+                finally
+                {
+                    _isSyncing = false;
                 }
             }
             return false;

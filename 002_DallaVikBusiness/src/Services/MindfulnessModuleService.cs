@@ -43,6 +43,7 @@ namespace DallaVik.Business.Services
                 var moduleResponse = await this._mindfulnessModuleClient.Get(authToken, languageCode);
                 var recommendedModuleResponse = await this._mindfulnessModuleClient.GetRecommended(authToken, languageCode);
 
+                var existingAudioFiles = EntityRepository.GetAll().ToDictionary(a => a.Id, a => a.AudioFiles.ToList());
                 EntityRepository.DeleteAll();
 
                 var counter = 0;
@@ -55,10 +56,11 @@ namespace DallaVik.Business.Services
 
                     foreach (AudioFileMetaResponse audio in item.AudioFiles)
                     {
-                        var existingAudio = entity.AudioFiles.SingleOrDefault(a => a.IsMaleAudio == audio.IsMaleAudio);
+                        var existingAudio = existingAudioFiles.GetValueOrDefault(entity.Id)?.SingleOrDefault(a => a.IsMaleAudio == audio.IsMaleAudio);
                         if (existingAudio != null)
                         {
                             EntityRepository.UpdateAudioFile(audio, existingAudio);
+                            EntityRepository.AddAudioFile(entity.Id, existingAudio);
                         }
                         else
                         {

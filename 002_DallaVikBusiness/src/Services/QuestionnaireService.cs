@@ -90,14 +90,14 @@ namespace DallaVik.Business.Services
 
 		public async Task<bool> SaveFromServerAsync(string languageCode)
 		{
-			_qolQuestionnaireRepository.DeleteAll();
-			_qolQuestionSectionRepository.DeleteAll();
-			_qolQuestionRepository.DeleteAll();
-			
 			var authToken = await AuthenticationService.GetAuthTokenAsync();
 			
 			if (!string.IsNullOrEmpty(authToken))
 			{
+				_qolQuestionnaireRepository.DeleteAll();
+				_qolQuestionSectionRepository.DeleteAll();
+				_qolQuestionRepository.DeleteAll();
+
 				await GetQolQuestionnaireFromServer(authToken, languageCode);
 				await GetHlqQuestionnaireFromServer(authToken, languageCode);
 
@@ -129,30 +129,35 @@ namespace DallaVik.Business.Services
 			if (!_isSyncing && CrossConnectivity.Current.IsConnected)
 			{
 				_isSyncing = true;
-
-				IEnumerable<QolAnswerSetRequest> requests = Mapper.Map<IEnumerable<QolAnswerSetRequest>>(_qolAnswerSetRepository.GetAllUnsycedData().ToList());
-
-				foreach (var request in requests)
+				try
 				{
-					var authToken = await AuthenticationService.GetAuthTokenAsync();
-					await _qolClient.PostAnswerSet(authToken, request);
+					IEnumerable<QolAnswerSetRequest> requests = Mapper.Map<IEnumerable<QolAnswerSetRequest>>(_qolAnswerSetRepository.GetAllUnsycedData().ToList());
+
+					var pushed = true;
+					foreach (var request in requests)
+					{
+						var authToken = await AuthenticationService.GetAuthTokenAsync();
+						pushed &= await _qolClient.PostAnswerSet(authToken, request);
+					}
+
+					// Pull down the lastest from the server.
+					var token = await AuthenticationService.GetAuthTokenAsync();
+
+					if (pushed && !string.IsNullOrEmpty(token))
+					{
+						var values = await _qolClient.GetAnswerSets(token);
+						var entity = Mapper.Map<IEnumerable<QolAnswerSet>>(values);
+
+						// Save the data to the db
+						_qolAnswerSetRepository.DeleteAll();
+						_qolAnswerRepository.DeleteAll();
+						_qolAnswerSetRepository.AddOrUpdateMany(entity);
+					}
 				}
-
-				// Pull down the lastest from the server.
-				var token = await AuthenticationService.GetAuthTokenAsync();
-
-				if (!string.IsNullOrEmpty(token))
+				finally
 				{
-					var values = await _qolClient.GetAnswerSets(token);
-					var entity = Mapper.Map<IEnumerable<QolAnswerSet>>(values);
-
-					// Save the data to the db
-					_qolAnswerSetRepository.DeleteAll();
-					_qolAnswerRepository.DeleteAll();
-					_qolAnswerSetRepository.AddOrUpdateMany(entity);
+					_isSyncing = false;
 				}
-
-				_isSyncing = false;
 			}
 		}
 

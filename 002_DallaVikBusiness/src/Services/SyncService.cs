@@ -77,7 +77,7 @@ namespace DallaVik.Business.Services
 						await _measurementService.SaveMeasurementGroupsFromServerAsync(languageCode);
 						await _featuresService.PullFromServerAsync();
 						await _linkAccountService.PullFromServerAsync();
-						await _quoteService.PullFromServerAsync(languageCode);
+						await _quoteService.SyncWithServerAsync(languageCode);
 					}
 					catch (Exception)
 					{

@@ -61,26 +61,35 @@ namespace DallaVik.Business.Services
 						var interestIds = user.InterestIds.ToList();
 						var consented = user.HasOptionalConsented;
 						_isSyncing = true;
-						ProfileSetupRequest request = Mapper.Map<ProfileSetupRequest>(user);
-						var authToken = await AuthenticationService.GetAuthTokenAsync();
-						await _userClient.PostProfileSetup(authToken, request);
-
-						var interestRequest = new InterestsRequest
+						try
 						{
-							InterestNodeIds = interestIds
-						};
+							ProfileSetupRequest request = Mapper.Map<ProfileSetupRequest>(user);
+							var authToken = await AuthenticationService.GetAuthTokenAsync();
+							var pushed = await _userClient.PostProfileSetup(authToken, request);
+
+							var interestRequest = new InterestsRequest
+							{
+								InterestNodeIds = interestIds
+							};
 						
-						authToken = await AuthenticationService.GetAuthTokenAsync();
-						await _userClient.PostInterestsAsync(authToken, interestRequest);
+							authToken = await AuthenticationService.GetAuthTokenAsync();
+							pushed &= await _userClient.PostInterestsAsync(authToken, interestRequest);
 
-						//Sync Consent with server
+							//Sync Consent with server
 
-						await SyncConsent(consented, languageCode);
+							await SyncConsent(consented, languageCode);
 
-						//Sync Marketing consent with server
-						await SyncMarketingConsent(user.EmailMarketingSubscribed, languageCode);
-						_userRepository.MarkSynced();
-						_isSyncing = false;
+							//Sync Marketing consent with server
+							await SyncMarketingConsent(user.EmailMarketingSubscribed, languageCode);
+							if (pushed)
+							{
+								_userRepository.MarkSynced();
+							}
+						}
+						finally
+						{
+							_isSyncing = false;
+						}
 
 					}
 				}
@@ -96,6 +105,7 @@ namespace DallaVik.Business.Services
 						authToken = await AuthenticationService.GetAuthTokenAsync();
 						InterestsResponse interestResponse = await _userClient.GetInterestsAsync(authToken);
 						_userRepository.SaveInterests(interestResponse.InterestNodeIds);
+						_userRepository.MarkSynced();
 					}
 					else
 					{
@@ -170,10 +180,7 @@ namespace DallaVik.Business.Services
 
 	        if (CrossConnectivity.Current.IsConnected)
 	        {
-				if (await _userClient.SetConsent(authToken, languageCode, consentRequest))
-		        {
-			        _userRepository.MarkSynced();
-		        }
+				await _userClient.SetConsent(authToken, languageCode, consentRequest);
 	        }
         }
 
@@ -189,10 +196,7 @@ namespace DallaVik.Business.Services
 
 			if (CrossConnectivity.Current.IsConnected)
             {
-                if (await _userClient.SetMarketingConsent(authToken, languageCode, consentRequest))
-                {
-                    _userRepository.MarkSynced();
-                }
+                await _userClient.SetMarketingConsent(authToken, languageCode, consentRequest);
             }
         }
 

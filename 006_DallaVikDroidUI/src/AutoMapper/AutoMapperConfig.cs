@@ -140,6 +140,7 @@ namespace DallaVik.Droid.UI.AutoMapper
 
                 cfg.CreateMap<MindfulnessModuleResponse, MindfulnessModule>()
                     .ConstructUsing(x => new MindfulnessModule(Mapper.Map<IEnumerable<ContentTag>>(x.ContentTags)))
+                    .ForMember(s => s.AudioFiles, c => c.Ignore())
                     .ForMember(s => s.IsSynced, c => c.MapFrom(_ => true));
 
                 // Data entity > Business model

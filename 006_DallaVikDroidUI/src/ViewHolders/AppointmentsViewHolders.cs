@@ -33,7 +33,6 @@ namespace DallaVik.Droid.UI.ViewHolders.Appointments
         public TextView Type { get; set; }
         public TextView Location { get; set; }
         public TextView Date { get; set; }
-        public TextView Time { get; set; }
         public View Container { get; set; }
 
         public AppointmentViewHolder(View itemView) : base(itemView)
@@ -41,7 +40,6 @@ namespace DallaVik.Droid.UI.ViewHolders.Appointments
             Type = itemView.FindViewById<TextView>(Resource.Id.tv_appointment_type);
             Location = itemView.FindViewById<TextView>(Resource.Id.tv_appointment_location);
             Date = itemView.FindViewById<TextView>(Resource.Id.tv_appointment_date);
-            Time = itemView.FindViewById<TextView>(Resource.Id.tv_appointment_time);
             Container = itemView.FindViewById(Resource.Id.ll_appointment_container);
         }
     }

@@ -65,10 +65,11 @@ namespace DallaVik.Tests.Api
             return email;
         }
 
-        /// <summary>Logs in as the app does (the IoC is then the member's); returns the user id.</summary>
+        /// <summary>Starts and logs in as the app does (dictionary first; the IoC is then the member's); returns the user id.</summary>
         public static async Task<string> Login(string email, string password = Password)
         {
             TestApp.Initialize();
+            Assert.True(await TestApp.Resolve<IDictionaryItemService>().DownloadAndSaveAsync(Lang, Lang, true));
             var result = await TestApp.Resolve<IAccountService>().LoginAsync(Lang, new LoginModel { Username = email, Password = password });
             Assert.False(result.IsError, result.ErrorMessage);
             return result.ApiUsername;

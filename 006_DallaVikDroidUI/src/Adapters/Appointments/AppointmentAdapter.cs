@@ -24,7 +24,6 @@ namespace DallaVik.Droid.UI.Adapters.Appointments
         private readonly IDictionaryItemService _dictionary;
         private readonly IAppointmentsService _appointmentsService;
         private readonly string _dateFormat;
-        private readonly string _timeFormat;
 
         private List<AppointmentModel> _appointments;
 
@@ -35,7 +34,6 @@ namespace DallaVik.Droid.UI.Adapters.Appointments
             _appointmentsService = appointmentsService;
             _appointments = appointments;
             _dateFormat = _context.Resources.GetString(Resource.String.dateFormatDashboardAppointments);
-            _timeFormat = "HH:mm";
         }
 
         public override int ItemCount => _appointments.Count;
@@ -59,10 +57,6 @@ namespace DallaVik.Droid.UI.Adapters.Appointments
             vh.Type.Text = model.AppointmentType;
             vh.Location.Text = model.AppointmentLocation;
             vh.Date.Text = model.AppointmentDate.ToString(_dateFormat);
-            if (vh.Time != null)
-            {
-                vh.Time.Text = model.AppointmentDate.ToString(_timeFormat);
-            }
 
             if (!vh.EventsBound)
             {
