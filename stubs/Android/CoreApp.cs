@@ -184,7 +184,8 @@ namespace Android.App
             catch (Exception ex) { Device.LogException(ex); if (top != null && !top.Resumed) Guard(top, top.PerformResume); return; }
             created.Intent = intent;
             _stack.Add(created);
-            Guard(created, created.PerformCreate);
+            // An exception in OnCreate is printed and the half-made activity stays on top without being started.
+            if (!Guard(created, created.PerformCreate)) return;
             if (created.IsFinishing)
             {
                 if (top != null && Top == top && !top.Resumed) Guard(top, top.PerformResume);
