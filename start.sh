@@ -7,7 +7,7 @@ port="${DALLAVIK_API_PORT:-5080}"
 dotnet build stubs/DallaVikApi/DallaVikApi.csproj -v q -nologo >&2
 dotnet build stubs/Device/Device.csproj -v q -nologo >&2
 dotnet stubs/DallaVikApi/bin/Debug/net10.0/DallaVikApi.dll --port "$port" >"${DALLAVIK_API_LOG:-/tmp/dallavik-api.log}" 2>&1 &
-api=$!
+api=$!; disown
 trap 'kill $api 2>/dev/null' EXIT
 for _ in $(seq 1 100); do
   (exec 3<>"/dev/tcp/127.0.0.1/$port") 2>/dev/null && break

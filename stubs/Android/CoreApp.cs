@@ -80,13 +80,14 @@ namespace Android.App
         public virtual bool OnOptionsItemSelected(IMenuItem item) => false;
 
         internal void PerformCreate() { Created = true; OnCreate(null); if (!IsFinishing) { OnPostCreate(null); } }
-        internal void PerformStart(bool restart) { Started = true; if (restart) OnRestart(); OnStart(); DispatchFragments(FragmentState.Started); }
+        internal void PerformStart(bool restart) { Started = true; ExecutePendingFragments(); if (restart) OnRestart(); OnStart(); DispatchFragments(FragmentState.Started); }
         internal void PerformResume() { Resumed = true; OnResume(); OnPostResume(); DispatchFragments(FragmentState.Resumed); }
         internal void PerformPause() { Resumed = false; DispatchFragments(FragmentState.Started); OnPause(); }
         internal void PerformStop() { Started = false; DispatchFragments(FragmentState.Created); OnStop(); }
         internal void PerformDestroy() { IsDestroyed = true; DispatchFragments(FragmentState.Destroyed); OnDestroy(); }
         internal void PerformNewIntent(Intent intent) => OnNewIntent(intent);
         internal virtual void DispatchFragments(FragmentState state) { }
+        internal virtual void ExecutePendingFragments() { }
 
         sealed class ContentFrame : ViewGroup
         {
@@ -385,7 +386,7 @@ namespace Android.App
                     for (int n = 0; n < _intents.Length; n++)
                     {
                         var it = new Intent(_intents[n]);
-                        if (n == 0) it.AddFlags(ActivityFlags.NewTask | ActivityFlags.ClearTask);
+                        it.AddFlags(n == 0 ? ActivityFlags.NewTask | ActivityFlags.ClearTask : ActivityFlags.NewTask);
                         ActivityStack.Start(ctx, it);
                     }
                     break;

@@ -31,7 +31,6 @@ namespace Android.Content
         public virtual PackageManager PackageManager => PackageManager.Instance;
         public string GetString(int resId) => Resources.GetString(resId);
         public string GetString(int resId, params Java.Lang.Object[] formatArgs) => Resources.GetString(resId, formatArgs);
-        public Java.Lang.ICharSequence GetText(int resId) => Resources.GetText(resId);
 
         static Java.IO.File Dir(params string[] parts)
         {
@@ -115,7 +114,6 @@ namespace Android.Content
         public const string CategoryLauncher = "android.intent.category.LAUNCHER";
         public const string CategoryAppBrowser = "android.intent.category.APP_BROWSER";
         public const string CategoryAppEmail = "android.intent.category.APP_EMAIL";
-        public const string ExtraIntent = "android.intent.extra.INTENT";
 
         readonly Bundle _extras = new Bundle();
         readonly List<string> _categories = new List<string>();
@@ -155,18 +153,15 @@ namespace Android.Content
         public Intent PutExtra(string name, string value) { _extras.Put(name, value); return this; }
         public Intent PutExtra(string name, string[] value) { _extras.Put(name, value); return this; }
         public Intent PutExtra(string name, Bundle value) { _extras.Put(name, value); return this; }
-        public Intent PutExtra(string name, IParcelable value) { _extras.Put(name, value); return this; }
         public Intent PutExtra(string name, Java.Lang.ICharSequence value) { _extras.Put(name, value?.ToString()); return this; }
         public string GetStringExtra(string name) => _extras.GetRaw(name) as string;
         public bool GetBooleanExtra(string name, bool defaultValue) => _extras.GetBoolean(name, defaultValue);
         public int GetIntExtra(string name, int defaultValue) => _extras.GetInt(name, defaultValue);
         public long GetLongExtra(string name, long defaultValue) => _extras.GetRaw(name) is int i ? i : _extras.GetLong(name, defaultValue);
-        public T GetParcelableExtra<T>(string name) where T : class => _extras.GetRaw(name) as T;
-        public Java.Lang.Object GetParcelableExtra(string name) => _extras.GetRaw(name) as Java.Lang.Object;
 
         public static Intent CreateChooser(Intent target, string title)
         {
-            var i = new Intent(ActionChooser); i.PutExtra(ExtraIntent, (IParcelable)null); i.ChooserTarget = target; i.ChooserTitle = title; return i;
+            var i = new Intent(ActionChooser); i.ChooserTarget = target; i.ChooserTitle = title; return i;
         }
         public static Intent CreateChooser(Intent target, Java.Lang.ICharSequence title) => CreateChooser(target, title?.ToString());
         public Intent ChooserTarget { get; private set; }

@@ -58,8 +58,6 @@ namespace Java.Lang
     {
         public static long CurrentTimeMillis() => DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
     }
-
-    public interface IRunnable { void Run(); }
 }
 
 namespace Android.Runtime

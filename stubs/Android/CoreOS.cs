@@ -10,7 +10,6 @@ namespace Android.OS
 {
     public interface IBinder { }
     public class Binder : Java.Lang.Object, IBinder { }
-    public interface IParcelable { }
 
     public class Bundle : Java.Lang.Object
     {
@@ -19,7 +18,6 @@ namespace Android.OS
         public Bundle(Bundle other) { if (other != null) foreach (var kv in other._map) _map[kv.Key] = kv.Value; }
         public ICollection<string> KeySet() => _map.Keys.ToList();
         public bool ContainsKey(string key) => _map.ContainsKey(key);
-        public int Size() => _map.Count;
         public bool IsEmpty => _map.Count == 0;
         public void Remove(string key) => _map.Remove(key);
         public void Clear() => _map.Clear();
@@ -29,7 +27,6 @@ namespace Android.OS
         public Java.Lang.Object Get(string key) => GetRaw(key) switch { null => null, Java.Lang.Object o => o, string str => new Java.Lang.String(str), var v => new Java.Lang.Object(v) };
         T Get<T>(string key, T def) => _map.TryGetValue(key, out var v) && v is T t ? t : def;
         public void PutString(string key, string value) => _map[key] = value;
-        public void PutInt(string key, int value) => _map[key] = value;
         public void PutLong(string key, long value) => _map[key] = value;
         public void PutBoolean(string key, bool value) => _map[key] = value;
         public string GetString(string key) => Get<string>(key, null);
@@ -40,9 +37,6 @@ namespace Android.OS
         public long GetLong(string key, long defaultValue) => Get(key, defaultValue);
         public bool GetBoolean(string key) => Get(key, false);
         public bool GetBoolean(string key, bool defaultValue) => Get(key, defaultValue);
-        public float GetFloat(string key, float defaultValue = 0) => Get(key, defaultValue);
-        public string[] GetStringArray(string key) => Get<string[]>(key, null);
-        public int[] GetIntArray(string key) => Get<int[]>(key, null);
         public override string ToString() => "Bundle[{" + string.Join(", ", _map.Select(kv => kv.Key + "=" + kv.Value)) + "}]";
     }
 
@@ -51,9 +45,7 @@ namespace Android.OS
     {
         public Handler() { }
         public bool Post(Action action) { Device.Post(action); return true; }
-        public bool Post(Java.Lang.IRunnable r) { Device.Post(r.Run); return true; }
         public bool PostDelayed(Action action, long delayMillis) { Device.PostDelayed(action, delayMillis); return true; }
-        public bool PostDelayed(Java.Lang.IRunnable r, long delayMillis) { Device.PostDelayed(r.Run, delayMillis); return true; }
         public void RemoveCallbacks(Action action) => Device.RemoveCallbacks(action);
     }
 

@@ -142,9 +142,7 @@ namespace Android.Content.Res
         // ---- strings -------------------------------------------------------------------------------
         public string GetString(int id) => ResolveText(Unescape(Value(id, "string")));
         public string GetString(int id, params object[] formatArgs) => FormatJava(GetString(id), formatArgs);
-        public Java.Lang.ICharSequence GetText(int id) => new Java.Lang.String(GetString(id));
         public string[] GetStringArray(int id) => Value(id, "array").Elements("item").Select(i => ResolveText(Unescape(i))).ToArray();
-        public int[] GetIntArray(int id) => Value(id, "array").Elements("item").Select(i => int.Parse(ResolveText(i.Value.Trim()), CultureInfo.InvariantCulture)).ToArray();
         public bool GetBoolean(int id) => ResolveBool(Value(id, "bool").Value.Trim(), false);
 
         static string Unescape(XElement e)
@@ -249,7 +247,6 @@ namespace Android.Content.Res
         public DisplayMetrics DisplayMetrics => _metrics ??= new DisplayMetrics { Density = Density, ScaledDensity = Density, WidthPixels = 1080, HeightPixels = 1920, DensityDpi = 320 };
         public Android.Graphics.Drawables.Drawable GetDrawable(int id) => Android.Support.V4.Content.Res.ResourcesCompat.GetDrawable(this, id, null);
         public Android.Graphics.Drawables.Drawable GetDrawable(int id, Theme theme) => GetDrawable(id);
-        public Configuration Configuration { get; } = new Configuration();
         public AssetManager Assets { get; } = new AssetManager();
 
         /// <summary>Formats a Java format string ("%1$s", "%d", "%.1f", "%%") with the given arguments.</summary>
@@ -297,7 +294,6 @@ namespace Android.Content.Res
 
     public class AssetManager : Java.Lang.Object { }
 
-    public class Configuration : Java.Lang.Object { }
 }
 
 namespace Android

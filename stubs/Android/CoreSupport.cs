@@ -100,7 +100,20 @@ namespace Android.Support.V4.App
         internal FragmentActivity Activity { get; }
         internal FragmentState Target => Activity == null ? FragmentState.Destroyed : Activity.Resumed ? FragmentState.Resumed : Activity.Started ? FragmentState.Started : Activity.IsDestroyed ? FragmentState.Destroyed : FragmentState.Created;
 
+        readonly List<FragmentTransaction> _pending = new List<FragmentTransaction>();
         public FragmentTransaction BeginTransaction() => new FragmentTransaction(this);
+        internal void Enqueue(FragmentTransaction t)
+        {
+            lock (_pending) _pending.Add(t);
+            Device.Post(() => ExecutePending());
+        }
+        /// <summary>Runs the committed transactions not run yet (Android does this in FragmentActivity.onStart too).</summary>
+        internal void ExecutePending()
+        {
+            List<FragmentTransaction> run;
+            lock (_pending) { run = _pending.ToList(); _pending.Clear(); }
+            foreach (var t in run) t.Run();
+        }
         public IList<Fragment> Fragments => Added.ToList();
         public Fragment FindFragmentByTag(string tag) => Added.LastOrDefault(f => f.Tag == tag);
 
@@ -142,10 +155,10 @@ namespace Android.Support.V4.App
             return this;
         }
 
-        public int Commit() { Check(); Device.Post(Run); return 0; }
+        public int Commit() { Check(); _fm.Enqueue(this); return 0; }
         public void CommitNowAllowingStateLoss() { Check(); Run(); }
         void Check() { if (_committed) throw new Java.Lang.IllegalStateException("commit already called"); _committed = true; }
-        void Run() { foreach (var op in _ops) op(); }
+        internal void Run() { foreach (var op in _ops) op(); }
     }
 
     public class FragmentActivity : Android.App.Activity
@@ -155,6 +168,7 @@ namespace Android.Support.V4.App
         protected FragmentActivity(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public FragmentManager SupportFragmentManager => _support ??= new FragmentManager(this);
         internal override void DispatchFragments(FragmentState state) => _support?.Dispatch(state);
+        internal override void ExecutePendingFragments() => _support?.ExecutePending();
         public override void OnRequestPermissionsResult(int requestCode, string[] permissions, Permission[] grantResults) { }
     }
 

@@ -155,12 +155,17 @@ namespace DallaVik.Device
                             var rest = (parts.Length > 2 ? parts[2] : "").Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
                             var v = Find(Arg(1));
                             if (rest.Length == 0) { Tap(v, note); break; }
-                            int row = int.Parse(rest[0], CultureInfo.InvariantCulture);
+                            if (!int.TryParse(rest[0], NumberStyles.Integer, CultureInfo.InvariantCulture, out int row))
+                            {
+                                // tap ID CHILD: the view CHILD inside the view ID
+                                Tap(v.FindViewById(Android.App.Device.Resources.IdOf("id", rest[0])) ?? throw new CommandException(Arg(1) + " has no " + rest[0]), note);
+                                break;
+                            }
                             if (rest.Length == 1) { v.DeviceTapRow(row); break; }
-                            var rows = v.DeviceRows ?? throw new InvalidOperationException(Arg(1) + " has no rows");
-                            var child = rows[row].FindViewById(Android.App.Device.Resources.IdOf("id", rest[1]));
-                            if (child == null) throw new InvalidOperationException("row " + row + " has no " + rest[1]);
-                            Tap(child, note);
+                            var rows = v.DeviceRows ?? (v is ViewGroup g ? Enumerable.Range(0, g.ChildCount).Select(g.GetChildAt).Where(c => c.Visibility == ViewStates.Visible).ToList() : null)
+                                ?? throw new CommandException(Arg(1) + " has no rows");
+                            if (row < 0 || row >= rows.Count) throw new CommandException("row " + row + " of " + rows.Count);
+                            Tap(rows[row].FindViewById(Android.App.Device.Resources.IdOf("id", rest[1])) ?? throw new CommandException("row " + row + " has no " + rest[1]), note);
                             break;
                         }
                     case "check": Find(Arg(1)).DeviceCheck(); break;
@@ -239,7 +244,10 @@ namespace DallaVik.Device
             if (v.Focusable) v.RequestFocus();
             bool handled = v.DispatchTouch(MotionEventActions.Down) | v.DispatchTouch(MotionEventActions.Up);
             if (handled) { note.AppendLine("(touch taken by a handler)"); return; }
-            if (!v.PerformClick()) note.AppendLine("(" + (Android.App.Device.NameOf(v.Id) ?? v.DeviceTypeName) + " has no click handler)");
+            // A view without a click handler passes the touch on to the nearest ancestor that has one.
+            for (var target = v; target != null; target = target.Parent as View)
+                if (target.HasClickHandler || target is Android.Widget.CompoundButton) { target.PerformClick(); return; }
+            note.AppendLine("(" + (Android.App.Device.NameOf(v.Id) ?? v.DeviceTypeName) + " has no click handler)");
         }
 
         static View Find(string id)

@@ -119,6 +119,8 @@ namespace DallaVik.Droid.UI.AutoMapper
                    .ForMember(s => s.SectionName, c => c.MapFrom<QuestionSectionNameResolver>())
                    .ForMember(s => s.Questions, c => c.MapFrom(m => m.Questions));
 
+                cfg.CreateMap<QuestionnaireAnswer, QuestionnaireAnswerModel>();
+
                 cfg.CreateMap<QolQuestionnaire, QolQuestionnaireModel>()
                    .ForMember(s => s.QuestionSections, c => c.MapFrom(m => m.QuestionSections));
 

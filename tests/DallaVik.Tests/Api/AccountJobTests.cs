@@ -17,7 +17,7 @@ namespace DallaVik.Tests.Api
         [Fact]
         public async Task Dictionary_is_downloaded_in_the_culture_asked_with_the_core_pages()
         {
-            TestApp.Initialize();
+            Initialize();
             var dictionary = TestApp.Resolve<IDictionaryItemService>();
 
             Assert.True(await dictionary.DownloadAndSaveAsync("en-GB", "en-US", true));

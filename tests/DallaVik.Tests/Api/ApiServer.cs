@@ -49,9 +49,12 @@ namespace DallaVik.Tests.Api
 
         public static Member Member(string email) => Server(d => d.Members.FirstOrDefault(m => m.Email == email));
 
+        /// <summary>The app's start-up IoC, pointed at the stand-in.</summary>
+        public static void Initialize() => TestApp.Initialize();
+
         public static async Task<string> Register(string role = "Patient", string firstName = "Pat")
         {
-            TestApp.Initialize();
+            Initialize();
             var email = Guid.NewGuid().ToString("N") + "@example.com";
             Assert.True(await TestApp.Resolve<IAccountService>().RegisterAsync(Lang, new RegisterModel
             {
@@ -68,7 +71,7 @@ namespace DallaVik.Tests.Api
         /// <summary>Starts and logs in as the app does (dictionary first; the IoC is then the member's); returns the user id.</summary>
         public static async Task<string> Login(string email, string password = Password)
         {
-            TestApp.Initialize();
+            Initialize();
             Assert.True(await TestApp.Resolve<IDictionaryItemService>().DownloadAndSaveAsync(Lang, Lang, true));
             var result = await TestApp.Resolve<IAccountService>().LoginAsync(Lang, new LoginModel { Username = email, Password = password });
             Assert.False(result.IsError, result.ErrorMessage);

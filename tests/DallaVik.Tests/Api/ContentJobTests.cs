@@ -27,7 +27,7 @@ namespace DallaVik.Tests.Api
         [Fact]
         public async Task A_content_page_is_fetched_by_its_node_id()
         {
-            TestApp.Initialize();
+            Initialize();
 
             var page = await TestApp.Resolve<IGridContentService>().GetGridPageAsync("1002");
 

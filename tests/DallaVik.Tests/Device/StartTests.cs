@@ -28,6 +28,18 @@ namespace DallaVik.Tests.Device
         }
 
         [Fact]
+        public void Leaving_a_login_field_shows_its_message()
+        {
+            using var device = new DeviceSession(NewDeviceData());
+
+            device.Run("tap loginActivity_emailInput");
+            Assert.Contains("loginActivity_emailErrorMessageText TextView \"Please enter your e-mail address\"", device.Run("tap loginActivity_passwordInput"));
+            Assert.Contains("loginActivity_passwordErrorMessageLabel TextView \"Please enter your password\"", device.Run("tap loginActivity_emailInput"));
+            device.Run("type loginActivity_emailInput someone@");
+            Assert.Contains("loginActivity_emailErrorMessageText TextView \"Please enter a valid e-mail address\"", device.Run("tap loginActivity_passwordInput"));
+        }
+
+        [Fact]
         public async Task Login_goes_on_to_the_next_screen_and_a_restart_does_not_ask_again()
         {
             var data = NewDeviceData();

@@ -1,0 +1,177 @@
+// Account jobs on the device stand-in, started as a new user starts them: register (role, consent, details), the
+// invitation link, forgotten password, links that go to the browser, content pages and updated terms.
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using DallaVik.Business.Interfaces;
+using DallaVik.Device;
+using DallaVik.ServiceAccess.Requests.LinkAccount;
+using Xunit;
+using static DallaVik.Tests.Api.ApiServer;
+
+namespace DallaVik.Tests.Device
+{
+    [Collection("App")]
+    public class AccountScreenTests
+    {
+        const string Good = "Good1!pass";
+
+        static string NewDeviceData()
+        {
+            _ = Api;
+            return Path.Combine(TestApp.DataDirectory, "device-" + Guid.NewGuid().ToString("N"));
+        }
+
+        static string NewEmail() => Guid.NewGuid().ToString("N") + "@example.com";
+
+        static string LastEmailTo(string to) => Server(d => d.Emails.Last(e => e.To == to).Body);
+
+        // ---- register ----
+
+        [Fact]
+        public void Continue_stays_disabled_until_a_role_then_the_mandatory_box_and_a_marketing_choice_are_made()
+        {
+            using var device = new DeviceSession(NewDeviceData());
+            Assert.Contains("button Button \"Continue\" [disabled]", device.Run("tap loginActivity_registerLabel"));
+            Assert.DoesNotContain("[disabled]", device.Run("tap profile_setup_user_type_carer"));
+
+            Assert.StartsWith("== ConsentFormActivity", device.Run("tap button"));
+            Assert.Contains("button Button \"Continue\" [disabled]", device.Run("tap consent_cb"));
+            Assert.Contains("button Button \"Continue\" [disabled]", device.Run("tap consent_cb"));
+            Assert.Contains("button Button \"Continue\" [disabled]", device.Run("tap consent_marketing_confirm_radiobutton"));
+            device.Run("tap consent_cb");
+
+            Assert.StartsWith("== RegisterActivity", device.Run("tap button"));
+        }
+
+        [Fact]
+        public void Registering_refuses_each_weak_password_then_shows_the_success_screen_and_the_member_can_log_in()
+        {
+            var email = NewEmail();
+            using var device = new DeviceSession(NewDeviceData());
+            foreach (var step in new[] { "tap loginActivity_registerLabel", "tap profile_setup_user_type_carer", "tap button",
+                "tap consent_cb", "tap consent_marketing_confirm_radiobutton", "tap button", "type tbRegisterEmail " + email,
+                "type tbRegisterSurname Berg", "tap cbUnder16Declaration" })
+            {
+                device.Run(step);
+            }
+            foreach (var weak in new[] { "Sh1!abc", "lower1!case", "UPPER1!CASE", "NoSpecial12", "NoNumber!!x" })
+            {
+                device.Run("type tbRegisterPassword " + weak);
+                var screen = device.Run("type tbRegisterFirstname Anna");
+                Assert.Contains("tvPasswordError TextView \"Your password must have", screen);
+                Assert.Contains("button Button \"Create an account\" [disabled]", screen);
+            }
+            device.Run("type tbRegisterPassword " + Good);
+
+            Assert.StartsWith("== RegisterSuccessActivity", device.Run("tap button"));
+            Assert.Equal(("Carer", true), (Member(email).Role, Member(email).EmailMarketingSubscribed));
+            Assert.Contains("outside: e-mail app", device.Run("tap button"));
+
+            Assert.StartsWith("== LoginActivity", device.Run("tap I_Header_Close"));
+            device.Run("type loginActivity_emailInput " + email);
+            device.Run("type loginActivity_passwordInput " + Good);
+            Assert.StartsWith("== SetupYourDetailsActivity", device.Run("tap button"));
+        }
+
+        [Fact]
+        public async Task An_invitation_link_opens_the_consent_form_then_registration_with_the_email_filled_in_and_locked()
+        {
+            await NewMember();
+            var invited = NewEmail();
+            Assert.True(await TestApp.Resolve<ILinkAccountService>().CreateLink(Lang, new CreateLinkRequest { Email = invited, Name = "Ivy" }));
+
+            using var device = new DeviceSession(NewDeviceData(), LastEmailTo(invited));
+            Assert.StartsWith("== ConsentFormActivity", device.StartScreen);
+            device.Run("tap consent_cb");
+            device.Run("tap consent_marketing_reject_radiobutton");
+            Assert.Contains($"tbRegisterEmail EditText \"{invited}\" hint=\"Enter your e-mail\" [disabled]", device.Run("tap button"));
+
+            foreach (var step in new[] { "type tbRegisterPassword " + Good, "type tbRegisterFirstname Ivy", "type tbRegisterSurname Vine", "tap cbUnder16Declaration" })
+            {
+                device.Run(step);
+            }
+            Assert.StartsWith("== SetupYourDetailsActivity", device.Run("tap button"));
+            Assert.Equal("Carer", Member(invited).Role);
+        }
+
+        // ---- forgotten password ----
+
+        [Fact]
+        public async Task Forgotten_password_asks_for_the_email_then_reaches_the_success_screen_and_the_email_app()
+        {
+            var email = await Register();
+            using var device = new DeviceSession(NewDeviceData());
+            device.Run("tap loginActivity_forgottenPasswordLabel");
+
+            var empty = device.Run("type et_forgottenpassword_email \\n");
+            Assert.Contains("tv_forgottenpassword_email_error TextView \"Please enter your e-mail address\"", empty);
+            Assert.Contains("button Button \"Continue\" [disabled]", empty);
+
+            device.Run("type et_forgottenpassword_email " + email);
+            Assert.StartsWith("== ForgottenPasswordSuccessActivity", device.Run("tap button"));
+            Assert.Contains("action=forgottenpassword", LastEmailTo(email));
+            Assert.Contains("outside: e-mail app", device.Run("tap button"));
+        }
+
+        // ---- links ----
+
+        [Theory]
+        [InlineData("verify")]
+        [InlineData("forgottenpassword")]
+        public void Verify_and_forgotten_password_links_go_to_the_browser(string action)
+        {
+            var uri = "https://localhost/?action=" + action + "&email=a%40b.example";
+            using var device = new DeviceSession(NewDeviceData(), uri);
+
+            Assert.Contains("outside: browser: ACTION_MAIN " + uri, device.StartScreen);
+            Assert.Contains("(no activity: the app is closed)", device.StartScreen);
+        }
+
+        [Fact]
+        public void Terms_and_privacy_links_open_their_pages_and_a_link_inside_a_page_opens_that_page()
+        {
+            using var device = new DeviceSession(NewDeviceData());
+            var terms = device.Run("link dallavik://1001");
+            Assert.StartsWith("== GridContentPageActivity", terms);
+            Assert.Contains("content WebView \"Terms and conditions", terms);
+            device.Run("back");
+
+            Assert.Contains("content WebView \"Privacy policy", device.Run("link dallavik://1002"));
+            var inside = device.Run("link dallavik://1001");
+            Assert.Contains("content WebView \"Terms and conditions", inside);
+            Assert.Contains("(below: GridContentPageActivity, LoginActivity)", inside);
+        }
+
+        // ---- updated terms ----
+
+        [Fact]
+        public async Task Changed_terms_show_the_update_form_on_the_next_screen_and_accepting_them_is_recorded()
+        {
+            var email = await Register();
+            Server(d => d.Members.First(m => m.Email == email).ProfileSetupComplete = true);
+            using var device = new DeviceSession(NewDeviceData());
+            device.Run("type loginActivity_emailInput " + email);
+            device.Run("type loginActivity_passwordInput " + Password);
+            Assert.StartsWith("== DashboardActivity", device.Run("tap button"));
+
+            var settings = File.ReadAllText(ContentFile("settings"));
+            try
+            {
+                File.WriteAllText(ContentFile("settings"), settings.Replace("\"TermsVersion\": 1", "\"TermsVersion\": 2"));
+                Assert.StartsWith("== UpdateConsentFormActivity", device.Run("menu dashboard_settings"));
+                device.Run("tap consent_cb");
+                device.Run("tap consent_marketing_confirm_radiobutton");
+
+                Assert.StartsWith("== SettingsActivity", device.Run("tap button"));
+                Assert.Equal((2, true), (Member(email).AcceptedTermsVersion, Member(email).EmailMarketingSubscribed));
+                Assert.StartsWith("== DashboardActivity", device.Run("back"));
+            }
+            finally
+            {
+                File.WriteAllText(ContentFile("settings"), settings);
+            }
+        }
+    }
+}
