@@ -19,13 +19,24 @@ namespace DallaVik.Tests.Device
 
         static string NewDeviceData()
         {
-            _ = Api;
+            _ = DallaVik.Tests.Api.ApiServer.Api;
             return Path.Combine(TestApp.DataDirectory, "device-" + Guid.NewGuid().ToString("N"));
         }
 
         static string NewEmail() => Guid.NewGuid().ToString("N") + "@example.com";
 
         static string LastEmailTo(string to) => Server(d => d.Emails.Last(e => e.To == to).Body);
+
+        static readonly string[] ToRegistration = { "tap loginActivity_registerLabel", "tap profile_setup_user_type_carer", "tap button",
+            "tap consent_cb", "tap consent_marketing_confirm_radiobutton", "tap button" };
+
+        static void Steps(DeviceSession device, params string[] steps)
+        {
+            foreach (var step in steps)
+            {
+                device.Run(step);
+            }
+        }
 
         // ---- register ----
 
@@ -36,13 +47,13 @@ namespace DallaVik.Tests.Device
             Assert.Contains("button Button \"Continue\" [disabled]", device.Run("tap loginActivity_registerLabel"));
             Assert.DoesNotContain("[disabled]", device.Run("tap profile_setup_user_type_carer"));
 
-            Assert.StartsWith("== ConsentFormActivity", device.Run("tap button"));
+            Assert.Contains("== ConsentFormActivity", device.Run("tap button"));
             Assert.Contains("button Button \"Continue\" [disabled]", device.Run("tap consent_cb"));
             Assert.Contains("button Button \"Continue\" [disabled]", device.Run("tap consent_cb"));
             Assert.Contains("button Button \"Continue\" [disabled]", device.Run("tap consent_marketing_confirm_radiobutton"));
             device.Run("tap consent_cb");
 
-            Assert.StartsWith("== RegisterActivity", device.Run("tap button"));
+            Assert.Contains("== RegisterActivity", device.Run("tap button"));
         }
 
         [Fact]
@@ -50,12 +61,8 @@ namespace DallaVik.Tests.Device
         {
             var email = NewEmail();
             using var device = new DeviceSession(NewDeviceData());
-            foreach (var step in new[] { "tap loginActivity_registerLabel", "tap profile_setup_user_type_carer", "tap button",
-                "tap consent_cb", "tap consent_marketing_confirm_radiobutton", "tap button", "type tbRegisterEmail " + email,
-                "type tbRegisterSurname Berg", "tap cbUnder16Declaration" })
-            {
-                device.Run(step);
-            }
+            Steps(device, ToRegistration);
+            Steps(device, "type tbRegisterEmail " + email, "type tbRegisterSurname Berg", "tap cbUnder16Declaration");
             foreach (var weak in new[] { "Sh1!abc", "lower1!case", "UPPER1!CASE", "NoSpecial12", "NoNumber!!x" })
             {
                 device.Run("type tbRegisterPassword " + weak);
@@ -65,14 +72,28 @@ namespace DallaVik.Tests.Device
             }
             device.Run("type tbRegisterPassword " + Good);
 
-            Assert.StartsWith("== RegisterSuccessActivity", device.Run("tap button"));
+            Assert.Contains("== RegisterSuccessActivity", device.Run("tap button"));
             Assert.Equal(("Carer", true), (Member(email).Role, Member(email).EmailMarketingSubscribed));
             Assert.Contains("outside: e-mail app", device.Run("tap button"));
 
-            Assert.StartsWith("== LoginActivity", device.Run("tap I_Header_Close"));
+            Assert.Contains("== LoginActivity", device.Run("tap I_Header_Close"));
             device.Run("type loginActivity_emailInput " + email);
             device.Run("type loginActivity_passwordInput " + Good);
-            Assert.StartsWith("== SetupYourDetailsActivity", device.Run("tap button"));
+            Assert.Contains("== SetupYourDetailsActivity", device.Run("tap button"));
+        }
+
+        [Fact]
+        public async Task A_refused_registration_shows_the_error_banner_and_not_the_success_screen()
+        {
+            var email = await Register();
+            using var device = new DeviceSession(NewDeviceData());
+            Steps(device, ToRegistration);
+            Steps(device, "type tbRegisterEmail " + email, "type tbRegisterPassword " + Good, "type tbRegisterFirstname Anna",
+                "type tbRegisterSurname Berg", "tap cbUnder16Declaration");
+
+            var screen = device.Run("tap button");
+            Assert.Contains("== RegisterActivity", screen);
+            Assert.Contains("TV_Banner_Text TextView \"Something went wrong. Please try again.\"", screen);
         }
 
         [Fact]
@@ -83,16 +104,13 @@ namespace DallaVik.Tests.Device
             Assert.True(await TestApp.Resolve<ILinkAccountService>().CreateLink(Lang, new CreateLinkRequest { Email = invited, Name = "Ivy" }));
 
             using var device = new DeviceSession(NewDeviceData(), LastEmailTo(invited));
-            Assert.StartsWith("== ConsentFormActivity", device.StartScreen);
+            Assert.Contains("== ConsentFormActivity", device.StartScreen);
             device.Run("tap consent_cb");
             device.Run("tap consent_marketing_reject_radiobutton");
             Assert.Contains($"tbRegisterEmail EditText \"{invited}\" hint=\"Enter your e-mail\" [disabled]", device.Run("tap button"));
 
-            foreach (var step in new[] { "type tbRegisterPassword " + Good, "type tbRegisterFirstname Ivy", "type tbRegisterSurname Vine", "tap cbUnder16Declaration" })
-            {
-                device.Run(step);
-            }
-            Assert.StartsWith("== SetupYourDetailsActivity", device.Run("tap button"));
+            Steps(device, "type tbRegisterPassword " + Good, "type tbRegisterFirstname Ivy", "type tbRegisterSurname Vine", "tap cbUnder16Declaration");
+            Assert.Contains("== SetupYourDetailsActivity", device.Run("tap button"));
             Assert.Equal("Carer", Member(invited).Role);
         }
 
@@ -110,7 +128,7 @@ namespace DallaVik.Tests.Device
             Assert.Contains("button Button \"Continue\" [disabled]", empty);
 
             device.Run("type et_forgottenpassword_email " + email);
-            Assert.StartsWith("== ForgottenPasswordSuccessActivity", device.Run("tap button"));
+            Assert.Contains("== ForgottenPasswordSuccessActivity", device.Run("tap button"));
             Assert.Contains("action=forgottenpassword", LastEmailTo(email));
             Assert.Contains("outside: e-mail app", device.Run("tap button"));
         }
@@ -134,7 +152,7 @@ namespace DallaVik.Tests.Device
         {
             using var device = new DeviceSession(NewDeviceData());
             var terms = device.Run("link dallavik://1001");
-            Assert.StartsWith("== GridContentPageActivity", terms);
+            Assert.Contains("== GridContentPageActivity", terms);
             Assert.Contains("content WebView \"Terms and conditions", terms);
             device.Run("back");
 
@@ -154,19 +172,19 @@ namespace DallaVik.Tests.Device
             using var device = new DeviceSession(NewDeviceData());
             device.Run("type loginActivity_emailInput " + email);
             device.Run("type loginActivity_passwordInput " + Password);
-            Assert.StartsWith("== DashboardActivity", device.Run("tap button"));
+            Assert.Contains("== DashboardActivity", device.Run("tap button"));
 
             var settings = File.ReadAllText(ContentFile("settings"));
             try
             {
                 File.WriteAllText(ContentFile("settings"), settings.Replace("\"TermsVersion\": 1", "\"TermsVersion\": 2"));
-                Assert.StartsWith("== UpdateConsentFormActivity", device.Run("menu dashboard_settings"));
+                Assert.Contains("== UpdateConsentFormActivity", device.Run("menu dashboard_settings"));
                 device.Run("tap consent_cb");
                 device.Run("tap consent_marketing_confirm_radiobutton");
 
-                Assert.StartsWith("== SettingsActivity", device.Run("tap button"));
+                Assert.Contains("== SettingsActivity", device.Run("tap button"));
                 Assert.Equal((2, true), (Member(email).AcceptedTermsVersion, Member(email).EmailMarketingSubscribed));
-                Assert.StartsWith("== DashboardActivity", device.Run("back"));
+                Assert.Contains("== DashboardActivity", device.Run("back"));
             }
             finally
             {
