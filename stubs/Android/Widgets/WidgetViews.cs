@@ -119,8 +119,8 @@ namespace Android.Widget
     public class EditText : TextView
     {
         public EditText(Context context) : base(context) { Focusable = true; }
-        public EditText(Context context, IAttributeSet attrs) : base(context, attrs) { Focusable = true; }
-        public EditText(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs) { Focusable = true; }
+        public EditText(Context context, IAttributeSet attrs) : base(context, attrs) { Focusable = true; _inputType = attrs?.GetAttributeValue(null, "inputType") ?? ""; }
+        public EditText(Context context, IAttributeSet attrs, int defStyleAttr) : this(context, attrs) { }
         protected EditText(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
         /// <summary>`type ID TEXT`: the field is cleared and the text entered key by key through the input filters,
@@ -131,10 +131,11 @@ namespace Android.Widget
             bool action = text.EndsWith("\\n") || text.EndsWith("\n");
             if (action) text = text.EndsWith("\\n") ? text.Substring(0, text.Length - 2) : text.Substring(0, text.Length - 1);
             var current = "";
-            if (Filters.Length == 0) current = text;
+            if (Filters.Length == 0 && !_inputType.StartsWith("number")) current = text;
             else
                 foreach (var ch in text)
                 {
+                    if (!KeyAccepted(ch, current)) continue;
                     ICharSequence piece = new Java.Lang.String(ch.ToString());
                     foreach (var f in Filters)
                     {
@@ -145,6 +146,17 @@ namespace Android.Widget
                 }
             Text = current;
             if (action) OnEditorAction(ImeOptions == ImeAction.Unspecified ? ImeAction.Done : ImeOptions);
+        }
+
+        readonly string _inputType = "";
+
+        /// <summary>The number keyboards (android:inputType number, numberDecimal, numberSigned) take digits, one
+        /// decimal point and a leading minus only, as their DigitsKeyListener does.</summary>
+        bool KeyAccepted(char ch, string current)
+        {
+            if (!_inputType.StartsWith("number") || char.IsDigit(ch)) return true;
+            if (ch == '.') return _inputType.Contains("Decimal") && !current.Contains('.');
+            return ch == '-' && _inputType.Contains("Signed") && current.Length == 0;
         }
     }
 

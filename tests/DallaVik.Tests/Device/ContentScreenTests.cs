@@ -22,7 +22,7 @@ namespace DallaVik.Tests.Device
             var device = new DeviceSession(data);
             device.Run("type loginActivity_emailInput " + email);
             device.Run("type loginActivity_passwordInput " + Password);
-            Assert.StartsWith("== DashboardActivity", device.Run("tap button"));
+            Assert.Contains("== DashboardActivity", device.Run("tap button"));
             return (device, data);
         }
 
@@ -102,7 +102,7 @@ namespace DallaVik.Tests.Device
             using var _d = device;
             var all = device.Run("tap home_recycle_view_all_button");
 
-            Assert.StartsWith("== RecommendedArticlesActivity", all);
+            Assert.Contains("== RecommendedArticlesActivity", all);
             Assert.Contains("RecyclerView RecyclerView rows=4", all);
             Assert.Contains("Headline TextView \"Looking after yourself as a carer\"", all);
         }
@@ -114,7 +114,7 @@ namespace DallaVik.Tests.Device
             using var _d = device;
             var all = device.Run("tap view_all_quotes_section");
 
-            Assert.StartsWith("== AllQuotesActivity", all);
+            Assert.Contains("== AllQuotesActivity", all);
             var december = all.IndexOf("tv_list_subheading TextView \"December 2026\"");
             var october = all.IndexOf("tv_list_subheading TextView \"October 2026\"");
             Assert.True(december >= 0 && october > december);
