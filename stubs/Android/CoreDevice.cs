@@ -244,6 +244,7 @@ namespace Android.App
                 if (!string.IsNullOrEmpty(error)) line.Append(" error=").Append(Q(error));
                 if (chk.HasValue) line.Append(chk.Value ? " [checked]" : " [unchecked]");
                 if (!v.Enabled) line.Append(" [disabled]");
+                if (v.Selected) line.Append(" [selected]");
                 if (rows != null) line.Append(" rows=").Append(rows.Count);
                 sb.AppendLine(line.ToString());
                 childDepth = depth + 1;

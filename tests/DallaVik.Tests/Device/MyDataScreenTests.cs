@@ -36,7 +36,7 @@ namespace DallaVik.Tests.Device
         }
 
         static Action<Member> Weights(params (int DaysAgo, double Value)[] readings) => m =>
-            m.Measurements.AddRange(readings.Select(r => new MeasurementEntry { Id = Api.Store.NewId(), MeasurementNodeId = WeightNodeId, MeasurementValueInputted = r.Value,
+            m.Measurements.AddRange(readings.Select(r => new MeasurementEntry { Id = Tests.Api.ApiServer.Api.Store.NewId(), MeasurementNodeId = WeightNodeId, MeasurementValueInputted = r.Value,
                 MeasurementDate = DateTime.UtcNow.Date.AddDays(-r.DaysAgo).AddHours(12), DateUpdated = DateTime.UtcNow }));
 
         static string Day(int daysAgo) => DateTime.Today.AddDays(-daysAgo).ToString("dd/MM", CultureInfo.InvariantCulture);
@@ -198,7 +198,7 @@ namespace DallaVik.Tests.Device
         {
             var (device, _, _) = await Dashboard(m => m.AnswerSets.Add(new AnswerSet
             {
-                Id = Api.Store.NewId(), UmbracoQuestionnaireNodeId = QolNodeId, DateSubmitted = DateTime.UtcNow.AddDays(-2),
+                Id = Tests.Api.ApiServer.Api.Store.NewId(), UmbracoQuestionnaireNodeId = QolNodeId, DateSubmitted = DateTime.UtcNow.AddDays(-2),
                 QuestionAnswers = new[] { 1611, 1612, 1613, 1621, 1622 }.Select(q => new QuestionAnswer { UmbracoQuestionNodeId = q, Answer = q == 1612 ? 0 : 3 }).ToList()
             }));
             using var _d = device;
