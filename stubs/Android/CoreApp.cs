@@ -81,8 +81,9 @@ namespace Android.App
 
         internal void PerformCreate() { Created = true; OnCreate(null); if (!IsFinishing) { OnPostCreate(null); } }
         internal void PerformStart(bool restart) { Started = true; ExecutePendingFragments(); if (restart) OnRestart(); OnStart(); DispatchFragments(FragmentState.Started); }
-        internal void PerformResume() { Resumed = true; OnResume(); OnPostResume(); DispatchFragments(FragmentState.Resumed); }
-        internal void PerformPause() { Resumed = false; DispatchFragments(FragmentState.Started); OnPause(); }
+        internal bool ShownSincePrint;
+        internal void PerformResume() { Resumed = true; ShownSincePrint = true; OnResume(); OnPostResume(); DispatchFragments(FragmentState.Resumed); }
+        internal void PerformPause() { Resumed = false; if (ShownSincePrint) Device.NoteShown(this); ShownSincePrint = false; DispatchFragments(FragmentState.Started); OnPause(); }
         internal void PerformStop() { Started = false; DispatchFragments(FragmentState.Created); OnStop(); }
         internal void PerformDestroy() { IsDestroyed = true; DispatchFragments(FragmentState.Destroyed); OnDestroy(); }
         internal void PerformNewIntent(Intent intent) => OnNewIntent(intent);

@@ -55,6 +55,7 @@ namespace Android.App
             lock (_lock) { _queue.Clear(); _ops = 0; _http = 0; }
             _dialogs.Clear();
             _notes.Clear();
+            lock (_shown) _shown.Clear();
             ActivityStack.Reset();
             Android.Content.BroadcastRegistry.Reset();
             AlarmManager.Alarms.Clear();
@@ -186,6 +187,14 @@ namespace Android.App
             if (ex.InnerException != null) sb.AppendLine("E/AndroidRuntime: Caused by: " + ex.InnerException.GetType().FullName + ": " + ex.InnerException.Message);
             Log(sb.ToString().TrimEnd());
         }
+        static readonly List<string> _shown = new List<string>();
+        /// <summary>An activity that leaves the top before the next print: its name and visible texts are kept for it.</summary>
+        internal static void NoteShown(Activity a)
+        {
+            var texts = a.ContentRoot == null ? new List<string>() : Walk(a.ContentRoot).Select(v => { try { return v.DeviceText; } catch { return null; } })
+                .Where(t => !string.IsNullOrEmpty(t)).Take(8).Select(Q).ToList();
+            lock (_shown) _shown.Add("  (shown: " + a.GetType().Name + (texts.Count > 0 ? " " + string.Join(" ", texts) : "") + ")");
+        }
         public static string TakeNotes() { lock (_notes) { var s = _notes.ToString(); _notes.Clear(); return s; } }
 
         public static void ShowDialog(Dialog dialog) { if (!_dialogs.Contains(dialog)) _dialogs.Add(dialog); }
@@ -203,7 +212,12 @@ namespace Android.App
             var notes = TakeNotes();
             if (notes.Length > 0) sb.Append(notes);
             var top = TopActivity;
-            if (top == null) { sb.AppendLine("== (no activity: the app is closed)"); return sb.ToString(); }
+            if (top == null)
+            {
+                sb.AppendLine("== (no activity: the app is closed)");
+                lock (_shown) { foreach (var line in _shown) sb.AppendLine(line); _shown.Clear(); }
+                return sb.ToString();
+            }
             sb.AppendLine("== " + top.GetType().Name + (top.Title != null ? "  \"" + top.Title + "\"" : ""));
             var content = top.ContentRoot;
             for (int i = 0; i < content.ChildCount; i++) DumpView(sb, content.GetChildAt(i), 1);
@@ -214,6 +228,8 @@ namespace Android.App
             if (dlg != null) sb.Append(dlg.Describe());
             var outer = string.Join(", ", ActivityStack.Activities.Reverse().Skip(1).Select(a => a.GetType().Name));
             if (outer.Length > 0) sb.AppendLine("  (below: " + outer + ")");
+            top.ShownSincePrint = false;
+            lock (_shown) { foreach (var line in _shown) sb.AppendLine(line); _shown.Clear(); }
             return sb.ToString();
         }
 

@@ -161,12 +161,13 @@ namespace DallaVik.Droid.UI.Fragments
             {
                 _quote = _quoteService.GetLatest();
                 var quoteColorInt = Color.ParseColor(_quoteService.GetCurrentColor());
-                if (_quote == null || _user.QuoteIdHidden == _quote.Id)
+                if (_quote == null || _userService.GetCurrentUser().QuoteIdHidden == _quote.Id)
                 {
                     _quoteContainer.Visibility = ViewStates.Gone;
                 }
                 else
                 {
+                    _quoteContainer.Visibility = ViewStates.Visible;
                     _quoteView.SetTextColor(quoteColorInt);
                     _quoteView.Text = _quote.Text;
                     _quoteeView.Text = _quote.Quotee;

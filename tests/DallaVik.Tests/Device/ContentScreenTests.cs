@@ -167,13 +167,27 @@ namespace DallaVik.Tests.Device
             Assert.Contains("[analytics] play_mindfulness {item_name=Body scan}", player);
         }
 
-        // ---- background ----
-
         [Fact]
-        public async Task The_refresh_on_resume_picks_up_a_quote_added_on_the_server()
+        public async Task The_my_data_and_schedule_pages_open_without_error()
         {
             var (device, _) = await Dashboard();
             using var _d = device;
+            var myData = device.Run("page 2");
+            var schedule = device.Run("page 3");
+
+            Assert.Contains("fragment_my_data_your_clinical_data_label TextView \"Your clinical data\"", myData);
+            Assert.Contains("add_appt_button_text TextView \"Add appointment\"", schedule);
+            Assert.DoesNotContain("Exception", myData + schedule);
+        }
+
+        // ---- background ----
+
+        [Fact]
+        public async Task The_refresh_on_resume_shows_a_quote_added_on_the_server_after_the_last_one_was_hidden()
+        {
+            var (device, _) = await Dashboard();
+            using var _d = device;
+            device.Run("tap montly_quote_remove");
             var date = DateTime.UtcNow.ToString("yyyy-MM-dd");
             using (Content("quotes", q => q.Insert(q.IndexOf('[') + 1, "{\"Id\": 1399, \"QuoteText\": \"Added just now.\", \"Quotee\": \"Server\", \"QuoteDate\": \"" + date + "T00:00:00Z\"},")))
             {

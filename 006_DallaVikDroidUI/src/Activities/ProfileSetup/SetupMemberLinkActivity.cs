@@ -7,6 +7,7 @@ using Android.Views;
 using DallaVik.Business.DependencyResolution;
 using DallaVik.Business.Enum;
 using DallaVik.Business.Interfaces;
+using DallaVik.Data.Enum;
 using DallaVik.Droid.App.Enums;
 using DallaVik.Droid.UI.Fragments.Settings;
 using DallaVik.ServiceAccess.Requests.LinkAccount;
@@ -16,8 +17,9 @@ using Unity;
 namespace DallaVik.Droid.UI.Activities.ProfileSetup
 {
     /// <summary>
-    /// Serves both the member link and the add patient steps. The link request is only kept in
-    /// preferences here; the dashboard sends it once setup is complete.
+    /// Serves both the member link and the add patient steps. The link request, or the answer to a
+    /// request waiting for this member, is only kept in preferences here; the dashboard sends it once
+    /// setup is complete.
     /// </summary>
     [Activity(Theme = "@style/AppTheme_Light.NoActionBar.NoStatusBackground", ConfigurationChanges = ConfigChanges.Orientation, ScreenOrientation = ScreenOrientation.Portrait, WindowSoftInputMode = SoftInput.AdjustResize)]
     public class SetupMemberLinkActivity : BaseProfileSetupActivity
@@ -40,6 +42,9 @@ namespace DallaVik.Droid.UI.Activities.ProfileSetup
         {
             base.OnCreate(savedInstanceState);
 
+            if (_frag == null)
+                return;
+
             ShowSkipButton();
 
             Task.Run(async () =>
@@ -51,6 +56,13 @@ namespace DallaVik.Droid.UI.Activities.ProfileSetup
 
         protected override Android.Support.V4.App.Fragment CreateFragment()
         {
+            var link = _linkAccountService.Get();
+            if (link != null && link.ApprovalStatus == EApprovalStatus.Pending && !link.IsMemberRequesting)
+            {
+                return new LinkAccountFragment(() => KeepAnswer(EPreferenceKey.RejectMemberLink),
+                    () => KeepAnswer(EPreferenceKey.AcceptMemberLink), GoToNextStep, link);
+            }
+
             _frag = new ManageLinksFragment(
                 _linkAccountService,
                 _userService,
@@ -67,6 +79,12 @@ namespace DallaVik.Droid.UI.Activities.ProfileSetup
         {
             SharedPreferencesHelper.SetString(EPreferenceKey.CreateMemberLinkRequest, JsonConvert.SerializeObject(request));
             return Task.FromResult(true);
+        }
+
+        private Task KeepAnswer(EPreferenceKey answer)
+        {
+            SharedPreferencesHelper.SetBool(answer, true);
+            return Task.CompletedTask;
         }
 
         private void AddLinkSuccess(Action resetForm)
