@@ -36,7 +36,8 @@ namespace Android.App
         public static Assembly[] AppAssemblies { get; private set; } = new Assembly[0];
         public static Activity TopActivity => ActivityStack.Top;
         public static IReadOnlyList<Activity> Activities => ActivityStack.Activities;
-        public static Dialog OpenDialog => _dialogs.Count > 0 ? _dialogs[_dialogs.Count - 1] : null;
+        /// <summary>The dialog shown over the top activity (a dialog of an activity below stays under the top one).</summary>
+        public static Dialog OpenDialog => _dialogs.LastOrDefault(d => !(d.Context is Activity a) || a == TopActivity);
         static readonly List<Dialog> _dialogs = new List<Dialog>();
         public static bool IsUiThread => Thread.CurrentThread == _uiThread;
 

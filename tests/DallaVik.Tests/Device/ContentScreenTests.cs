@@ -14,9 +14,9 @@ namespace DallaVik.Tests.Device
     public class ContentScreenTests
     {
         /// <summary>A member whose profile setup is done on the server, logged in on a new device: the Dashboard.</summary>
-        static async Task<(DeviceSession Device, string Data)> Dashboard()
+        internal static async Task<(DeviceSession Device, string Data)> Dashboard(string email = null)
         {
-            var email = await Register();
+            email ??= await Register();
             Server(d => d.Members.First(m => m.Email == email).ProfileSetupComplete = true);
             var data = Path.Combine(TestApp.DataDirectory, "device-" + Guid.NewGuid().ToString("N"));
             var device = new DeviceSession(data);
@@ -157,7 +157,8 @@ namespace DallaVik.Tests.Device
             Assert.Contains("module_icon ImageView \"@drawable/play\"", row);
             Assert.Single(Directory.GetFiles(Path.Combine(data, "files", "mindfulness"), "module-1214-2.mp3"));
 
-            Assert.Contains("iv_button ImageView \"@drawable/pause_button_circle_original\"", device.Run("tap FragmentAllMindfulnessRecyclerView 1 mindful_download"));
+            var dbg = device.Run("tap FragmentAllMindfulnessRecyclerView 1 mindful_download"); File.AppendAllText("/tmp/h11/dbg.txt", row + "\n-----\n" + dbg + "\n=====\n");
+            Assert.Contains("iv_button ImageView \"@drawable/pause_button_circle_original\"", dbg);
             Assert.Contains("audio_seekbar SeekBar \"5000/10000\"", device.Run("type audio_seekbar 5000"));
             Assert.Contains("iv_button ImageView \"@drawable/play_button_circle_original\"", device.Run("tap rl_button"));
             device.Run("tap I_Header_Close");
