@@ -26,11 +26,6 @@ namespace Realms
             return new Realm(config, RealmStore.Open(config));
         }
 
-        public static void DeleteRealm(RealmConfiguration configuration)
-        {
-            RealmStore.Delete(configuration);
-        }
-
         /// <summary>Runs the changes under the store's lock and saves the store when they are done.</summary>
         public void Write(Action action)
         {
@@ -48,11 +43,6 @@ namespace Realms
                 var realm = new Realm(Config, _store);
                 realm.Write(() => action(realm));
             });
-        }
-
-        public Transaction BeginWrite()
-        {
-            return new Transaction(_store);
         }
 
         public T Add<T>(T obj, bool update = false) where T : RealmObject
@@ -114,41 +104,6 @@ namespace Realms
             public IEnumerator<T> GetEnumerator() => _store.Snapshot<T>().GetEnumerator();
 
             IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
-        }
-    }
-
-    public sealed class Transaction : IDisposable
-    {
-        private readonly RealmStore _store;
-        private bool _open = true;
-
-        internal Transaction(RealmStore store)
-        {
-            _store = store;
-            Monitor.Enter(_store.Gate);
-        }
-
-        public void Commit()
-        {
-            if (!_open)
-                throw new InvalidOperationException("The transaction has already ended.");
-            try
-            {
-                _store.Commit();
-            }
-            finally
-            {
-                Dispose();
-            }
-        }
-
-        public void Dispose()
-        {
-            if (_open)
-            {
-                _open = false;
-                Monitor.Exit(_store.Gate);
-            }
         }
     }
 }

@@ -37,15 +37,6 @@ namespace Realms
             }
         }
 
-        internal static void Delete(RealmConfiguration config)
-        {
-            lock (Stores)
-            {
-                Stores.Remove(config.DatabasePath);
-                File.Delete(config.DatabasePath);
-            }
-        }
-
         private List<RealmObject> Table(Type type)
         {
             if (!_tables.TryGetValue(type, out var table))

@@ -16,14 +16,11 @@ namespace Android.Graphics
         public byte R => (byte)(_argb >> 16 & 0xff);
         public byte G => (byte)(_argb >> 8 & 0xff);
         public byte B => (byte)(_argb & 0xff);
-        public int ToArgb() => _argb;
 
         public static Color Black => new Color(unchecked((int)0xff000000));
         public static Color White => new Color(unchecked((int)0xffffffff));
-        public static Color Transparent => new Color(0);
 
         public static Color Argb(int alpha, int red, int green, int blue) => new Color(red, green, blue, alpha);
-        public static Color Rgb(int red, int green, int blue) => new Color(red, green, blue, 255);
         public static int GetAlphaComponent(int color) => color >> 24 & 0xff;
         public static int GetRedComponent(int color) => color >> 16 & 0xff;
         public static int GetGreenComponent(int color) => color >> 8 & 0xff;

@@ -227,10 +227,8 @@ namespace Android.Graphics.Drawables
             _ids = new int[_layers.Length];
         }
 
-        public int NumberOfLayers => _layers.Length;
         public Drawable GetDrawable(int index) => _layers[index];
         public void SetId(int index, int id) { _ids[index] = id; }
-        public int GetId(int index) => _ids[index];
 
         public Drawable FindDrawableByLayerId(int id)
         {

@@ -209,17 +209,16 @@ namespace MikePhil.Charting.Util
         }
     }
 
-    // The chart's content area in pixels (the view's size when laid out, else a phone-sized default).
+    // The chart's content area in pixels (a phone-sized default: nothing lays the chart out).
     public class ViewPortHandler : Java.Lang.Object
     {
-        public float ChartWidth { get; private set; } = 1000f;
-        public float ChartHeight { get; private set; } = 600f;
+        public float ChartWidth { get; } = 1000f;
+        public float ChartHeight { get; } = 600f;
         public float OffsetLeftPx { get; set; }
         public float OffsetRightPx { get; set; }
         public float OffsetTopPx { get; set; }
         public float OffsetBottomPx { get; set; }
 
-        public void SetChartDimens(float width, float height) { ChartWidth = width; ChartHeight = height; }
         public float ContentLeft() => OffsetLeftPx;
         public float ContentTop() => OffsetTopPx;
         public float ContentRight() => ChartWidth - OffsetRightPx;
@@ -266,7 +265,6 @@ namespace MikePhil.Charting.Components
         public bool Enabled { get; set; } = true;
         public float TextSize { get; set; } = 10f;
         public float XOffset { get; set; } = 5f;
-        public float YOffset { get; set; } = 5f;
         public int TextColor { get; set; } = Color.Black;
         public Typeface Typeface { get; set; }
     }
@@ -293,7 +291,7 @@ namespace MikePhil.Charting.Components
             set => _formatter = value;
         }
 
-        public bool IsCenterAxisLabelsEnabled { get; private set; }
+        public bool IsCenterAxisLabelsEnabled { get; }
         public bool IsAxisMinCustom { get; private set; }
         public bool IsAxisMaxCustom { get; private set; }
         public float AxisMinimum { get => _min; set { _min = value; IsAxisMinCustom = true; } }
@@ -307,7 +305,6 @@ namespace MikePhil.Charting.Components
         public int LabelCount { get; private set; } = 6;
         public bool ForceLabels { get; private set; }
 
-        public void SetCenterAxisLabels(bool enabled) { IsCenterAxisLabelsEnabled = enabled; }
         public void SetDrawAxisLine(bool enabled) { DrawAxisLine = enabled; }
         public void SetDrawGridLines(bool enabled) { DrawGridLines = enabled; }
         public void SetDrawLabels(bool enabled) { DrawLabels = enabled; }
@@ -336,8 +333,7 @@ namespace MikePhil.Charting.Components
         public int MLabelWidth = 1, MLabelHeight = 1, MLabelRotatedWidth = 1, MLabelRotatedHeight = 1;
 
         public float LabelRotationAngle { get; set; }
-        public bool IsAvoidFirstLastClippingEnabled { get; private set; }
-        public void SetAvoidFirstLastClipping(bool enabled) { IsAvoidFirstLastClippingEnabled = enabled; }
+        public bool IsAvoidFirstLastClippingEnabled { get; }
 
         public string LongestLabel =>
             MEntries.Select(v => ValueFormatter.GetFormattedValue(v, this) ?? "").OrderByDescending(s => s.Length).FirstOrDefault() ?? "";
@@ -397,8 +393,6 @@ namespace MikePhil.Charting.Renderer
         protected Transformer MTrans;
         protected Paint MAxisLabelPaint = new Paint(PaintFlags.AntiAlias);
         protected Paint MLimitLinePaint = new Paint(PaintFlags.AntiAlias);
-        protected Paint MGridPaint = new Paint();
-        protected Paint MAxisLinePaint = new Paint();
 
         protected AxisRenderer(ViewPortHandler viewPortHandler, Transformer trans, AxisBase axis)
         {
@@ -417,12 +411,6 @@ namespace MikePhil.Charting.Renderer
             MXAxis = xAxis;
         }
 
-        public virtual void ComputeAxis(float min, float max, bool inverted)
-        {
-            MXAxis.Calculate(min, max);
-            ComputeSize();
-        }
-
         protected virtual void ComputeSize()
         {
             MAxisLabelPaint.SetTypeface(MXAxis.Typeface);
@@ -433,14 +421,6 @@ namespace MikePhil.Charting.Renderer
             MXAxis.MLabelHeight = (int)MAxisLabelPaint.TextSize;
             MXAxis.MLabelRotatedWidth = (int)Math.Round(size.Width);
             MXAxis.MLabelRotatedHeight = (int)Math.Round(size.Height);
-        }
-
-        public virtual void RenderAxisLabels(Canvas c)
-        {
-            if (!MXAxis.Enabled || !MXAxis.DrawLabels)
-                return;
-            MAxisLabelPaint.TextSize = MXAxis.TextSize;
-            DrawLabels(c, MViewPortHandler.ContentBottom() + MXAxis.YOffset, MPPointF.GetInstance(0.5f, 0f));
         }
 
         protected virtual void DrawLabels(Canvas c, float pos, MPPointF anchor)

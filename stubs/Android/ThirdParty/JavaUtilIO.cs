@@ -39,7 +39,6 @@ namespace Java.IO
         public string AbsolutePath => System.IO.Path.GetFullPath(Path);
         public string Name => System.IO.Path.GetFileName(Path);
         public bool Exists() => System.IO.File.Exists(Path) || System.IO.Directory.Exists(Path);
-        public bool Mkdirs() { if (System.IO.Directory.Exists(Path)) return false; System.IO.Directory.CreateDirectory(Path); return true; }
 
         public override string ToString() => Path;
         public override bool Equals(object obj) => obj is File f && f.Path == Path;

@@ -30,7 +30,6 @@ namespace Android.Support.V4.View
         public virtual void DestroyItem(ViewGroup container, int position, Java.Lang.Object @object) => throw new NotSupportedException("Required method destroyItem was not overridden");
         public virtual bool IsViewFromObject(View view, Java.Lang.Object @object) => view == @object;
         public virtual ICharSequence GetPageTitleFormatted(int position) => null;
-        public string GetPageTitle(int position) => GetPageTitleFormatted(position)?.ToString();
         public virtual int GetItemPosition(Java.Lang.Object @object) => PositionUnchanged;
         public virtual void SetPrimaryItem(ViewGroup container, int position, Java.Lang.Object @object) { }
         public virtual void StartUpdate(ViewGroup container) { }
@@ -283,7 +282,6 @@ namespace Android.Support.Design.Widget
             public int Position { get; }
             public string Text { get; set; }
             public View CustomView { get; private set; }
-            public bool IsSelected => _parent._selected == Position;
 
             public Tab SetCustomView(View view) { CustomView = view; return this; }
             public void Select() => _parent.Select(Position);

@@ -42,9 +42,7 @@ namespace Android.Support.V7.Widget
             RequestRows();
         }
 
-        public Adapter GetAdapter() => _adapter;
         public virtual void SetLayoutManager(LayoutManager layout) { _layout = layout; RequestRows(); }
-        public LayoutManager GetLayoutManager() => _layout;
         public virtual void SetItemAnimator(ItemAnimator animator) => _animator = animator;
         public ItemAnimator GetItemAnimator() => _animator;
 

@@ -57,6 +57,7 @@ namespace DallaVik.Tests.Device
             device.Run("tap AddAppointmentTypeSpinner 2");
             Assert.Contains("[analytics] schedule_appointment", device.Run("tap button"));
 
+            device.Run("page 3");
             device.Run("tap add_appt_button");
             device.Run("tap AddAppointmentTypeSpinner 1");
             device.Run("tap AddAppointmentLocationSpinner 3");

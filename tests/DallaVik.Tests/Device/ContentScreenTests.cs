@@ -157,14 +157,13 @@ namespace DallaVik.Tests.Device
             Assert.Contains("module_icon ImageView \"@drawable/play\"", row);
             Assert.Single(Directory.GetFiles(Path.Combine(data, "files", "mindfulness"), "module-1214-2.mp3"));
 
-            var dbg = device.Run("tap FragmentAllMindfulnessRecyclerView 1 mindful_download"); File.AppendAllText("/tmp/h11/dbg.txt", row + "\n-----\n" + dbg + "\n=====\n");
-            Assert.Contains("iv_button ImageView \"@drawable/pause_button_circle_original\"", dbg);
-            Assert.Contains("audio_seekbar SeekBar \"5000/10000\"", device.Run("type audio_seekbar 5000"));
+            Assert.Contains("iv_button ImageView \"@drawable/pause_button_circle_original\"", device.Run("tap FragmentAllMindfulnessRecyclerView 1 mindful_download"));
             Assert.Contains("iv_button ImageView \"@drawable/play_button_circle_original\"", device.Run("tap rl_button"));
+            Assert.Contains("audio_seekbar SeekBar \"5000/10000\"", device.Run("type audio_seekbar 5000"));
             device.Run("tap I_Header_Close");
 
             var player = device.Run("tap FragmentAllMindfulnessRecyclerView 1");
-            Assert.Matches("audio_seekbar SeekBar \"5[0-9]{3}/10000\"", player);
+            Assert.Contains("audio_seekbar SeekBar \"5000/10000\"", player);
             Assert.Contains("[analytics] play_mindfulness {item_name=Body scan}", player);
         }
 
