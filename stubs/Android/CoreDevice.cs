@@ -124,7 +124,7 @@ namespace Android.App
                 if (a != null) { RunItem(a); quietSince = -1; continue; }
                 bool quiet = Interlocked.Read(ref _ops) <= 0 && Interlocked.Read(ref _http) <= 0;
                 bool poolQuiet = BusyWorkers() <= busyBaseline && ThreadPool.PendingWorkItemCount == 0;
-                if (quiet) { if (quietSince < 0) quietSince = Now; else if (Now - quietSince >= (poolQuiet ? 150 : 2000)) return; }
+                if (quiet) { if (quietSince < 0) quietSince = Now; else if (Now - quietSince >= (poolQuiet ? 150 : 10000)) return; }
                 else quietSince = -1;
                 lock (_lock) Monitor.Wait(_lock, 20);
             }

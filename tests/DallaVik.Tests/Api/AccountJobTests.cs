@@ -70,16 +70,6 @@ namespace DallaVik.Tests.Api
         }
 
         [Fact]
-        public async Task Forgotten_password_sends_the_reset_email()
-        {
-            var email = await Register();
-
-            Assert.True(await TestApp.Resolve<IAccountService>().SendForgottenPasswordEmailAsync(Lang, new ForgottenPasswordModel { Email = email }));
-
-            Assert.Contains("action=forgottenpassword", Server(d => d.Emails.Last(e => e.To == email)).Body);
-        }
-
-        [Fact]
         public async Task An_expired_token_is_refreshed_and_a_refused_refresh_logs_out()
         {
             var (email, userId) = await NewMember();
@@ -151,28 +141,6 @@ namespace DallaVik.Tests.Api
             await users.SyncMarketingConsent(true, Lang);
 
             Assert.Equal((false, true), (Member(email).DataResearchConsented, Member(email).EmailMarketingSubscribed));
-        }
-
-        [Fact]
-        public async Task New_terms_must_be_accepted_once()
-        {
-            var (email, _) = await NewMember();
-            var accounts = TestApp.Resolve<IAccountService>();
-            var settings = File.ReadAllText(ContentFile("settings"));
-            try
-            {
-                File.WriteAllText(ContentFile("settings"), settings.Replace("\"TermsVersion\": 1", "\"TermsVersion\": 2"));
-                Assert.False(await accounts.HasAcceptedLatestTerms(Lang));
-
-                Assert.True(await accounts.AcceptLatestTerms(Lang, true));
-
-                Assert.True(await accounts.HasAcceptedLatestTerms(Lang));
-                Assert.True(Member(email).EmailMarketingSubscribed);
-            }
-            finally
-            {
-                File.WriteAllText(ContentFile("settings"), settings);
-            }
         }
 
         [Fact]

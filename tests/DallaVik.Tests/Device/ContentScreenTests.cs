@@ -207,7 +207,7 @@ namespace DallaVik.Tests.Device
                 device.Run("tap FragmentAllMindfulnessRecyclerView 2 mindful_download");
                 Assert.True(File.Exists(Path.Combine(folder, "module-1216-1.mp3")));
             }
-            using (Content("modules", m => m.Replace("\"MediaId\": 1216,\n    \"IsMale\": false,\n    \"Seconds\": 8,\n    \"Version\": 1", "\"MediaId\": 1216,\n    \"IsMale\": false,\n    \"Seconds\": 8,\n    \"Version\": 3")))
+            using (Content("modules", m => m.Replace("\"MediaId\": 1216", "\"MediaId\": 1296")))
             {
                 using (new DeviceSession(data)) { }
                 using (new DeviceSession(data)) { }
