@@ -6,6 +6,9 @@ cd "$(dirname "$0")"
 port="${DALLAVIK_API_PORT:-5080}"
 dotnet build stubs/DallaVikApi/DallaVikApi.csproj -v q -nologo >&2
 dotnet build stubs/Device/Device.csproj -v q -nologo >&2
+export DALLAVIK_DATA="${DALLAVIK_DATA:-$PWD/device-data}"
+# The server keeps its members beside the device's data, so a member who quits and starts again is still known.
+export DALLAVIK_API_DATA="${DALLAVIK_API_DATA:-$DALLAVIK_DATA/api-state}"
 dotnet stubs/DallaVikApi/bin/Debug/net10.0/DallaVikApi.dll --port "$port" >"${DALLAVIK_API_LOG:-/tmp/dallavik-api.log}" 2>&1 &
 api=$!; disown
 trap 'kill $api 2>/dev/null' EXIT
@@ -14,5 +17,4 @@ for _ in $(seq 1 100); do
   sleep 0.2
 done
 export DALLAVIK_API_ROOT="http://127.0.0.1:$port/"
-export DALLAVIK_DATA="${DALLAVIK_DATA:-$PWD/device-data}"
 dotnet stubs/Device/bin/Debug/net10.0/Device.dll "$@"

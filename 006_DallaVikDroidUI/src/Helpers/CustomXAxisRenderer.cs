@@ -7,7 +7,6 @@ using MikePhil.Charting.Animation;
 using MikePhil.Charting.Components;
 using MikePhil.Charting.Formatter;
 using MikePhil.Charting.Highlight;
-using MikePhil.Charting.Interfaces.DataSets;
 using MikePhil.Charting.Renderer;
 using MikePhil.Charting.Util;
 

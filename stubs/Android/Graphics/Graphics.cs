@@ -113,12 +113,11 @@ namespace Android.Graphics
         public Typeface Typeface { get; private set; }
         public Xfermode Xfermode { get; private set; }
         public PathEffect PathEffect { get; private set; }
-        public Style PaintStyle { get; private set; } = Style.Fill;
 
         public PathEffect SetPathEffect(PathEffect effect) { PathEffect = effect; return effect; }
         public Typeface SetTypeface(Typeface typeface) { Typeface = typeface; return typeface; }
         public Xfermode SetXfermode(Xfermode xfermode) { Xfermode = xfermode; return xfermode; }
-        public void SetStyle(Style style) { PaintStyle = style; }
+        public void SetStyle(Style style) { }
 
         public float GetFontMetrics(FontMetrics metrics)
         {

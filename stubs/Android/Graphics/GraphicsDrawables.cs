@@ -163,18 +163,14 @@ namespace Android.Graphics.Drawables
         public GradientDrawable() { }
         public GradientDrawable(Orientation orientation, int[] colors)
         {
-            GradientOrientation = orientation;
             Colors = colors;
         }
 
-        public Orientation GradientOrientation { get; private set; } = Orientation.TopBottom;
         public int[] Colors { get; private set; }
-        public float CornerRadius { get; private set; }
         public int StrokeWidth { get; private set; }
-        public int StrokeColor { get; private set; }
 
-        public void SetCornerRadius(float radius) { CornerRadius = radius; }
-        public void SetStroke(int width, Color color) { StrokeWidth = width; StrokeColor = color; }
+        public void SetCornerRadius(float radius) { }
+        public void SetStroke(int width, Color color) { StrokeWidth = width; }
         public void SetColor(int argb) { Colors = new[] { argb }; }
         public void SetColors(int[] colors) { Colors = colors; }
 

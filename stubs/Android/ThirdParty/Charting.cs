@@ -23,12 +23,6 @@ namespace MikePhil.Charting.Animation
     public class ChartAnimator : Java.Lang.Object { }
 }
 
-namespace MikePhil.Charting.Interfaces.DataSets
-{
-    // Placeholder: the namespace is imported (capital S) by the app but nothing in it is used.
-    public interface IDataSetPlaceholder { }
-}
-
 namespace MikePhil.Charting.Formatter
 {
     public interface IAxisValueFormatter
@@ -90,18 +84,14 @@ namespace MikePhil.Charting.Data
         public float CircleHoleRadius { get; set; } = 4f;
         public float CircleRadius { get; set; } = 8f;
         public float LineWidth { get; set; } = 1f;
-        public int CircleColor { get; private set; }
         public int Color { get; private set; }
-        public bool DrawFilled { get; private set; }
-        public bool DrawHighlightIndicators { get; private set; } = true;
-        public bool DrawValues { get; private set; } = true;
 
-        public void SetCircleColor(int color) { CircleColor = color; }
+        public void SetCircleColor(int color) { }
         public void SetColor(int color) { Color = color; }
         public void SetColor(int color, int alpha) { Color = Android.Graphics.Color.Argb(alpha, Android.Graphics.Color.GetRedComponent(color), Android.Graphics.Color.GetGreenComponent(color), Android.Graphics.Color.GetBlueComponent(color)); }
-        public void SetDrawFilled(bool filled) { DrawFilled = filled; }
-        public void SetDrawHighlightIndicators(bool enabled) { DrawHighlightIndicators = enabled; }
-        public void SetDrawValues(bool enabled) { DrawValues = enabled; }
+        public void SetDrawFilled(bool filled) { }
+        public void SetDrawHighlightIndicators(bool enabled) { }
+        public void SetDrawValues(bool enabled) { }
     }
 
     public class LineData : Java.Lang.Object
@@ -299,14 +289,12 @@ namespace MikePhil.Charting.Components
         public float GridLineWidth { get; set; } = 1f;
         public int AxisLineColor { get; set; } = unchecked((int)0xff808080);
         public int GridColor { get; set; } = unchecked((int)0xff808080);
-        public bool DrawAxisLine { get; private set; } = true;
-        public bool DrawGridLines { get; private set; } = true;
         public bool DrawLabels { get; private set; } = true;
         public int LabelCount { get; private set; } = 6;
         public bool ForceLabels { get; private set; }
 
-        public void SetDrawAxisLine(bool enabled) { DrawAxisLine = enabled; }
-        public void SetDrawGridLines(bool enabled) { DrawGridLines = enabled; }
+        public void SetDrawAxisLine(bool enabled) { }
+        public void SetDrawGridLines(bool enabled) { }
         public void SetDrawLabels(bool enabled) { DrawLabels = enabled; }
         public void SetLabelCount(int count, bool force) { LabelCount = Math.Max(2, Math.Min(25, count)); ForceLabels = force; }
 
@@ -344,8 +332,7 @@ namespace MikePhil.Charting.Components
         public enum AxisDependency { Left, Right }
 
         public YAxis() { }
-        public YAxis(AxisDependency position) { Dependency = position; }
-        public AxisDependency Dependency { get; }
+        public YAxis(AxisDependency position) { }
     }
 
     public class LimitLine : ComponentBase
@@ -353,9 +340,8 @@ namespace MikePhil.Charting.Components
         public enum LimitLabelPosition { LeftTop, LeftBottom, RightTop, RightBottom }
 
         public LimitLine(float limit) : this(limit, "") { }
-        public LimitLine(float limit, string label) { Limit = limit; Label = label; }
+        public LimitLine(float limit, string label) { Label = label; }
 
-        public float Limit { get; }
         public string Label { get; set; }
         public float LineWidth { get; set; } = 2f;
         public LimitLabelPosition LabelPosition { get; set; } = LimitLabelPosition.RightTop;
@@ -377,10 +363,9 @@ namespace MikePhil.Charting.Components
         }
 
         public MPPointF Offset { get; private set; } = new MPPointF();
-        public Entry ShownEntry { get; private set; }
 
         public void SetOffset(float offsetX, float offsetY) { Offset = new MPPointF(offsetX, offsetY); }
-        public virtual void RefreshContent(Entry e, ChartHighlight highlight) { ShownEntry = e; }
+        public virtual void RefreshContent(Entry e, ChartHighlight highlight) { }
     }
 }
 
@@ -465,11 +450,10 @@ namespace MikePhil.Charting.Charts
         public bool TouchEnabled { get; private set; } = true;
         public bool HighlightPerTapEnabled { get; set; } = true;
         public string NoDataText { get; private set; } = "No chart data available.";
-        public int NoDataTextColor { get; private set; }
         public ChartHighlight Highlighted { get; protected set; }
 
         public void SetNoDataText(string text) { NoDataText = text; }
-        public void SetNoDataTextColor(int color) { NoDataTextColor = color; }
+        public void SetNoDataTextColor(int color) { }
         public void SetTouchEnabled(bool enabled) { TouchEnabled = enabled; }
         public void SetOnChartValueSelectedListener(IOnChartValueSelectedListener l) { ValueSelectedListener = l; }
     }
@@ -486,8 +470,6 @@ namespace MikePhil.Charting.Charts
         public YAxis AxisRight { get; } = new YAxis(YAxis.AxisDependency.Right);
         public bool DoubleTapToZoomEnabled { get; set; } = true;
         public bool PinchZoom { get; private set; }
-        public bool ScaleEnabled { get; private set; } = true;
-        public bool DrawBorders { get; private set; }
 
         protected abstract float DataXMin { get; }
         protected abstract float DataXMax { get; }
@@ -498,8 +480,8 @@ namespace MikePhil.Charting.Charts
         float VisibleRange => _rangeLimited ? Math.Min(_visibleRange, DataXMax - DataXMin) : DataXMax - DataXMin;
 
         public void SetPinchZoom(bool enabled) { PinchZoom = enabled; }
-        public void SetScaleEnabled(bool enabled) { ScaleEnabled = enabled; }
-        public void SetDrawBorders(bool enabled) { DrawBorders = enabled; }
+        public void SetScaleEnabled(bool enabled) { }
+        public void SetDrawBorders(bool enabled) { }
 
         public void FitScreen() { _rangeLimited = false; _lowestVisibleX = DataXMin; }
 

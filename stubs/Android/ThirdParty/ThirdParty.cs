@@ -92,13 +92,12 @@ namespace Fabric
     {
         static Fabric _singleton;
 
-        public Kit[] Kits { get; private set; }
         public static bool IsInitialized => _singleton != null;
 
         public static Fabric With(Context context, params Kit[] kits)
         {
             if (_singleton == null)
-                _singleton = new Fabric { Kits = kits };
+                _singleton = new Fabric();
             return _singleton;
         }
     }
@@ -108,9 +107,7 @@ namespace Crashlytics
 {
     public class Crashlytics : Fabric.Kit
     {
-        public static bool ManagedExceptionsHandled { get; private set; }
-
-        public static void HandleManagedExceptions(bool callJavaDefaultUncaughtExceptionHandler) { ManagedExceptionsHandled = true; }
+        public static void HandleManagedExceptions(bool callJavaDefaultUncaughtExceptionHandler) { }
 
         // What would be sent to the crash service is printed instead.
         public static void LogException(Java.Lang.Throwable throwable)

@@ -203,11 +203,9 @@ namespace Android.Support.V7.Widget
         public LinearLayoutManager(Context context, int orientation, bool reverseLayout)
         {
             Orientation = orientation;
-            ReverseLayout = reverseLayout;
         }
 
         public int Orientation { get; set; }
-        public bool ReverseLayout { get; set; }
     }
 
     public abstract class SimpleItemAnimator : RecyclerView.ItemAnimator

@@ -22,12 +22,10 @@ namespace Android.Text
     {
         public TextChangedEventArgs(IEnumerable<char> text, int start, int before, int after)
         {
-            Text = text; Start = start; BeforeCount = before; AfterCount = after;
+            Text = text; Start = start;
         }
         public IEnumerable<char> Text { get; }
         public int Start { get; }
-        public int BeforeCount { get; }
-        public int AfterCount { get; }
     }
 
     /// <summary>Plain text with the link targets (URL spans) it carries.</summary>

@@ -75,13 +75,12 @@ namespace Android.Widget
         public string Hint { get; set; }
         public IMovementMethod MovementMethod { get; set; }
         public float TextSize { get; set; } = 14f;
-        public int CurrentTextColor { get; private set; } = unchecked((int)0xFF000000);
         public Typeface Typeface { get; private set; }
         public virtual ImeAction ImeOptions { get; set; }
         public IInputFilter[] Filters { get; private set; } = new IInputFilter[0];
 
         public virtual void SetTextSize(ComplexUnitType unit, float size) => TextSize = unit == ComplexUnitType.Sp ? size : TypedValue.ApplyDimension(unit, size, Resources.DisplayMetrics) / Resources.DisplayMetrics.ScaledDensity;
-        public void SetTextColor(Color color) => CurrentTextColor = color;
+        public void SetTextColor(Color color) { }
         public virtual void SetTypeface(Typeface tf, TypefaceStyle style) => Typeface = tf;
         public virtual void SetFilters(IInputFilter[] filters) => Filters = filters ?? new IInputFilter[0];
 

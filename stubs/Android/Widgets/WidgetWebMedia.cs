@@ -46,7 +46,6 @@ namespace Android.Webkit
 
         public WebSettings Settings { get; } = new WebSettings();
         public string Url { get; private set; }
-        public int ScriptsRun { get; private set; }
 
         public void SetWebViewClient(WebViewClient client) => _client = client;
 
@@ -55,7 +54,6 @@ namespace Android.Webkit
             if (url == null) return;
             if (url.StartsWith("javascript:", StringComparison.OrdinalIgnoreCase))
             {
-                if (Settings.JavaScriptEnabled) ScriptsRun++;
                 return;
             }
             _html = null;

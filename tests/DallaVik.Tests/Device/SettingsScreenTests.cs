@@ -77,6 +77,18 @@ namespace DallaVik.Tests.Device
         }
 
         [Fact]
+        public async Task Details_changed_on_the_server_are_pulled_when_nothing_local_is_waiting()
+        {
+            var email = await Register();
+            var (device, data) = await ContentScreenTests.Dashboard(email);
+            device.Dispose();
+            Server(d => d.Members.Single(m => m.Email == email).FirstName = "Zed");
+
+            using var again = new DeviceSession(data);
+            Assert.Contains("firstname_input EditText \"Zed\"", Open(again, Details));
+        }
+
+        [Fact]
         public async Task Chosen_interests_reach_the_server_and_are_kept_after_a_restart()
         {
             var email = await Register();
@@ -212,23 +224,27 @@ namespace DallaVik.Tests.Device
             var (_, carer) = await LinkRequest();
             var (device, _) = await ContentScreenTests.Dashboard(carer);
             using var _d = device;
-            Assert.Contains("You can add data once the person you care for has approved your link request.", device.Run("page 2"));
+            const string Locked = "You can add data once the person you care for has approved your link request.";
+            Assert.Contains(Locked, device.Run("page 3"));
+            Assert.Contains(Locked, device.Run("page 2"));
 
             Server(d => d.Links.Single(l => l.InvitedEmail == carer).ApprovalStatus = 1);
             var unlocked = device.Run("tap fragment_dashboard_loading_state_button button");
             Assert.Contains("TV_Banner_Text TextView \"Your link request has been approved.\"", unlocked);
-            Assert.DoesNotContain("fragment_dashboard_loading_container", unlocked);
-            Assert.Contains("fragment_my_data_recycler_view RecyclerView", unlocked);
+            Assert.DoesNotContain(Locked, unlocked);
+            Assert.Contains("fragment_my_data_no_data_message TextView \"No readings yet\"", unlocked);
+            Assert.DoesNotContain(Locked, device.Run("page 3"));
         }
 
         [Fact]
         public async Task An_invitation_link_opens_the_link_screen_where_accepting_approves_the_link()
         {
             var (patient, carer) = await LinkRequest();
-            var (device, _) = await ContentScreenTests.Dashboard(carer);
-            using var _d = device;
+            var (dashboard, data) = await ContentScreenTests.Dashboard(carer);
+            dashboard.Dispose();
 
-            var screen = device.Run("open " + Server(d => d.Emails.Last(e => e.To == carer).Body));
+            using var device = new DeviceSession(data, Server(d => d.Emails.Last(e => e.To == carer).Body));
+            var screen = device.StartScreen;
             Assert.Contains("== LinkAccountActivity", screen);
             Assert.Contains("settings_linkaccount_email TextView \"" + patient + "\"", screen);
             device.Run("tap settings_linkaccount_radio_accept");
@@ -236,18 +252,35 @@ namespace DallaVik.Tests.Device
             Assert.Equal(1, Server(d => d.Links.Single(l => l.InvitedEmail == carer).ApprovalStatus));
         }
 
+        [Fact]
+        public async Task An_invitation_already_answered_shows_the_invalid_link_text_and_close_goes_to_the_dashboard()
+        {
+            var (_, carer) = await LinkRequest();
+            Server(d => d.Links.Single(l => l.InvitedEmail == carer).ApprovalStatus = 2);
+            var (dashboard, data) = await ContentScreenTests.Dashboard(carer);
+            dashboard.Dispose();
+
+            using var device = new DeviceSession(data, Server(d => d.Emails.Last(e => e.To == carer).Body));
+            Assert.Contains("This link request is no longer valid.", device.StartScreen);
+            Assert.Contains("== DashboardActivity", device.Run("tap I_Header_Close"));
+        }
+
         // ---- logout, forced logout, delete ----
 
         [Fact]
-        public async Task Logout_cancels_the_reminders_and_returns_to_login()
+        public async Task Logout_cancels_the_reminders_and_returns_to_login_also_after_a_restart()
         {
-            var (device, _) = await ContentScreenTests.Dashboard();
-            using var _d = device;
-            Assert.True(await Eventually(() => { lock (AlarmManager.Alarms) return AlarmManager.Alarms.Count > 0; }));
-            device.Run("menu dashboard_settings");
+            var (device, data) = await ContentScreenTests.Dashboard();
+            using (device)
+            {
+                Assert.True(await Eventually(() => { lock (AlarmManager.Alarms) return AlarmManager.Alarms.Count > 0; }));
+                device.Run("menu dashboard_settings");
 
-            Assert.Contains("== LoginActivity", device.Run("tap bt_logout"));
-            Assert.Contains("(no alarms set)", device.Run("alarms"));
+                Assert.Contains("== LoginActivity", device.Run("tap bt_logout"));
+                Assert.Contains("(no alarms set)", device.Run("alarms"));
+            }
+            using var again = new DeviceSession(data);
+            Assert.StartsWith("== LoginActivity", again.StartScreen);
         }
 
         [Fact]
