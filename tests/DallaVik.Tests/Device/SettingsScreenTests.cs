@@ -311,7 +311,9 @@ namespace DallaVik.Tests.Device
             Open(device, Privacy);
 
             Assert.Contains("dialog AlertDialog \"Delete your account?\"", device.Run("tap delete_button button"));
-            Assert.Contains("== LoginActivity", device.Run("dialog positive"));
+            var login = device.Run("dialog positive");
+            Assert.Contains("== LoginActivity", login);
+            Assert.Contains("TV_Banner_Text TextView \"Your account has been deleted.\"", login);
             Assert.Null(Member(email));
         }
     }

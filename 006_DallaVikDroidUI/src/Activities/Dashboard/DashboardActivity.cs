@@ -123,7 +123,7 @@ namespace DallaVik.Droid.UI.Activities.Dashboard
         {
             try
             {
-                // If any resolve throws, the container is initialized for the email last stored in
+                // If any resolve throws, the container is initialized for the user last stored in
                 // shared preferences and resolution is retried; a second failure propagates out of
                 // the constructor.
                 ResolveDependancies();

@@ -63,16 +63,16 @@ namespace DallaVik.Droid.UI.Activities.Login
             _linkId = Intent.GetStringExtra(EIntentExtra.LinkId.ToString());
             _email = Intent.GetStringExtra(EIntentExtra.Email.ToString());
             _action = Intent.GetStringExtra(EIntentExtra.Action.ToString());
-        }
 
-        protected override void SetupUI()
-        {
             var successBanner = Intent.GetStringExtra(EIntentExtra.LoginActivityError.ToString());
             if (!string.IsNullOrEmpty(successBanner))
             {
                 ShowBannerSuccess(successBanner);
             }
+        }
 
+        protected override void SetupUI()
+        {
             _forgottenPassword = FindViewById<TextView>(Resource.Id.loginActivity_forgottenPasswordLabel);
             _register = FindViewById<TextView>(Resource.Id.loginActivity_registerLabel);
 

@@ -21,7 +21,6 @@ namespace DallaVik.Droid.UI.Adapters.Appointments
         private const string MonthFormat = "MMMM yyyy";
 
         private readonly Activity _context;
-        private readonly IDictionaryItemService _dictionary;
         private readonly IAppointmentsService _appointmentsService;
         private readonly string _dateFormat;
 
@@ -30,7 +29,6 @@ namespace DallaVik.Droid.UI.Adapters.Appointments
         public AppointmentAdapter(Activity context, IDictionaryItemService dictionary, IAppointmentsService appointmentsService, List<AppointmentModel> appointments)
         {
             _context = context;
-            _dictionary = dictionary;
             _appointmentsService = appointmentsService;
             _appointments = appointments;
             _dateFormat = _context.Resources.GetString(Resource.String.dateFormatDashboardAppointments);
