@@ -334,7 +334,7 @@ namespace Android.App
 
     public sealed class PendingIntent : Java.Lang.Object
     {
-        enum Kind { Activity, Activities, Broadcast }
+        enum Kind { Activities, Broadcast }
         static readonly List<PendingIntent> _live = new List<PendingIntent>();
         readonly Kind _kind;
         readonly int _requestCode;
@@ -382,7 +382,6 @@ namespace Android.App
             switch (_kind)
             {
                 case Kind.Broadcast: BroadcastRegistry.Send(ctx, new Intent(_intents[0]), BroadcastRegistry.Global); break;
-                case Kind.Activity: var i = new Intent(_intents[0]); i.AddFlags(ActivityFlags.NewTask); ActivityStack.Start(ctx, i); break;
                 case Kind.Activities:
                     for (int n = 0; n < _intents.Length; n++)
                     {
