@@ -59,30 +59,23 @@ namespace Android.App
         public virtual void Finish() { if (IsFinishing) return; IsFinishing = true; ActivityStack.Finish(this); }
         public virtual void OnBackPressed() => Finish();
         public void OverridePendingTransition(int enterAnim, int exitAnim) { }
-        public virtual void SetResult(Result resultCode) { }
-        public virtual void SetResult(Result resultCode, Intent data) { }
         public void RequestPermissions(string[] permissions, int requestCode) => Permissions.Request(permissions, requestCode, (p, g) => OnRequestPermissionsResult(requestCode, p, g));
 
         protected virtual void OnCreate(Bundle savedInstanceState) { }
-        protected virtual void OnPostCreate(Bundle savedInstanceState) { }
         protected virtual void OnStart() { }
-        protected virtual void OnRestart() { }
         protected virtual void OnResume() { }
-        protected virtual void OnPostResume() { }
         protected virtual void OnPause() { }
         protected virtual void OnStop() { }
         protected virtual void OnDestroy() { }
         protected virtual void OnNewIntent(Intent intent) { }
-        protected virtual void OnActivityResult(int requestCode, Result resultCode, Intent data) { }
         public virtual void OnRequestPermissionsResult(int requestCode, string[] permissions, Permission[] grantResults) { }
         public virtual bool OnCreateOptionsMenu(IMenu menu) => true;
-        public virtual bool OnPrepareOptionsMenu(IMenu menu) => true;
         public virtual bool OnOptionsItemSelected(IMenuItem item) => false;
 
-        internal void PerformCreate() { Created = true; OnCreate(null); if (!IsFinishing) { OnPostCreate(null); } }
-        internal void PerformStart(bool restart) { Started = true; ExecutePendingFragments(); if (restart) OnRestart(); OnStart(); DispatchFragments(FragmentState.Started); }
+        internal void PerformCreate() { Created = true; OnCreate(null); }
+        internal void PerformStart() { Started = true; ExecutePendingFragments(); OnStart(); DispatchFragments(FragmentState.Started); }
         internal bool ShownSincePrint;
-        internal void PerformResume() { Resumed = true; ShownSincePrint = true; OnResume(); OnPostResume(); DispatchFragments(FragmentState.Resumed); }
+        internal void PerformResume() { Resumed = true; ShownSincePrint = true; OnResume(); DispatchFragments(FragmentState.Resumed); }
         internal void PerformPause() { Resumed = false; if (ShownSincePrint) Device.NoteShown(this); ShownSincePrint = false; DispatchFragments(FragmentState.Started); OnPause(); }
         internal void PerformStop() { Started = false; DispatchFragments(FragmentState.Created); OnStop(); }
         internal void PerformDestroy() { IsDestroyed = true; DispatchFragments(FragmentState.Destroyed); OnDestroy(); }
@@ -193,7 +186,7 @@ namespace Android.App
                 if (top != null && Top == top && !top.Resumed) Guard(top, top.PerformResume);
                 return;
             }
-            Guard(created, () => created.PerformStart(false));
+            Guard(created, () => created.PerformStart());
             Guard(created, created.PerformResume);
             CreateMenu(created);
             if (top != null && top.Started && Top != top)
@@ -208,7 +201,7 @@ namespace Android.App
             bool wasResumed = a.Resumed;
             if (wasResumed) Guard(a, a.PerformPause);
             Guard(a, () => a.PerformNewIntent(intent));
-            if (!a.Started) Guard(a, () => a.PerformStart(true));
+            if (!a.Started) Guard(a, () => a.PerformStart());
             Guard(a, a.PerformResume);
             CreateMenu(a);
         }
@@ -216,7 +209,7 @@ namespace Android.App
         internal static void CreateMenu(Activity a)
         {
             var menu = new Menu();
-            Guard(a, () => { if (a.OnCreateOptionsMenu(menu)) a.OnPrepareOptionsMenu(menu); });
+            Guard(a, () => { a.OnCreateOptionsMenu(menu); });
             a.OptionsMenu = menu;
         }
 
@@ -241,7 +234,7 @@ namespace Android.App
             var next = Top;
             if (wasTop && resumeNext && next != null && !next.Resumed)
             {
-                if (!next.Started) Guard(next, () => next.PerformStart(true));
+                if (!next.Started) Guard(next, () => next.PerformStart());
                 Guard(next, next.PerformResume);
                 CreateMenu(next);
             }

@@ -31,7 +31,6 @@ namespace Android.Support.V4.App
         public int Id => ContainerId;
         public bool IsAdded => Activity != null && State > FragmentState.Destroyed;
         public bool IsVisible => IsAdded && View != null && View.IsShown;
-        public virtual bool UserVisibleHint { get; set; } = true;
         public FragmentManager FragmentManager { get; internal set; }
         public LayoutInflater LayoutInflater => (Activity ?? throw NotAttached()).LayoutInflater;
         public Resources Resources => (Activity ?? throw NotAttached()).Resources;
@@ -40,20 +39,15 @@ namespace Android.Support.V4.App
         public string GetString(int resId, params Java.Lang.Object[] formatArgs) => Resources.GetString(resId, formatArgs);
         public void StartActivity(Intent intent) => (Activity ?? throw NotAttached()).StartActivity(intent);
         public void RequestPermissions(string[] permissions, int requestCode) => Android.App.Permissions.Request(permissions, requestCode, (p, g) => OnRequestPermissionsResult(requestCode, p, g));
-        public virtual void SetMenuVisibility(bool menuVisible) { }
 
         public virtual void OnAttach(Context context) { }
         public virtual void OnCreate(Bundle savedInstanceState) { }
         public virtual View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState) => null;
-        public virtual void OnViewCreated(View view, Bundle savedInstanceState) { }
-        public virtual void OnActivityCreated(Bundle savedInstanceState) { }
         public virtual void OnStart() { }
         public virtual void OnResume() { }
         public virtual void OnPause() { }
         public virtual void OnStop() { }
-        public virtual void OnDestroyView() { }
         public virtual void OnDestroy() { }
-        public virtual void OnDetach() { }
         public virtual void OnRequestPermissionsResult(int requestCode, string[] permissions, Permission[] grantResults) { }
 
         /// <summary>Moves the fragment through its lifecycle to the given state, as the fragment manager does.</summary>
@@ -71,12 +65,7 @@ namespace Android.Support.V4.App
                 if (ContainerId != 0 && container == null)
                     Device.LogException(new Java.Lang.IllegalArgumentException("No view found for id 0x" + ContainerId.ToString("x") + " (" + Device.NameOf(ContainerId) + ") for fragment " + GetType().Name));
                 Step(() => View = OnCreateView(activity.LayoutInflater, container, null));
-                if (View != null)
-                {
-                    if (container != null && View.Parent == null) container.AddView(View);
-                    Step(() => OnViewCreated(View, null));
-                }
-                Step(() => OnActivityCreated(null));
+                if (View != null && container != null && View.Parent == null) container.AddView(View);
             }
             if (State == FragmentState.Created && target >= FragmentState.Started) { State = FragmentState.Started; Step(OnStart); }
             if (State == FragmentState.Started && target >= FragmentState.Resumed) { State = FragmentState.Resumed; Step(OnResume); }
@@ -84,10 +73,9 @@ namespace Android.Support.V4.App
             if (State == FragmentState.Started && target < FragmentState.Started) { State = FragmentState.Created; Step(OnStop); }
             if (State == FragmentState.Created && target == FragmentState.Destroyed)
             {
-                Step(OnDestroyView);
                 (View?.Parent as ViewGroup)?.RemoveView(View);
                 View = null;
-                Step(OnDestroy); Step(OnDetach);
+                Step(OnDestroy);
                 State = FragmentState.Destroyed; Activity = null;
             }
         }
@@ -177,7 +165,6 @@ namespace Android.Support.V4.App
     {
         readonly FragmentManager _fm;
         FragmentTransaction _cur;
-        Fragment _primary;
         protected FragmentPagerAdapter(FragmentManager fm) { _fm = fm; }
         protected FragmentPagerAdapter(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public abstract Fragment GetItem(int position);
@@ -194,21 +181,12 @@ namespace Android.Support.V4.App
             var fragment = _fm.FindFragmentByTag(name);
             if (fragment != null) _cur.Attach(fragment);
             else { fragment = GetItem(position); _cur.Add(container.Id, fragment, name); }
-            if (fragment != _primary) { fragment.SetMenuVisibility(false); fragment.UserVisibleHint = false; }
             return fragment;
         }
         public override void DestroyItem(ViewGroup container, int position, Java.Lang.Object @object)
         {
             _cur ??= _fm.BeginTransaction();
             _cur.Detach((Fragment)@object);
-        }
-        public override void SetPrimaryItem(ViewGroup container, int position, Java.Lang.Object @object)
-        {
-            var f = (Fragment)@object;
-            if (f == _primary) return;
-            if (_primary != null) { _primary.SetMenuVisibility(false); _primary.UserVisibleHint = false; }
-            if (f != null) { f.SetMenuVisibility(true); f.UserVisibleHint = true; }
-            _primary = f;
         }
         public override void FinishUpdate(ViewGroup container)
         {

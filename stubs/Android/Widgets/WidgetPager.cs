@@ -31,7 +31,6 @@ namespace Android.Support.V4.View
         public virtual bool IsViewFromObject(View view, Java.Lang.Object @object) => view == @object;
         public virtual ICharSequence GetPageTitleFormatted(int position) => null;
         public virtual int GetItemPosition(Java.Lang.Object @object) => PositionUnchanged;
-        public virtual void SetPrimaryItem(ViewGroup container, int position, Java.Lang.Object @object) { }
         public virtual void StartUpdate(ViewGroup container) { }
         public virtual void FinishUpdate(ViewGroup container) { }
         public void NotifyDataSetChanged() => Changed?.Invoke();
@@ -141,7 +140,6 @@ namespace Android.Support.V4.View
             }
             for (int i = first; i <= last; i++)
                 if (!_items.ContainsKey(i)) _items[i] = _adapter.InstantiateItem(this, i);
-            _adapter.SetPrimaryItem(this, _current, _items[_current]);
             _adapter.FinishUpdate(this);
             ShowCurrentPage();
         }
