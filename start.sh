@@ -9,7 +9,8 @@ dotnet build stubs/Device/Device.csproj -v q -nologo >&2
 export DALLAVIK_DATA="${DALLAVIK_DATA:-$PWD/device-data}"
 # The server keeps its members beside the device's data, so a member who quits and starts again is still known.
 export DALLAVIK_API_DATA="${DALLAVIK_API_DATA:-$DALLAVIK_DATA/api-state}"
-dotnet stubs/DallaVikApi/bin/Debug/net10.0/DallaVikApi.dll --port "$port" >"${DALLAVIK_API_LOG:-/tmp/dallavik-api.log}" 2>&1 &
+mkdir -p "$DALLAVIK_DATA"
+dotnet stubs/DallaVikApi/bin/Debug/net10.0/DallaVikApi.dll --port "$port" >"${DALLAVIK_API_LOG:-$DALLAVIK_DATA/api.log}" 2>&1 &
 api=$!; disown
 trap 'kill $api 2>/dev/null' EXIT
 for _ in $(seq 1 100); do

@@ -569,20 +569,6 @@ namespace Android.App
             Dismiss();
         }
         protected virtual void OnButton(DialogButtonType type, string value) { }
-
-        public class Builder : Java.Lang.Object
-        {
-            readonly AlertDialog _d;
-            public Builder(Context context) { _d = new AlertDialog(context); }
-            public Builder SetTitle(string title) { _d.SetTitle(title); return this; }
-            public Builder SetMessage(string message) { _d.SetMessage(message); return this; }
-            public Builder SetPositiveButton(string text, EventHandler<DialogClickEventArgs> handler) { _d.SetButton(DialogButtonType.Positive, text, handler); return this; }
-            public Builder SetNegativeButton(string text, EventHandler<DialogClickEventArgs> handler) { _d.SetButton(DialogButtonType.Negative, text, handler); return this; }
-            public Builder SetNeutralButton(string text, EventHandler<DialogClickEventArgs> handler) { _d.SetButton(DialogButtonType.Neutral, text, handler); return this; }
-            public Builder SetCancelable(bool c) { _d.SetCancelable(c); return this; }
-            public AlertDialog Create() => _d;
-            public AlertDialog Show() { _d.Show(); return _d; }
-        }
     }
 
     public class DatePickerDialog : AlertDialog

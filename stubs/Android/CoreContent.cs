@@ -261,24 +261,16 @@ namespace Android.Content
     public interface ISharedPreferences
     {
         ISharedPreferencesEditor Edit();
-        bool Contains(string key);
         bool GetBoolean(string key, bool defValue);
-        int GetInt(string key, int defValue);
         long GetLong(string key, long defValue);
-        float GetFloat(string key, float defValue);
         string GetString(string key, string defValue);
-        IDictionary<string, object> All { get; }
     }
 
     public interface ISharedPreferencesEditor
     {
         ISharedPreferencesEditor PutBoolean(string key, bool value);
-        ISharedPreferencesEditor PutInt(string key, int value);
         ISharedPreferencesEditor PutLong(string key, long value);
-        ISharedPreferencesEditor PutFloat(string key, float value);
         ISharedPreferencesEditor PutString(string key, string value);
-        ISharedPreferencesEditor Remove(string key);
-        ISharedPreferencesEditor Clear();
         bool Commit();
         void Apply();
     }
@@ -300,9 +292,7 @@ namespace Android.Content
                 _map[kv.Key] = kv.Value[0] switch
                 {
                     "bool" => bool.Parse(kv.Value[1]),
-                    "int" => int.Parse(kv.Value[1], CultureInfo.InvariantCulture),
                     "long" => long.Parse(kv.Value[1], CultureInfo.InvariantCulture),
-                    "float" => float.Parse(kv.Value[1], CultureInfo.InvariantCulture),
                     _ => (object)kv.Value[1]
                 };
         }
@@ -310,7 +300,7 @@ namespace Android.Content
         {
             Directory.CreateDirectory(Path.GetDirectoryName(_file));
             Dictionary<string, string[]> data;
-            lock (_map) data = _map.ToDictionary(kv => kv.Key, kv => new[] { kv.Value switch { bool _ => "bool", int _ => "int", long _ => "long", float _ => "float", _ => "string" }, Convert.ToString(kv.Value, CultureInfo.InvariantCulture) });
+            lock (_map) data = _map.ToDictionary(kv => kv.Key, kv => new[] { kv.Value switch { bool _ => "bool", long _ => "long", _ => "string" }, Convert.ToString(kv.Value, CultureInfo.InvariantCulture) });
             File.WriteAllText(_file, JsonSerializer.Serialize(data, new JsonSerializerOptions { WriteIndented = true }));
         }
         T Read<T>(string key, T def)
@@ -322,13 +312,9 @@ namespace Android.Content
                 throw new InvalidCastException("SharedPreferences: " + key + " is a " + v.GetType().Name + ", not " + typeof(T).Name);
             }
         }
-        public bool Contains(string key) { lock (_map) return _map.ContainsKey(key); }
         public bool GetBoolean(string key, bool defValue) => Read(key, defValue);
-        public int GetInt(string key, int defValue) => Read(key, defValue);
         public long GetLong(string key, long defValue) => Read(key, defValue);
-        public float GetFloat(string key, float defValue) => Read(key, defValue);
         public string GetString(string key, string defValue) => Read(key, defValue);
-        public IDictionary<string, object> All { get { lock (_map) return new Dictionary<string, object>(_map); } }
         public ISharedPreferencesEditor Edit() => new Editor(this);
 
         sealed class Editor : Java.Lang.Object, ISharedPreferencesEditor
@@ -338,12 +324,8 @@ namespace Android.Content
             public Editor(SharedPreferences p) { _p = p; }
             ISharedPreferencesEditor Put(string key, object value) { _changes.Add(m => { if (value == null) m.Remove(key); else m[key] = value; }); return this; }
             public ISharedPreferencesEditor PutBoolean(string key, bool value) => Put(key, value);
-            public ISharedPreferencesEditor PutInt(string key, int value) => Put(key, value);
             public ISharedPreferencesEditor PutLong(string key, long value) => Put(key, value);
-            public ISharedPreferencesEditor PutFloat(string key, float value) => Put(key, value);
             public ISharedPreferencesEditor PutString(string key, string value) => Put(key, value);
-            public ISharedPreferencesEditor Remove(string key) { _changes.Add(m => m.Remove(key)); return this; }
-            public ISharedPreferencesEditor Clear() { _changes.Insert(0, m => m.Clear()); return this; }
             public bool Commit()
             {
                 lock (_p._map) { foreach (var c in _changes) c(_p._map); }

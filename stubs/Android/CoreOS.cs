@@ -82,11 +82,7 @@ namespace Android.Net
         public abstract string Scheme { get; }
         public abstract string Host { get; }
         public abstract string Path { get; }
-        public abstract string Query { get; }
-        public abstract string Fragment { get; }
-        public abstract int Port { get; }
         public abstract string GetQueryParameter(string key);
-        public abstract IList<string> PathSegments { get; }
         public abstract override string ToString();
         public override bool Equals(object obj) => obj is Uri u && u.ToString() == ToString();
         public override int GetHashCode() => ToString().GetHashCode();
@@ -99,10 +95,6 @@ namespace Android.Net
             public override string Scheme => _u?.Scheme ?? (_s.Contains(':') ? _s.Substring(0, _s.IndexOf(':')) : null);
             public override string Host => _u == null ? null : _u.Host.Length > 0 ? _u.Host : null;
             public override string Path => _u == null ? _s : System.Uri.UnescapeDataString(_u.AbsolutePath);
-            public override string Query => _u == null || _u.Query.Length == 0 ? null : System.Uri.UnescapeDataString(_u.Query.Substring(1));
-            public override string Fragment => _u == null || _u.Fragment.Length == 0 ? null : _u.Fragment.Substring(1);
-            public override int Port => _u == null || _u.IsDefaultPort ? -1 : _u.Port;
-            public override IList<string> PathSegments => (Path ?? "").Split('/', StringSplitOptions.RemoveEmptyEntries).ToList();
             public override string GetQueryParameter(string key)
             {
                 if (_u == null || _u.Query.Length < 2) return null;

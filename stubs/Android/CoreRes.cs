@@ -142,7 +142,6 @@ namespace Android.Content.Res
         // ---- strings -------------------------------------------------------------------------------
         public string GetString(int id) => ResolveText(Unescape(Value(id, "string")));
         public string GetString(int id, params object[] formatArgs) => FormatJava(GetString(id), formatArgs);
-        public string[] GetStringArray(int id) => Value(id, "array").Elements("item").Select(i => ResolveText(Unescape(i))).ToArray();
         public bool GetBoolean(int id) => ResolveBool(Value(id, "bool").Value.Trim(), false);
 
         static string Unescape(XElement e)

@@ -281,7 +281,7 @@ namespace Android.Support.V7.App
     {
         public AlertDialog(Context context) : base(context) { }
 
-        public new class Builder : Java.Lang.Object
+        public class Builder : Java.Lang.Object
         {
             readonly AlertDialog _d;
             public Builder(Context context) { _d = new AlertDialog(context); }

@@ -134,7 +134,7 @@ namespace DallaVikApi
             return Ok(saved);
         }
 
-        // Answers name their questions "question-{id}"; every question of the questionnaire is answered with one of its values.
+        // Answers name their questions "question-{id}"; every question of the questionnaire is answered with the position of one of its answers.
         IResult PostAnswerSet(Req r)
         {
             var questionnaire = Content.QuestionnaireById(Number(r.Body, "QoLQuestionnaireId") ?? -1);
@@ -143,13 +143,13 @@ namespace DallaVikApi
                 return Bad("unknown questionnaire");
             }
             var questionIds = questionnaire["Sections"].AsArray().SelectMany(s => s["Questions"].AsArray()).Select(Content.Id).ToList();
-            var values = questionnaire["Answers"].AsArray().Select(a => a["AnswerValue"].GetValue<int>()).ToList();
+            var answerCount = questionnaire["Answers"].AsArray().Count;
             var answers = new List<QuestionAnswer>();
             foreach (var a in r.Body["Questions"]?.AsArray() ?? new System.Text.Json.Nodes.JsonArray())
             {
                 var name = Str(a, "QoLQuestionId") ?? "";
                 var answer = Number(a, "Answer");
-                if (!int.TryParse(name.Replace("question-", ""), out var questionId) || !questionIds.Contains(questionId) || answer == null || !values.Contains(answer.Value))
+                if (!int.TryParse(name.Replace("question-", ""), out var questionId) || !questionIds.Contains(questionId) || answer == null || answer < 0 || answer >= answerCount)
                 {
                     return Bad($"bad answer {name}");
                 }

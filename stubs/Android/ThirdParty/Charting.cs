@@ -100,7 +100,6 @@ namespace MikePhil.Charting.Data
 
         public LineData(params ILineDataSet[] dataSets) { _sets = dataSets?.Where(s => s != null).ToList() ?? new List<ILineDataSet>(); }
 
-        public IList<ILineDataSet> DataSets => _sets;
         public int DataSetCount => _sets.Count;
         public ILineDataSet GetDataSetByIndex(int index) => index >= 0 && index < _sets.Count ? _sets[index] : null;
         public int EntryCount => _sets.Sum(s => s.EntryCount);

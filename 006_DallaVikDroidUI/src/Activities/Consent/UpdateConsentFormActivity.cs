@@ -1,3 +1,4 @@
+using System.Threading.Tasks;
 using Android.App;
 using Android.Content.PM;
 using Android.Support.V4.App;
@@ -55,7 +56,7 @@ namespace DallaVik.Droid.UI.Activities.Consent
 
             _userService.UpdateUser(_currentUser);
 
-            System.Threading.Tasks.Task.Run(async () =>
+            Task.Run(async () =>
             {
                 if (await _accountService.AcceptLatestTerms(LanguageHelper.GetCurrentCulture(), marketingConsent))
                 {

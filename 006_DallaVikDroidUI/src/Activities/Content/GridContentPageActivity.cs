@@ -1,3 +1,5 @@
+using System;
+using System.Threading.Tasks;
 using Android.App;
 using Android.Content;
 using Android.Content.PM;
@@ -42,10 +44,17 @@ namespace DallaVik.Droid.UI.Activities.Content
 
             // The page id comes as an extra, or after the scheme of a dallavik:// link
             var nodeId = Intent.GetStringExtra(App.Enums.EIntentExtra.NodeId.ToString()) ?? Intent.DataString?.Substring(Constants.DallaVikScheme.Length);
-            System.Threading.Tasks.Task.Run(async () =>
+            Task.Run(async () =>
             {
-                var page = await _gridPageService.GetGridPageAsync(nodeId);
-                RunOnUiThread(() => _frag.UpdateContent(page));
+                try
+                {
+                    var page = await _gridPageService.GetGridPageAsync(nodeId);
+                    RunOnUiThread(() => _frag.UpdateContent(page));
+                }
+                catch (Exception ex)
+                {
+                    RunOnUiThread(() => ShowUnexpectedErrorAlert(ex, Finish));
+                }
             });
         }
 

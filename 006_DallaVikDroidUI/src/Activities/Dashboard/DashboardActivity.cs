@@ -258,11 +258,11 @@ namespace DallaVik.Droid.UI.Activities.Dashboard
             if (Intent.GetBooleanExtra(EIntentExtra.DashboardCloseOverlay.ToString(), false))
                 CloseOverlay();
 
-            // The culture is read once on the UI thread and the same code is used for all five
+            // The culture is read once on the UI thread and the same code is used for all six
             // syncs.
             var languageCode = LanguageHelper.GetCurrentCulture();
-            // The order of steps is articles, mindfulness, quote, user, then appointments, and
-            // each step is awaited, so only one sync runs at a time. A pause stops the chain
+            // The order of steps is articles, mindfulness, quote, user, appointments, then
+            // questionnaires, and each step is awaited, so only one sync runs at a time. A pause stops the chain
             // before the next step starts. A sync that is already running still finishes, but its
             // UI update is skipped. If a sync throws, the later steps do not run.
             Task.Run(async () =>

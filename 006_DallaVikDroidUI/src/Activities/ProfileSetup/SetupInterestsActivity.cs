@@ -1,3 +1,4 @@
+using System.Threading.Tasks;
 using Android.App;
 using Android.Content.PM;
 using DallaVik.Business.DependencyResolution;
@@ -32,7 +33,7 @@ namespace DallaVik.Droid.UI.Activities.ProfileSetup
 
         private void OnComplete()
         {
-            System.Threading.Tasks.Task.Run(async () =>
+            Task.Run(async () =>
             {
                 await _userService.SyncAsync(LanguageHelper.GetCurrentCulture());
                 GoToNextStep();

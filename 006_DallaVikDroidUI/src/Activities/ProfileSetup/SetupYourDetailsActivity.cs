@@ -1,3 +1,4 @@
+using System.Threading.Tasks;
 using Android.App;
 using Android.Content.PM;
 using Android.Views;
@@ -34,7 +35,7 @@ namespace DallaVik.Droid.UI.Activities.ProfileSetup
 
         private void OnSave()
         {
-            System.Threading.Tasks.Task.Run(async () =>
+            Task.Run(async () =>
             {
                 await _userService.SyncAsync(LanguageHelper.GetCurrentCulture());
                 GoToNextStep();
