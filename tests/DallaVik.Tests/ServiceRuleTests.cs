@@ -1,7 +1,5 @@
 using System.Threading.Tasks;
 using DallaVik.Business.Interfaces;
-using DallaVik.Data.Entities;
-using DallaVik.DataAccess.Interfaces;
 using Xunit;
 
 namespace DallaVik.Tests
@@ -19,29 +17,6 @@ namespace DallaVik.Tests
 
             Assert.Equal("", await TestApp.Resolve<IAuthenticationService>().GetAuthTokenAsync());
             Assert.Equal(logouts + 1, TestApp.LogoutCount);
-        }
-
-        [Fact]
-        public async Task Dictionary_keys_are_case_insensitive_and_a_missing_key_reads_as_itself()
-        {
-            TestApp.Initialize();
-            await TestApp.Resolve<IDictionaryItemRepository>().InsertDictionary(new[] { new DictionaryItem { Key = "TermsAndConditionsPageTitle", Text = "Terms" } });
-            var dictionary = TestApp.Resolve<IDictionaryItemService>();
-
-            Assert.Equal("Terms", dictionary.Get("termsandconditionspagetitle"));
-            Assert.Equal("MissingKey", dictionary.Get("MissingKey"));
-        }
-
-        [Fact]
-        public void The_add_patient_step_follows_the_link_account_switch()
-        {
-            TestApp.InitializeForUser("features-user");
-            var features = TestApp.Resolve<IFeaturesService>();
-            Assert.False(features.IsProfileSetupAddPatientEnabled());
-
-            TestApp.Resolve<IFeaturesRepository>().AddOrUpdate(new Features { IsProfileSetupLinkAccountEnabled = true });
-
-            Assert.True(features.IsProfileSetupAddPatientEnabled());
         }
     }
 }

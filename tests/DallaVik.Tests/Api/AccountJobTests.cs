@@ -1,10 +1,9 @@
-// Account and profile jobs of the business layer, through the app's IoC, against the API stand-in.
+// Account jobs of the business layer that no screen test sees (the dictionary, the login sync, tokens, logout on the
+// server), through the app's IoC, against the API stand-in.
 using System;
-using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using DallaVik.Business.Interfaces;
-using DallaVik.Business.Models;
 using DallaVik.Business.Models.MyData;
 using Xunit;
 using static DallaVik.Tests.Api.ApiServer;
@@ -34,7 +33,6 @@ namespace DallaVik.Tests.Api
 
             var member = Member(email);
             Assert.Equal(("Carer", "Cara", true), (member.Role, member.FirstName, member.DataResearchConsented));
-            Assert.False(await TestApp.Resolve<IAccountService>().RegisterAsync(Lang, new RegisterModel { Username = email, Password = Password, MemberType = "Patient" }));
         }
 
         [Fact]
@@ -56,17 +54,6 @@ namespace DallaVik.Tests.Api
             Assert.True(TestApp.Resolve<IFeaturesService>().IsProfileSetupHlqEnabled());
             Assert.True(await TestApp.Resolve<ILinkAccountService>().PullFromServerAsync());
             Assert.Null(TestApp.Resolve<ILinkAccountService>().Get());
-        }
-
-        [Fact]
-        public async Task A_wrong_password_gives_the_servers_message()
-        {
-            var email = await Register();
-
-            var result = await TestApp.Resolve<IAccountService>().LoginAsync(Lang, new LoginModel { Username = email, Password = "wrong" });
-
-            Assert.True(result.IsError);
-            Assert.Equal("The user name or password is incorrect.", result.ErrorMessage);
         }
 
         [Fact]
@@ -99,82 +86,6 @@ namespace DallaVik.Tests.Api
 
             Assert.Empty(Member(email).Measurements);
             Assert.False(measurements.GetMeasurementDataByMeasurementId(1521).Single().IsSynced);
-        }
-
-        [Fact]
-        public async Task Profile_changes_are_sent_and_pulled()
-        {
-            var (email, _) = await NewMember();
-            var users = TestApp.Resolve<IUserService>();
-            var user = users.GetCurrentUser();
-            user.FirstName = "Robin";
-            user.YearOfBirth = "1980";
-            user.Gender = "Other";
-            users.UpdateUser(user);
-
-            Assert.True(await users.SyncAsync(Lang));
-            Assert.Equal(("Robin", "1980", "Other"), (Member(email).FirstName, Member(email).YearOfBirth, Member(email).Gender));
-
-            Server(d => Member(email).LastName = "Changed");
-            await users.SyncAsync(Lang);
-            Assert.Equal("Changed", users.GetCurrentUser().LastName);
-        }
-
-        [Fact]
-        public async Task Interests_are_saved_and_synced()
-        {
-            var (email, _) = await NewMember();
-
-            TestApp.Resolve<IInterestsService>().SaveInterests(new System.Collections.Generic.List<int> { 1801, 1803 });
-            await TestApp.Resolve<IUserService>().SyncAsync(Lang);
-
-            Assert.Equal(new[] { 1801, 1803 }, Member(email).InterestNodeIds);
-        }
-
-        [Fact]
-        public async Task Consents_are_sent()
-        {
-            var (email, _) = await NewMember();
-            var users = TestApp.Resolve<IUserService>();
-
-            await users.SyncConsent(false, Lang);
-            await users.SyncMarketingConsent(true, Lang);
-
-            Assert.Equal((false, true), (Member(email).DataResearchConsented, Member(email).EmailMarketingSubscribed));
-        }
-
-        [Fact]
-        public async Task Export_writes_the_members_data_as_csv()
-        {
-            var (email, _) = await NewMember();
-
-            var path = await TestApp.Resolve<IAccountService>().ExportToCsv(Lang);
-
-            Assert.EndsWith("dallavik_data.csv", path);
-            Assert.Contains("Profile,Email," + email, File.ReadAllText(path));
-        }
-
-        [Fact]
-        public async Task A_changed_password_is_the_one_that_logs_in()
-        {
-            var (email, _) = await NewMember();
-
-            Assert.True(await TestApp.Resolve<IAccountService>().ChangePassword("NewSecret9"));
-
-            var old = await TestApp.Resolve<IAccountService>().LoginAsync(Lang, new LoginModel { Username = email, Password = Password });
-            Assert.True(old.IsError);
-            await Login(email, "NewSecret9");
-        }
-
-        [Fact]
-        public async Task Delete_account_removes_the_member_and_the_local_user()
-        {
-            var (email, _) = await NewMember();
-
-            Assert.True(await TestApp.Resolve<IAccountService>().DeleteAccount());
-
-            Assert.Null(Member(email));
-            Assert.Null(TestApp.Resolve<IUserService>().GetCurrentUser());
         }
 
         [Fact]

@@ -1,13 +1,12 @@
 // Account jobs on the device stand-in, started as a new user starts them: register (role, consent, details), the
 // invitation link, forgotten password, links that go to the browser, content pages and updated terms.
-using System;
-using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using DallaVik.Business.Interfaces;
 using DallaVik.Device;
 using DallaVik.ServiceAccess.Requests.LinkAccount;
 using Xunit;
+using static DallaVik.Tests.Device.Devices;
 using static DallaVik.Tests.Api.ApiServer;
 
 namespace DallaVik.Tests.Device
@@ -16,14 +15,6 @@ namespace DallaVik.Tests.Device
     public class AccountScreenTests
     {
         const string Good = "Good1!pass";
-
-        static string NewDeviceData()
-        {
-            _ = DallaVik.Tests.Api.ApiServer.Api;
-            return Path.Combine(TestApp.DataDirectory, "device-" + Guid.NewGuid().ToString("N"));
-        }
-
-        static string NewEmail() => Guid.NewGuid().ToString("N") + "@example.com";
 
         static string LastEmailTo(string to) => Server(d => d.Emails.Last(e => e.To == to).Body);
 
@@ -135,12 +126,10 @@ namespace DallaVik.Tests.Device
 
         // ---- links ----
 
-        [Theory]
-        [InlineData("verify")]
-        [InlineData("forgottenpassword")]
-        public void Verify_and_forgotten_password_links_go_to_the_browser(string action)
+        [Fact]
+        public void A_verify_link_goes_to_the_browser()
         {
-            var uri = "https://localhost/?action=" + action + "&email=a%40b.example";
+            var uri = "https://localhost/?action=verify&email=a%40b.example";
             using var device = new DeviceSession(NewDeviceData(), uri);
 
             Assert.Contains("outside: browser: ACTION_MAIN " + uri, device.StartScreen);
@@ -174,10 +163,8 @@ namespace DallaVik.Tests.Device
             device.Run("type loginActivity_passwordInput " + Password);
             Assert.Contains("== DashboardActivity", device.Run("tap button"));
 
-            var settings = File.ReadAllText(ContentFile("settings"));
-            try
+            using (Content("settings", settings => settings.Replace("\"TermsVersion\": 1", "\"TermsVersion\": 2")))
             {
-                File.WriteAllText(ContentFile("settings"), settings.Replace("\"TermsVersion\": 1", "\"TermsVersion\": 2"));
                 Assert.Contains("== UpdateConsentFormActivity", device.Run("menu dashboard_settings"));
                 device.Run("tap consent_cb");
                 device.Run("tap consent_marketing_confirm_radiobutton");
@@ -185,10 +172,6 @@ namespace DallaVik.Tests.Device
                 Assert.Contains("== SettingsActivity", device.Run("tap button"));
                 Assert.Equal((2, true), (Member(email).AcceptedTermsVersion, Member(email).EmailMarketingSubscribed));
                 Assert.Contains("== DashboardActivity", device.Run("back"));
-            }
-            finally
-            {
-                File.WriteAllText(ContentFile("settings"), settings);
             }
         }
     }

@@ -8,6 +8,7 @@ using System.Threading.Tasks;
 using DallaVik.Device;
 using DallaVikApi;
 using Xunit;
+using static DallaVik.Tests.Device.Devices;
 using static DallaVik.Tests.Api.ApiServer;
 
 namespace DallaVik.Tests.Device
@@ -32,7 +33,7 @@ namespace DallaVik.Tests.Device
             var email = await Register();
             Server(d => d.Members.First(m => m.Email == email).Appointments.Add(
                 new AppointmentEntry { Id = d.NextId++, AppointmentDate = First.AddHours(10).ToUniversalTime(), TypeId = 1901, LocationId = 1951 }));
-            var (device, data) = await ContentScreenTests.Dashboard(email);
+            var (device, data, _) = await Dashboard(email);
             return (device, email, data);
         }
 
@@ -47,7 +48,7 @@ namespace DallaVik.Tests.Device
         public async Task Two_appointments_in_different_months_show_under_their_months_and_reach_the_server()
         {
             var email = await Register();
-            var (device, _) = await ContentScreenTests.Dashboard(email);
+            var (device, _, _) = await Dashboard(email);
             using var _d = device;
             Assert.Contains("empty_appt_state_subtitle TextView \"You have no appointments yet.\"", device.Run("page 3"));
 
@@ -111,7 +112,7 @@ namespace DallaVik.Tests.Device
         [Fact]
         public async Task The_guide_downloads_into_the_device_storage_and_an_intent_to_view_it_is_printed()
         {
-            var (device, data) = await ContentScreenTests.Dashboard();
+            var (device, data, _) = await Dashboard();
             using var _d = device;
             device.Run("page 3");
 

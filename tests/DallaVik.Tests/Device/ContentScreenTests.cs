@@ -2,51 +2,22 @@
 // articles, favourites, quotes, the mindfulness modules and their player, the refresh on resume and the audio clean-up.
 using System;
 using System.IO;
-using System.Linq;
 using System.Threading.Tasks;
 using DallaVik.Device;
 using Xunit;
-using static DallaVik.Tests.Api.ApiServer;
+using static DallaVik.Tests.Device.Devices;
 
 namespace DallaVik.Tests.Device
 {
     [Collection("App")]
     public class ContentScreenTests
     {
-        /// <summary>A member whose profile setup is done on the server, logged in on a new device: the Dashboard.</summary>
-        internal static async Task<(DeviceSession Device, string Data)> Dashboard(string email = null)
-        {
-            email ??= await Register();
-            Server(d => d.Members.First(m => m.Email == email).ProfileSetupComplete = true);
-            var data = Path.Combine(TestApp.DataDirectory, "device-" + Guid.NewGuid().ToString("N"));
-            var device = new DeviceSession(data);
-            device.Run("type loginActivity_emailInput " + email);
-            device.Run("type loginActivity_passwordInput " + Password);
-            Assert.Contains("== DashboardActivity", device.Run("tap button"));
-            return (device, data);
-        }
-
-        /// <summary>Changes a content file of the server for the length of a test.</summary>
-        static IDisposable Content(string name, Func<string, string> change)
-        {
-            var text = File.ReadAllText(ContentFile(name));
-            File.WriteAllText(ContentFile(name), change(text));
-            return new Restore(() => File.WriteAllText(ContentFile(name), text));
-        }
-
-        sealed class Restore : IDisposable
-        {
-            readonly Action _undo;
-            public Restore(Action undo) { _undo = undo; }
-            public void Dispose() => _undo();
-        }
-
         // ---- home, articles, quotes ----
 
         [Fact]
         public async Task Home_shows_the_welcome_with_the_first_name_recommended_articles_and_modules_and_the_quote_of_the_week()
         {
-            var (device, _) = await Dashboard();
+            var (device, _, _) = await Dashboard();
             using var _d = device;
             var home = device.Run("show");
 
@@ -59,7 +30,7 @@ namespace DallaVik.Tests.Device
         [Fact]
         public async Task An_article_shows_its_title_date_tags_and_text_opens_a_dallavik_link_and_asks_before_an_outside_link()
         {
-            var (device, _) = await Dashboard();
+            var (device, _, _) = await Dashboard();
             using var _d = device;
             var article = device.Run("tap home_recycle_recycle_view 0");
 
@@ -76,7 +47,7 @@ namespace DallaVik.Tests.Device
         [Fact]
         public async Task Favouring_an_article_a_module_and_the_quote_lists_them_in_my_favourites_where_unfavouring_removes_the_row()
         {
-            var (device, _) = await Dashboard();
+            var (device, _, _) = await Dashboard();
             using var _d = device;
             device.Run("tap home_recycle_recycle_view 0");
             Assert.Contains("I_Favourite ImageView \"@drawable/R_icon_remove_favourites\"", device.Run("tap I_Favourite"));
@@ -98,7 +69,7 @@ namespace DallaVik.Tests.Device
         [Fact]
         public async Task All_recommended_articles_are_listed()
         {
-            var (device, _) = await Dashboard();
+            var (device, _, _) = await Dashboard();
             using var _d = device;
             var all = device.Run("tap home_recycle_view_all_button");
 
@@ -110,7 +81,7 @@ namespace DallaVik.Tests.Device
         [Fact]
         public async Task All_quotes_are_listed_by_month_newest_first()
         {
-            var (device, _) = await Dashboard();
+            var (device, _, _) = await Dashboard();
             using var _d = device;
             var all = device.Run("tap view_all_quotes_section");
 
@@ -122,9 +93,21 @@ namespace DallaVik.Tests.Device
         }
 
         [Fact]
+        public async Task A_quote_favourited_in_all_quotes_is_in_my_favourites()
+        {
+            var (device, _, _) = await Dashboard();
+            using var _d = device;
+            device.Run("tap view_all_quotes_section");
+            device.Run("tap quote_recycle_manager 5 iv_icon_favourite");
+            device.Run("back");
+
+            Assert.Contains("tv_quote TextView \"A journey of a thousand miles", device.Run("tap favourites_section"));
+        }
+
+        [Fact]
         public async Task The_quote_of_the_week_can_be_hidden_and_stays_hidden()
         {
-            var (device, data) = await Dashboard();
+            var (device, data, _) = await Dashboard();
             using (device)
             {
                 Assert.DoesNotContain("montly_quote_text", device.Run("tap montly_quote_remove"));
@@ -138,7 +121,7 @@ namespace DallaVik.Tests.Device
         [Fact]
         public async Task The_voice_choice_changes_the_modules_shown()
         {
-            var (device, _) = await Dashboard();
+            var (device, _, _) = await Dashboard();
             using var _d = device;
             device.Run("page 1");
             Assert.Contains("module_icon ImageView \"@drawable/play\"", device.Run("tap FragmentAllMindfulnessRecyclerView 2 mindful_download"));
@@ -150,7 +133,7 @@ namespace DallaVik.Tests.Device
         [Fact]
         public async Task A_module_downloads_then_plays_pauses_seeks_and_resumes_where_it_stopped()
         {
-            var (device, data) = await Dashboard();
+            var (device, data, _) = await Dashboard();
             using var _d = device;
             device.Run("page 1");
             var row = device.Run("tap FragmentAllMindfulnessRecyclerView 1 mindful_download");
@@ -170,7 +153,7 @@ namespace DallaVik.Tests.Device
         [Fact]
         public async Task The_my_data_and_schedule_pages_open_without_error()
         {
-            var (device, _) = await Dashboard();
+            var (device, _, _) = await Dashboard();
             using var _d = device;
             var myData = device.Run("page 2");
             var schedule = device.Run("page 3");
@@ -185,7 +168,7 @@ namespace DallaVik.Tests.Device
         [Fact]
         public async Task The_refresh_on_resume_shows_a_quote_added_on_the_server_after_the_last_one_was_hidden()
         {
-            var (device, _) = await Dashboard();
+            var (device, _, _) = await Dashboard();
             using var _d = device;
             device.Run("tap montly_quote_remove");
             var date = DateTime.UtcNow.ToString("yyyy-MM-dd");
@@ -199,7 +182,7 @@ namespace DallaVik.Tests.Device
         [Fact]
         public async Task An_audio_file_no_module_uses_any_more_is_deleted_by_the_background_sync()
         {
-            var (device, data) = await Dashboard();
+            var (device, data, _) = await Dashboard();
             var folder = Path.Combine(data, "files", "mindfulness");
             using (device)
             {

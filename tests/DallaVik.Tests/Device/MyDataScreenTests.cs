@@ -2,7 +2,6 @@
 // Data tab, the review chart, the reading history, the QoL and HLQ questionnaires, past submissions and reminders.
 using System;
 using System.Globalization;
-using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading;
@@ -13,6 +12,7 @@ using DallaVik.Droid.UI;
 using DallaVik.Droid.UI.Activities.MyData;
 using DallaVikApi;
 using Xunit;
+using static DallaVik.Tests.Device.Devices;
 using static DallaVik.Tests.Api.ApiServer;
 
 namespace DallaVik.Tests.Device
@@ -21,19 +21,6 @@ namespace DallaVik.Tests.Device
     public class MyDataScreenTests
     {
         const int WeightNodeId = 1521, QolNodeId = 1601;
-
-        /// <summary>A member whose profile setup is done on the server (with what `seed` adds), logged in on a new device.</summary>
-        static async Task<(DeviceSession Device, string Email, string Data)> Dashboard(Action<Member> seed = null)
-        {
-            var email = await Register();
-            Server(d => { var m = d.Members.First(x => x.Email == email); m.ProfileSetupComplete = true; seed?.Invoke(m); });
-            var data = Path.Combine(TestApp.DataDirectory, "device-" + Guid.NewGuid().ToString("N"));
-            var device = new DeviceSession(data);
-            device.Run("type loginActivity_emailInput " + email);
-            device.Run("type loginActivity_passwordInput " + Password);
-            Assert.Contains("== DashboardActivity", device.Run("tap button"));
-            return (device, email, data);
-        }
 
         static Action<Member> Weights(params (int DaysAgo, double Value)[] readings) => m =>
             m.Measurements.AddRange(readings.Select(r => new MeasurementEntry { Id = Tests.Api.ApiServer.Api.Store.NewId(), MeasurementNodeId = WeightNodeId, MeasurementValueInputted = r.Value,
@@ -95,7 +82,7 @@ namespace DallaVik.Tests.Device
         [Fact]
         public async Task The_add_menu_refuses_an_empty_a_badly_formed_and_an_out_of_range_value_then_saves_with_a_success_screen()
         {
-            var (device, email, _) = await Dashboard();
+            var (device, _, email) = await Dashboard();
             using var _d = device;
             device.Run("tap my_data_add_data_fab");
 
@@ -112,7 +99,7 @@ namespace DallaVik.Tests.Device
         [Fact]
         public async Task My_data_charts_two_readings_of_different_dates_and_the_disclaimer_stays_dismissed()
         {
-            var (device, _, data) = await Dashboard();
+            var (device, data, _) = await Dashboard();
             using (device)
             {
                 AddWeight(device, "74", daysAgo: 3);
@@ -130,7 +117,7 @@ namespace DallaVik.Tests.Device
         [Fact]
         public async Task The_review_screen_shows_the_chart_and_the_selected_points_date_and_value()
         {
-            var (device, _, _) = await Dashboard(Weights((5, 80), (1, 82.5)));
+            var (device, _, _) = await Dashboard(seed: Weights((5, 80), (1, 82.5)));
             using var _d = device;
             device.Run("page 2");
 
@@ -143,7 +130,7 @@ namespace DallaVik.Tests.Device
         [Fact]
         public async Task The_history_edits_one_reading_and_swipes_another_away_and_the_server_follows()
         {
-            var (device, email, _) = await Dashboard(Weights((5, 80), (1, 82.5)));
+            var (device, _, email) = await Dashboard(seed: Weights((5, 80), (1, 82.5)));
             using var _d = device;
             device.Run("page 2");
             device.Run("tap rv_my_data_horizontal 0");
@@ -165,38 +152,42 @@ namespace DallaVik.Tests.Device
         [Fact]
         public async Task Qol_is_answered_and_sent_with_a_success_screen_its_score_in_my_data_and_a_reminder_set()
         {
-            var (device, email, _) = await Dashboard();
+            var (device, _, email) = await Dashboard();
             using var _d = device;
             device.Run("tap my_data_add_data_fab");
             Assert.Contains("questionQuestion TextView \"Have you enjoyed your day?\"", device.Run("tap overlay_cell_title#2"));
             device.Run("type answerSeekbar#0 4");
+            device.Run("type answerSeekbar#1 0");
 
             Assert.Equal("Quality of life | Your data has been saved.", ThroughSuccess(device, "tap button"));
             Assert.True(await Eventually(() => Member(email).AnswerSets.Any(s => s.UmbracoQuestionnaireNodeId == QolNodeId
-                && s.QuestionAnswers.Select(a => a.Answer).SequenceEqual(new[] { 4, 2, 2, 2, 2 }))));
-            Assert.Contains($"chart_measurement LineChart \"set 1: {Day(0)}=12", device.Run("page 2"));
+                && s.QuestionAnswers.Select(a => a.Answer).SequenceEqual(new[] { 4, 0, 2, 2, 2 }))));
+            Assert.Contains($"chart_measurement LineChart \"set 1: {Day(0)}=10", device.Run("page 2"));
+            Assert.Single(Member(email).AnswerSets);
             Assert.Contains("NotificationType=DallaVik.Droid.UI.Notifications.QolNotification", device.Run("alarms"));
         }
 
         [Fact]
         public async Task Hlq_is_answered_and_sent_with_a_success_screen_and_its_score_in_my_data()
         {
-            var (device, email, _) = await Dashboard();
+            var (device, _, email) = await Dashboard();
             using var _d = device;
             device.Run("tap my_data_add_data_fab");
             Assert.Contains("questionQuestion TextView \"I can ask my care team questions.\"", device.Run("tap overlay_cell_title#3"));
+            device.Run("type answerSeekbar#0 0");
             device.Run("type answerSeekbar#1 3");
 
             Assert.StartsWith("Health literacy", ThroughSuccess(device, "tap button"));
             Assert.True(await Eventually(() => Member(email).AnswerSets.Any(s => s.UmbracoQuestionnaireNodeId != QolNodeId
-                && s.QuestionAnswers.Select(a => a.Answer).SequenceEqual(new[] { 2, 3, 2, 2 }))));
-            Assert.Contains($"chart_measurement LineChart \"set 1: {Day(0)}=9", device.Run("page 2"));
+                && s.QuestionAnswers.Select(a => a.Answer).SequenceEqual(new[] { 0, 3, 2, 2 }))));
+            Assert.Contains($"chart_measurement LineChart \"set 1: {Day(0)}=7", device.Run("page 2"));
+            Assert.Single(Member(email).AnswerSets);
         }
 
         [Fact]
         public async Task A_past_qol_submission_pulled_from_the_server_opens_read_only_from_the_history()
         {
-            var (device, _, _) = await Dashboard(m => m.AnswerSets.Add(new AnswerSet
+            var (device, _, _) = await Dashboard(seed: m => m.AnswerSets.Add(new AnswerSet
             {
                 Id = Tests.Api.ApiServer.Api.Store.NewId(), UmbracoQuestionnaireNodeId = QolNodeId, DateSubmitted = DateTime.UtcNow.AddDays(-2),
                 QuestionAnswers = new[] { 1611, 1612, 1613, 1621, 1622 }.Select(q => new QuestionAnswer { UmbracoQuestionNodeId = q, Answer = q == 1612 ? 0 : 3 }).ToList()

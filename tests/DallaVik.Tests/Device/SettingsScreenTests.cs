@@ -11,6 +11,7 @@ using DallaVik.Business.Interfaces;
 using DallaVik.Device;
 using DallaVik.ServiceAccess.Requests.LinkAccount;
 using Xunit;
+using static DallaVik.Tests.Device.Devices;
 using DallaVik.Tests.Api;
 using static DallaVik.Tests.Api.ApiServer;
 
@@ -41,7 +42,7 @@ namespace DallaVik.Tests.Device
         [Fact]
         public async Task The_settings_list_shows_the_version_and_opens_each_page()
         {
-            var (device, _) = await ContentScreenTests.Dashboard();
+            var (device, _, _) = await Dashboard();
             using var _d = device;
             Assert.Contains("tv_version TextView \"Version 1.0 (1)\"", device.Run("menu dashboard_settings"));
 
@@ -58,7 +59,7 @@ namespace DallaVik.Tests.Device
         public async Task Personal_details_refuse_an_empty_first_name_and_changes_are_kept_after_a_restart()
         {
             var email = await Register();
-            var (device, data) = await ContentScreenTests.Dashboard(email);
+            var (device, data, _) = await Dashboard(email);
             using (device)
             {
                 Open(device, Details);
@@ -80,7 +81,7 @@ namespace DallaVik.Tests.Device
         public async Task Details_changed_on_the_server_are_pulled_when_nothing_local_is_waiting()
         {
             var email = await Register();
-            var (device, data) = await ContentScreenTests.Dashboard(email);
+            var (device, data, _) = await Dashboard(email);
             device.Dispose();
             Server(d => d.Members.Single(m => m.Email == email).FirstName = "Zed");
 
@@ -92,7 +93,7 @@ namespace DallaVik.Tests.Device
         public async Task Chosen_interests_reach_the_server_and_are_kept_after_a_restart()
         {
             var email = await Register();
-            var (device, data) = await ContentScreenTests.Dashboard(email);
+            var (device, data, _) = await Dashboard(email);
             using (device)
             {
                 Open(device, Interests);
@@ -112,7 +113,7 @@ namespace DallaVik.Tests.Device
         public async Task Unticking_the_research_consent_reaches_the_server()
         {
             var email = await Register();
-            var (device, _) = await ContentScreenTests.Dashboard(email);
+            var (device, _, _) = await Dashboard(email);
             using var _d = device;
             Assert.Contains("ResearchConsentCheckBox CheckBox", Open(device, Privacy));
 
@@ -124,7 +125,7 @@ namespace DallaVik.Tests.Device
         public async Task Ticking_the_marketing_consent_reaches_the_server()
         {
             var email = await Register();
-            var (device, _) = await ContentScreenTests.Dashboard(email);
+            var (device, _, _) = await Dashboard(email);
             using var _d = device;
             Open(device, Privacy);
 
@@ -136,7 +137,7 @@ namespace DallaVik.Tests.Device
         public async Task Export_saves_a_csv_of_my_data_and_offers_to_share_it()
         {
             var email = await Register();
-            var (device, _) = await ContentScreenTests.Dashboard(email);
+            var (device, _, _) = await Dashboard(email);
             using var _d = device;
             Open(device, Privacy);
 
@@ -151,7 +152,7 @@ namespace DallaVik.Tests.Device
         public async Task Change_password_checks_the_rules_and_then_only_the_new_password_logs_in()
         {
             var email = await Register();
-            var (device, _) = await ContentScreenTests.Dashboard(email);
+            var (device, _, _) = await Dashboard(email);
             using var _d = device;
             Open(device, Security);
             device.Run("type PasswordInput weak");
@@ -175,7 +176,7 @@ namespace DallaVik.Tests.Device
         {
             var patient = await Register();
             var carer = await Register("Carer", "Carl");
-            var (device, data) = await ContentScreenTests.Dashboard(patient);
+            var (device, data, _) = await Dashboard(patient);
             using (device)
             {
                 Open(device, Link);
@@ -183,7 +184,7 @@ namespace DallaVik.Tests.Device
                 device.Run("type name_value Carl");
                 Assert.Contains("link_status TextView \"Your link request is waiting for approval.\"", device.Run("tap link_btn button"));
             }
-            var (carerDevice, _) = await ContentScreenTests.Dashboard(carer);
+            var (carerDevice, _, _) = await Dashboard(carer);
             using (carerDevice)
             {
                 Assert.Contains("btn_approve StateButton", Open(carerDevice, Link));
@@ -205,13 +206,13 @@ namespace DallaVik.Tests.Device
         public async Task A_declined_request_shows_as_declined_to_the_member_who_asked()
         {
             var (patient, carer) = await LinkRequest();
-            var (carerDevice, _) = await ContentScreenTests.Dashboard(carer);
+            var (carerDevice, _, _) = await Dashboard(carer);
             using (carerDevice)
             {
                 Open(carerDevice, Link);
                 Assert.Contains("TV_Banner_Text TextView \"The link request has been declined.\"", carerDevice.Run("tap btn_decline button"));
             }
-            var (device, _) = await ContentScreenTests.Dashboard(patient);
+            var (device, _, _) = await Dashboard(patient);
             using var _d = device;
             var page = Open(device, Link);
             Assert.Contains("TV_Banner_Text TextView \"Your link request was declined.\"", page);
@@ -222,7 +223,7 @@ namespace DallaVik.Tests.Device
         public async Task A_carer_whose_link_is_not_approved_sees_the_locked_panel_until_refresh_after_approval()
         {
             var (_, carer) = await LinkRequest();
-            var (device, _) = await ContentScreenTests.Dashboard(carer);
+            var (device, _, _) = await Dashboard(carer);
             using var _d = device;
             const string Locked = "You can add data once the person you care for has approved your link request.";
             Assert.Contains(Locked, device.Run("page 3"));
@@ -240,7 +241,7 @@ namespace DallaVik.Tests.Device
         public async Task An_invitation_link_opens_the_link_screen_where_accepting_approves_the_link()
         {
             var (patient, carer) = await LinkRequest();
-            var (dashboard, data) = await ContentScreenTests.Dashboard(carer);
+            var (dashboard, data, _) = await Dashboard(carer);
             dashboard.Dispose();
 
             using var device = new DeviceSession(data, Server(d => d.Emails.Last(e => e.To == carer).Body));
@@ -257,7 +258,7 @@ namespace DallaVik.Tests.Device
         {
             var (_, carer) = await LinkRequest();
             Server(d => d.Links.Single(l => l.InvitedEmail == carer).ApprovalStatus = 2);
-            var (dashboard, data) = await ContentScreenTests.Dashboard(carer);
+            var (dashboard, data, _) = await Dashboard(carer);
             dashboard.Dispose();
 
             using var device = new DeviceSession(data, Server(d => d.Emails.Last(e => e.To == carer).Body));
@@ -270,7 +271,7 @@ namespace DallaVik.Tests.Device
         [Fact]
         public async Task Logout_cancels_the_reminders_and_returns_to_login_also_after_a_restart()
         {
-            var (device, data) = await ContentScreenTests.Dashboard();
+            var (device, data, _) = await Dashboard();
             using (device)
             {
                 Assert.True(await Eventually(() => { lock (AlarmManager.Alarms) return AlarmManager.Alarms.Count > 0; }));
@@ -289,8 +290,8 @@ namespace DallaVik.Tests.Device
             var email = await Register();
             var seconds = ApiServer.Api.Options.TokenSeconds;
             ApiServer.Api.Options.TokenSeconds = 2;
-            (DeviceSession Device, string Data) dashboard;
-            try { dashboard = await ContentScreenTests.Dashboard(email); }
+            (DeviceSession Device, string Data, string Email) dashboard;
+            try { dashboard = await Dashboard(email); }
             finally { ApiServer.Api.Options.TokenSeconds = seconds; }
             using var device = dashboard.Device;
             Open(device, Details);
@@ -306,7 +307,7 @@ namespace DallaVik.Tests.Device
         public async Task Deleting_the_account_removes_it_from_the_server_and_returns_to_login()
         {
             var email = await Register();
-            var (device, _) = await ContentScreenTests.Dashboard(email);
+            var (device, _, _) = await Dashboard(email);
             using var _d = device;
             Open(device, Privacy);
 

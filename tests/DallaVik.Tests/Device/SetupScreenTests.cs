@@ -1,13 +1,13 @@
 // Profile setup on the device stand-in after a first login: the steps the server's switches enable, with their
 // numbers, then the Dashboard, which sends the link answer or request kept by the link step; a restart opens it directly.
 using System;
-using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using DallaVik.Business.Interfaces;
 using DallaVik.Device;
 using DallaVik.ServiceAccess.Requests.LinkAccount;
 using Xunit;
+using static DallaVik.Tests.Device.Devices;
 using static DallaVik.Tests.Api.ApiServer;
 
 namespace DallaVik.Tests.Device
@@ -15,14 +15,6 @@ namespace DallaVik.Tests.Device
     [Collection("App")]
     public class SetupScreenTests
     {
-        static string NewDeviceData()
-        {
-            _ = Tests.Api.ApiServer.Api;
-            return Path.Combine(TestApp.DataDirectory, "device-" + Guid.NewGuid().ToString("N"));
-        }
-
-        static string NewEmail() => Guid.NewGuid().ToString("N") + "@example.com";
-
         static void AssertStep(string screen, string activity, string number)
         {
             Assert.Contains("== " + activity, screen);

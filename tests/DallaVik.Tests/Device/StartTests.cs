@@ -1,22 +1,19 @@
-// The start path on the device stand-in: application, splash, launch (dictionary download) and login.
+// The start path on the device stand-in: application, splash, launch (dictionary download, and the sync again when the
+// locale changed) and login, with what crash reporting gets when the server can't be reached.
 using System;
-using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using System.Threading.Tasks;
 using DallaVik.Device;
 using DallaVik.Tests.Api;
 using Xunit;
+using static DallaVik.Tests.Device.Devices;
 
 namespace DallaVik.Tests.Device
 {
     [Collection("App")]
     public class StartTests
     {
-        static string NewDeviceData()
-        {
-            _ = ApiServer.Api;
-            return Path.Combine(TestApp.DataDirectory, "device-" + Guid.NewGuid().ToString("N"));
-        }
-
         [Fact]
         public void Start_downloads_the_dictionary_and_shows_the_login_labels()
         {
@@ -56,6 +53,58 @@ namespace DallaVik.Tests.Device
             using (var again = new DeviceSession(data))
             {
                 Assert.StartsWith("== SetupYourDetailsActivity", again.StartScreen);
+            }
+        }
+
+        [Fact]
+        public async Task A_start_in_another_locale_downloads_its_dictionary_and_syncs_again()
+        {
+            Environment.SetEnvironmentVariable("DALLAVIK_LOCALE", "en-GB");
+            try
+            {
+                var (device, data, _) = await Dashboard();
+                using (device)
+                {
+                    Assert.Contains("dashboard_welcome_view TextView \"Welcome, Pat\"", device.Run("show"));
+                }
+                Environment.SetEnvironmentVariable("DALLAVIK_LOCALE", "en-US");
+                using (Content("measurements", m => m.Replace("\"DisplayName\": \"Weight\"", "\"DisplayName\": \"Body weight\"")))
+                using (var again = new DeviceSession(data))
+                {
+                    Assert.Contains("(shown: LaunchActivity", again.StartScreen);
+                    Assert.Contains("dashboard_welcome_view TextView \"Welcome, Pat!\"", again.StartScreen);
+                    Assert.Contains("overlay_cell_title TextView \"Body weight\"", again.Run("tap my_data_add_data_fab"));
+                }
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("DALLAVIK_LOCALE", null);
+            }
+        }
+
+        [Fact]
+        public void A_login_the_server_does_not_answer_shows_the_error_and_is_reported_to_crash_reporting()
+        {
+            var data = NewDeviceData();
+            using (new DeviceSession(data)) { }
+            var closed = new TcpListener(IPAddress.Loopback, 0);
+            closed.Start();
+            var root = Environment.GetEnvironmentVariable("DALLAVIK_API_ROOT");
+            Environment.SetEnvironmentVariable("DALLAVIK_API_ROOT", $"http://{IPAddress.Loopback}:{((IPEndPoint)closed.LocalEndpoint).Port}/");
+            closed.Stop();
+            try
+            {
+                using var device = new DeviceSession(data);
+                device.Run("type loginActivity_emailInput a@b.example");
+                device.Run("type loginActivity_passwordInput " + ApiServer.Password);
+                var screen = device.Run("tap button");
+
+                Assert.Contains("TV_Banner_Text TextView \"Something went wrong. Please try again.\"", screen);
+                Assert.Contains("[crashlytics] System.Net.Http.HttpRequestException", screen);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("DALLAVIK_API_ROOT", root);
             }
         }
     }
