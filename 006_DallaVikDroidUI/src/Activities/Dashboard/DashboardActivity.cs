@@ -262,9 +262,9 @@ namespace DallaVik.Droid.UI.Activities.Dashboard
             // syncs.
             var languageCode = LanguageHelper.GetCurrentCulture();
             // The order of steps is articles, mindfulness, quote, user, appointments, then
-            // questionnaires, and each step is awaited, so only one sync runs at a time. A pause stops the chain
-            // before the next step starts. A sync that is already running still finishes, but its
-            // UI update is skipped. If a sync throws, the later steps do not run.
+            // questionnaires, and each step is awaited, so only one sync runs at a time. A pause
+            // stops the chain before the next step starts. A sync that is already running still
+            // finishes, but its UI update is skipped. If a sync throws, the later steps do not run.
             Task.Run(async () =>
             {
                 await UpdateUIAndPullFromServer(() => UpdateArticleData(), () => _articlesService.SyncWithServerAsync(languageCode));
