@@ -91,9 +91,27 @@ namespace DallaVik.Tests.Device
             Assert.Contains("field_value_text EditText \"7.25\"", device.Run("type field_value_text 7.2.5x"));
             device.Run("type field_value_text 500");
             Assert.Contains("field_error TextView \"The value must be 300 or less\"", device.Run("tap button"));
+            device.Run("type field_value_text .");
+            Assert.Contains("field_error TextView \"The value must be 20 or more\"", device.Run("tap button"));
             device.Run("type field_value_text 72.12345");
             Assert.Equal("Weight | Your data has been saved.", ThroughSuccess(device, "tap button"));
             Assert.True(await Eventually(() => Member(email).Measurements.Any(r => r.MeasurementValueInputted == 72.1234)));
+        }
+
+        [Fact]
+        public async Task A_reading_with_a_decimal_point_is_saved_on_a_device_whose_locale_writes_decimal_commas()
+        {
+            Environment.SetEnvironmentVariable("DALLAVIK_LOCALE", "de-DE");
+            try
+            {
+                var (device, _, _) = await Dashboard();
+                using var _d = device;
+                AddWeight(device, "72.5");
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("DALLAVIK_LOCALE", null);
+            }
         }
 
         [Fact]
@@ -139,6 +157,8 @@ namespace DallaVik.Tests.Device
             Assert.Contains("== MyDataListActivity", history);
             Assert.Contains("field_value_text EditText \"80\"", device.Run("tap recyclerView " + Row(history, "\"80\"")));
             device.Run("type field_value_text 81");
+            device.Run("start SettingsActivity");
+            Assert.Contains("field_value_text EditText \"81\"", device.Run("back"));
             ThroughSuccess(device, "tap button");
             history = device.Run("show");
             Assert.Contains("tv_measurement_data_value TextView \"81\"", history);

@@ -37,7 +37,7 @@ namespace DallaVik.Droid.UI.Adapters.ChartSettings
 
         public override int GetMovementFlags(RecyclerView recyclerView, RecyclerView.ViewHolder viewHolder)
         {
-            if (_adapter.GetModel()[viewHolder.AdapterPosition].ViewType == EDataListViewType.Header)
+            if (viewHolder.AdapterPosition < 0 || _adapter.GetModel()[viewHolder.AdapterPosition].ViewType == EDataListViewType.Header)
             {
                 return 0;
             }
@@ -80,8 +80,8 @@ namespace DallaVik.Droid.UI.Adapters.ChartSettings
 
             int iconTop = itemView.Top + (itemHeight - _deleteIcon.IntrinsicHeight) / 2;
             int iconMargin = (itemHeight - _deleteIcon.IntrinsicHeight) / 2;
-            int iconLeft = itemView.Right - iconMargin - _deleteIcon.IntrinsicWidth;
-            int iconRight = itemView.Right - iconMargin;
+            int iconLeft = itemView.Left + iconMargin;
+            int iconRight = itemView.Left + iconMargin + _deleteIcon.IntrinsicWidth;
             int iconBottom = iconTop + _deleteIcon.IntrinsicHeight;
 
             _deleteIcon.SetBounds(iconLeft, iconTop, iconRight, iconBottom);
@@ -118,7 +118,7 @@ namespace DallaVik.Droid.UI.Adapters.ChartSettings
 
         public override void Draw(Canvas canvas)
         {
-            canvas.DrawRoundRect(new RectF(_itemView.Right + (int)_dX, _itemView.Top, _itemView.Right, _itemView.Bottom), _radius, _radius, paint);
+            canvas.DrawRoundRect(new RectF(_itemView.Left, _itemView.Top, _itemView.Left + (int)_dX, _itemView.Bottom), _radius, _radius, paint);
         }
 
         public override void SetAlpha(int alpha)
@@ -131,7 +131,7 @@ namespace DallaVik.Droid.UI.Adapters.ChartSettings
 
         public override int Opacity
         {
-            get { return 1; }
+            get { return -3; } // PixelFormat.TRANSLUCENT
         }
     }
 }

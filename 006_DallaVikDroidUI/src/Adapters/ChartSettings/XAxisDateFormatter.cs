@@ -16,7 +16,7 @@ namespace DallaVik.Droid.UI.Adapters.ChartSettings
 
         public string GetFormattedValue(float value, AxisBase axis)
         {
-            if (Math.Abs(value % 1) < Double.Epsilon && value < _dates.Length)
+            if (Math.Abs(value % 1) < Double.Epsilon && value >= 0 && value < _dates.Length)
             {
                 var date = _dates[(int) value];
                 return date.ToString("dd/MM");

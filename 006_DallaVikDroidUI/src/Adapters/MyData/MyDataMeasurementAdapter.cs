@@ -115,10 +115,13 @@ namespace DallaVik.Droid.UI.Adapters.MyData
 
             var dateFormat = _context.Resources.GetString(Resource.String.provider_date_format);
 
-            viewHolder.XAxisDateRange.Text = dataPoints.Count() == 1
-                ? dataPoints.First().Date.ToString(dateFormat)
-                : string.Format("{0} - {1}", dataPoints.First().Date.ToString(dateFormat),
-                    dataPoints.Last().Date.ToString(dateFormat));
+            if (currentModel.DataPoints.Any())
+            {
+                viewHolder.XAxisDateRange.Text = dataPoints.Count() == 1
+                    ? dataPoints.First().Date.ToString(dateFormat)
+                    : string.Format("{0} - {1}", dataPoints.First().Date.ToString(dateFormat),
+                        dataPoints.Last().Date.ToString(dateFormat));
+            }
 
             var entries = new List<Entry>();
 
@@ -147,11 +150,14 @@ namespace DallaVik.Droid.UI.Adapters.MyData
                 9f);
             ChartHelper.RemoveRightAxis(viewHolder.Chart.AxisRight);
 
-            ChartHelper.SetYAxisGranularity(
-                viewHolder.Chart.AxisLeft, _model[position].Measurement.MinimumValue,
-                _model[position].Measurement.MaximumValue,
-                _model[position].Measurement.IsStaticYAxis, _model[position].DataPoints.Min(a => a.Value),
-                _model[position].DataPoints.Max(a => a.Value));
+            if (currentModel.DataPoints.Any())
+            {
+                ChartHelper.SetYAxisGranularity(
+                    viewHolder.Chart.AxisLeft, _model[position].Measurement.MinimumValue,
+                    _model[position].Measurement.MaximumValue,
+                    _model[position].Measurement.IsStaticYAxis, _model[position].DataPoints.Min(a => a.Value),
+                    _model[position].DataPoints.Max(a => a.Value));
+            }
         }
 
         public override RecyclerView.ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType)

@@ -20,6 +20,7 @@ using DallaVik.Droid.UI.Fragments.Pickers;
 using DallaVik.Droid.UI.ViewHolders;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 
 namespace DallaVik.Droid.UI.Fragments.MyData
@@ -41,6 +42,7 @@ namespace DallaVik.Droid.UI.Fragments.MyData
         private const int MEASUREMENT_DISCLOSURE_AMOUNT = 3;
         private const int INPUT_DECIMAL_PLACES = 4; // No of decimal places we allow
         private bool _showDisclosures;
+        private bool _dataLoaded;
         private readonly bool ENABLE_SMART_FOCUS = true;
 
         private Color _primaryColor;
@@ -334,7 +336,8 @@ namespace DallaVik.Droid.UI.Fragments.MyData
 
                 if (!string.IsNullOrEmpty(val))
                 {
-                    double value = double.Parse(val);
+                    // Either separator is taken as the decimal point; a lone separator reads as 0
+                    double.TryParse(val.Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture, out double value);
 
                     if (value > measurement.MaximumValue)
                     {
@@ -434,7 +437,12 @@ namespace DallaVik.Droid.UI.Fragments.MyData
 
         public override void OnResume()
         {
-            UpdateDataFromDb();
+            // Load the stored values once, so values typed before a pause are kept
+            if (!_dataLoaded)
+            {
+                UpdateDataFromDb();
+                _dataLoaded = true;
+            }
             base.OnResume();
         }
     }

@@ -44,6 +44,7 @@ namespace DallaVik.Droid.UI.Fragments.MyData
         private TextView _memberLinkStatusMessage;
         private StateButton _refreshStateButton;
         private DashboardActivity _activity;
+        private readonly object _refreshLock = new object();
         
         public MyDataFragment(string name, IDictionaryItemService dictionary, IUserService userService, LinkAccountModel memberLink) : base(name, dictionary) 
         {
@@ -150,9 +151,12 @@ namespace DallaVik.Droid.UI.Fragments.MyData
             // This will not allow links that have been disabled to view data. They will need to request a pin first.
             if (_memberLink == null || (_memberLink != null && _memberLink.IsDataEntryEnabled))
             {
-                _measurementGroupDataModels = _measurementService.GetMyDataModels();
-                AddQolMeasurementGroup();
-                AddHlqMeasurementGroup();
+                lock (_refreshLock)
+                {
+                    _measurementGroupDataModels = _measurementService.GetMyDataModels();
+                    AddQolMeasurementGroup();
+                    AddHlqMeasurementGroup();
+                }
 
                 _activity.RunOnUiThread(() =>
                 {

@@ -278,7 +278,7 @@ namespace DallaVik.Droid.UI.Fragments.MyData
                 MPPointD p = _chart.GetValuesByTouchPoint(viewport.ContentLeft(), viewport.ContentTop(), MikePhil.Charting.Components.YAxis.AxisDependency.Left);
                 _currentMin = (int)Math.Round(p.X);
                 if (_currentMin < 0) _currentMin = 0;
-                if (_currentMin > _data.Count - 1) _currentMin = _data.Count - 1;
+                if (_currentMin > _data.Count - _maxDataPoints) _currentMin = _data.Count - _maxDataPoints;
 
                 SetChartRange();
             }

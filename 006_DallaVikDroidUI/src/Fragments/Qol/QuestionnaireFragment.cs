@@ -75,12 +75,14 @@ namespace DallaVik.Droid.UI.Fragments.Qol
 
             _button.Button.Click += (sender, e) =>
             {
+                _button.Button.Enabled = false;
+
                 Task.Run(() =>
                 {
                     SaveAnswersAsync();
                     SetNotifications();
 
-                    _onComplete?.Invoke();
+                    Activity.RunOnUiThread(() => _onComplete?.Invoke());
                 });
             };
 
