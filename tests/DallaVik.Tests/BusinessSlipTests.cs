@@ -1,11 +1,17 @@
-// Sync slips of the business layer (backend.md §6, 5-13) that lost or blocked a member's data, through
-// the app's IoC against the API stand-in.
+// Sync slips of the business layer (backend.md §6, 5-13) that lost or blocked a member's data, and a
+// failed guide download, through the app's IoC against the API stand-in.
 using System;
 using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Threading;
 using System.Threading.Tasks;
 using DallaVik.Business.Interfaces;
 using DallaVik.Business.Models.Appointments;
+using DallaVik.Business.Models.MyData;
 using DallaVik.Business.Models.Qol;
+using DallaVik.DataAccess.Interfaces;
+using DallaVik.ServiceAccess.Config;
 using Xunit;
 using static DallaVik.Tests.Api.ApiServer;
 
@@ -39,6 +45,61 @@ namespace DallaVik.Tests
             Assert.Single(Member(email).Appointments);
             Assert.Equal(2, appointments.GetAll().Count()); // the one with a type the server does not know stays here
             Assert.Single(Member(email).AnswerSets);
+        }
+
+        /// <summary>Answers every DELETE with 503, as a server briefly down would, and hands the rest on.</summary>
+        private class RefusingDeletes : DelegatingHandler
+        {
+            public RefusingDeletes() : base(new HttpClientHandler()) { }
+
+            protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken) =>
+                request.Method == HttpMethod.Delete ? Task.FromResult(new HttpResponseMessage(HttpStatusCode.ServiceUnavailable) { RequestMessage = request }) : base.SendAsync(request, cancellationToken);
+        }
+
+        [Fact]
+        public async Task A_refused_delete_and_records_saved_during_a_sync_wait_for_the_next_sync()
+        {
+            var (email, _) = await NewMember();
+            var measurements = TestApp.Resolve<IMeasurementService>();
+            var appointments = TestApp.Resolve<IAppointmentsService>();
+            measurements.Save(new[] { new MeasurementDataModel { MeasurementId = 1521, Value = 80 } }, DateTime.Today.AddDays(-2));
+            appointments.Save(new AppointmentModel { AppointmentDate = new DateTime(2027, 3, 4, 9, 0, 0), AppointmentTypeId = 1901, AppointmentLocationId = 1951 });
+            await measurements.SyncAsync();
+            var api = TestApp.Resolve<ApiConfig>();
+            var client = api.HttpClient;
+            api.HttpClient = new HttpClient(new RefusingDeletes()) { BaseAddress = client.BaseAddress };
+            TestApp.Resolve<IMeasurementDataRepository>().SetIsDeleted(measurements.GetMeasurementDataByMeasurementId(1521).Single().Id, true);
+
+            Task readings, visits;
+            lock (Api.ApiServer.Api.Store.Lock) // the server waits for it, so both syncs have read what to send before the saves below
+            {
+                readings = measurements.SyncAsync();
+                visits = appointments.SyncWithServerAsync();
+                measurements.Save(new[] { new MeasurementDataModel { MeasurementId = 1521, Value = 79 } }, DateTime.Today);
+                appointments.Save(new AppointmentModel { AppointmentDate = new DateTime(2027, 3, 5, 9, 0, 0), AppointmentTypeId = 1901, AppointmentLocationId = 1951 });
+            }
+            await Task.WhenAll(readings, visits);
+            Assert.Equal(79, measurements.GetMeasurementDataByMeasurementId(1521).Single().Value);
+            Assert.Equal(2, appointments.GetAll().Count());
+
+            api.HttpClient = client;
+            await measurements.SyncAsync();
+            await appointments.SyncWithServerAsync();
+            Assert.Equal(79, Member(email).Measurements.Single().MeasurementValueInputted);
+            Assert.Equal(2, Member(email).Appointments.Count);
+        }
+
+        [Fact]
+        public async Task A_guide_download_that_fails_reports_no_file()
+        {
+            TestApp.InitializeForUser("guide-user");
+            TestApp.Resolve<ApiConfig>().WebsiteUrl = "http://127.0.0.1:1/";
+            var done = new TaskCompletionSource<string>();
+
+            TestApp.Resolve<IAppointmentsService>().DownloadAppointmentGuide(done.SetResult);
+
+            Assert.Same(done.Task, await Task.WhenAny(done.Task, Task.Delay(10000)));
+            Assert.Null(await done.Task);
         }
 
         [Fact]

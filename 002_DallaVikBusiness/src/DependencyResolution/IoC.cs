@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Net.Http;
 using System.Linq;
 using System.Text;
@@ -219,7 +220,10 @@ namespace DallaVik.Business.DependencyResolution
             var realmConfig = new RealmConfiguration(fileName);
 
             realmConfig.SchemaVersion = 12;
-            realmConfig.EncryptionKey = Encoding.UTF8.GetBytes(fileName).Take(64).ToArray();
+            // A random key kept per user in the account store; a database made before that keeps the
+            // key it was made with, which came from its file name.
+            realmConfig.EncryptionKey = Container.Resolve<IAccountStoreHelper>().GetRealmEncryptionKey(username,
+                File.Exists(realmConfig.DatabasePath) ? Encoding.UTF8.GetBytes(fileName).Take(64).ToArray() : null);
             realmConfig.ShouldDeleteIfMigrationNeeded = false;
             realmConfig.ObjectClasses = new[] { typeof(DallaVik.Data.Entities.User),
                                                 typeof(DallaVik.Data.Entities.QolQuestionnaire),
@@ -251,11 +255,13 @@ namespace DallaVik.Business.DependencyResolution
         private static Guid GetDeterministicGuid(string input)
         {
             //use MD5 hash to get a 16-byte hash of the string    
-            MD5CryptoServiceProvider provider = new MD5CryptoServiceProvider();
-            byte[] inputBytes = Encoding.Default.GetBytes(input);
-            byte[] hashBytes = provider.ComputeHash(inputBytes);
-            //generate a guid from the hash:    
-            return new Guid(hashBytes);
+            using (MD5CryptoServiceProvider provider = new MD5CryptoServiceProvider())
+            {
+                byte[] inputBytes = Encoding.Default.GetBytes(input);
+                byte[] hashBytes = provider.ComputeHash(inputBytes);
+                //generate a guid from the hash:    
+                return new Guid(hashBytes);
+            }
         }
 
         private static RealmConfiguration GetDefaultRealmConfiguration()

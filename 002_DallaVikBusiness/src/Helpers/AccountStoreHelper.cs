@@ -4,11 +4,13 @@
  * finds the account by matching the username, so the methods share no state except the store
  * itself. CreateAccount must run before UpdateAccountStore, which expects the account to exist
  * already. GetAuthToken returns the token only while the stored expiry is still in the future, and
- * returns an empty string otherwise.
+ * returns an empty string otherwise. Each user's realm encryption key is kept under a second service
+ * name, so that logging out, which deletes the token account, keeps the key for the next login.
  */
 using System;
 using System.Globalization;
 using System.Linq;
+using System.Security.Cryptography;
 using System.Threading.Tasks;
 using Xamarin.Auth;
 using DallaVik.Business.Interfaces;
@@ -21,6 +23,8 @@ namespace DallaVik.Business.Helpers
         private const string REFRESH_TOKEN_PROPERTY = "Refresh_Token";
         private const string AUTH_TOKEN_PROPERTY = "Auth_Token";
         private const string AUTH_TOKEN_EXPIRES_PROPERTY = "Auth_Token_Expires";
+        private const string REALM_KEY_SERVICE = "DallaVik.Realm";
+        private const string REALM_KEY_PROPERTY = "Realm_Key";
 
         /// <summary>
         /// The K specifier writes Z for a UTC value, so the string keeps its zone, and GetAuthToken
@@ -104,6 +108,24 @@ namespace DallaVik.Business.Helpers
 
             // An empty string, not null, signals either no account or an expired token.
             return string.Empty;
+        }
+
+        /// <summary>
+        /// Gives the user's stored realm key. A user without one gets existingKey, when given, or
+        /// else 64 random bytes, and that key is stored.
+        /// </summary>
+        public byte[] GetRealmEncryptionKey(string username, byte[] existingKey)
+        {
+            var accountStore = AccountStore.Create();
+            var account = accountStore.FindAccountsForService(REALM_KEY_SERVICE).FirstOrDefault(a => a.Username == username);
+            if (account == null)
+            {
+                account = new Account {Username = username};
+                account.Properties.Add(REALM_KEY_PROPERTY, Convert.ToBase64String(existingKey ?? RandomNumberGenerator.GetBytes(64)));
+                accountStore.Save(account, REALM_KEY_SERVICE);
+            }
+
+            return Convert.FromBase64String(account.Properties[REALM_KEY_PROPERTY]);
         }
 
         public string GetRefreshToken(string username)

@@ -10,5 +10,6 @@ namespace DallaVik.Business.Interfaces
         Task DeleteAccountAsync(string username);
         string GetAuthToken(string username);
         string GetRefreshToken(string username);
+        byte[] GetRealmEncryptionKey(string username, byte[] existingKey);
     }
 }

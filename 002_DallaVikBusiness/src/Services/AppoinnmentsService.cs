@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 using AutoMapper;
 using DallaVik.Business.Config.Models;
@@ -36,7 +37,7 @@ namespace DallaVik.Business.Services
         private readonly ApiConfig _apiConfig;
 
 
-        private bool _isSyncing;
+        private int _isSyncing;
 
         [Preserve]
         public AppoinnmentsService(
@@ -121,9 +122,8 @@ namespace DallaVik.Business.Services
 
         public async Task SyncWithServerAsync()
         {
-            if (CrossConnectivity.Current.IsConnected && !_isSyncing)
+            if (CrossConnectivity.Current.IsConnected && Interlocked.CompareExchange(ref _isSyncing, 1, 0) == 0)
             {
-                _isSyncing = true;
                 try
                 {
                     //Push all waiting data
@@ -164,13 +164,19 @@ namespace DallaVik.Business.Services
 
                         var items = Mapper.Map<IEnumerable<Appointment>>(response);
 
+                        //Replacing now would lose one saved during this sync, or not sent: it waits for the next sync
+                        if (_appointmentRepository.GetAllUnsycedData().Any())
+                        {
+                            return;
+                        }
+
                         _appointmentRepository.DeleteAll();
                         _appointmentRepository.AddOrUpdateMany(items);
                     }
                 }
                 finally
                 {
-                    _isSyncing = false;
+                    _isSyncing = 0;
                 }
             }
         }
@@ -285,6 +291,13 @@ namespace DallaVik.Business.Services
 
             downloader.DownloadDataCompleted += (s, e) =>
             {
+                //A failed or cancelled download has no result to store
+                if (e.Error != null || e.Cancelled)
+                {
+                    CompleteAction.Invoke(null);
+                    return;
+                }
+
                 //store the file immediately
                 var bytes = e.Result;
              

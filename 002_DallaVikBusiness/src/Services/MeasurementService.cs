@@ -12,6 +12,7 @@ using Plugin.Connectivity;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 
 namespace DallaVik.Business.Services
@@ -22,7 +23,7 @@ namespace DallaVik.Business.Services
         private readonly IMeasurementDataRepository _measurementDataRepository;
         private readonly IMeasurementClient _measurementClient;
         private readonly IMeasurementDataClient _measurementDataClient;
-        private bool _isSyncing = false;
+        private int _isSyncing = 0;
 
         //Design time constructor do not delete!
         [Preserve]
@@ -120,9 +121,8 @@ namespace DallaVik.Business.Services
             var startedSync = false;
             try
             {
-                if (CrossConnectivity.Current.IsConnected && !this._isSyncing)
+                if (CrossConnectivity.Current.IsConnected && Interlocked.CompareExchange(ref this._isSyncing, 1, 0) == 0)
                 {
-                    this._isSyncing = true;
                     startedSync = true;
 
                     var unsyncedItems = this._measurementDataRepository.GetAllUnsycedData();
@@ -150,6 +150,9 @@ namespace DallaVik.Business.Services
                     var authtoken = await AuthenticationService.GetAuthTokenAsync();
 
                     var allMeasurements = await _measurementDataClient.GetAll(authtoken);
+                    // A refused delete, or a reading saved during this sync, waits for the next sync
+                    if (_measurementDataRepository.GetAllUnsycedData().Any(a => !a.IsDeleted || a.ApiId.HasValue))
+                        return;
                     _measurementDataRepository.DeleteAll();
                     _measurementDataRepository.AddOrUpdateMany(Mapper.Map<IEnumerable<MeasurementData>>(allMeasurements));
                 }
@@ -160,7 +163,7 @@ namespace DallaVik.Business.Services
             finally
             {
                 if (startedSync)
-                    this._isSyncing = false;
+                    this._isSyncing = 0;
             }
         }
 

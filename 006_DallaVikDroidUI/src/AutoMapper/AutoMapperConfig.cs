@@ -274,7 +274,7 @@ namespace DallaVik.Droid.UI.AutoMapper
 
                 /// <summary> Entity > Model </summary>
                 cfg.CreateMap<QolAnswerSet, QolAnswerSetModel>()
-                    .ForMember(s => s.DateCreated, c => c.MapFrom(m => m.DateCreated.DateTime.ToLocalTime()))
+                    .ForMember(s => s.DateCreated, c => c.MapFrom(m => m.DateCreated.LocalDateTime))
                     .ForMember(s => s.Answers, c => c.MapFrom(m => m.Answers));
 
                 /// <summary> Entity > Model </summary>
@@ -352,8 +352,8 @@ namespace DallaVik.Droid.UI.AutoMapper
 
                 /// <summary> User Created Answers > Graph Line model </summary>
                 cfg.CreateMap<QolAnswerSet, MeasurementDataModel>()
-                        .ForMember(s => s.DateModified, x => x.MapFrom(m => m.DateModified.DateTime.ToLocalTime()))
-                        .ForMember(s => s.Date, x => x.MapFrom(m => m.DateCreated.DateTime.ToLocalTime()))
+                        .ForMember(s => s.DateModified, x => x.MapFrom(m => m.DateModified.LocalDateTime))
+                        .ForMember(s => s.Date, x => x.MapFrom(m => m.DateCreated.LocalDateTime))
                         .ForMember(s => s.Id, x => x.MapFrom(m => m.Id))
                         .ForMember(s => s.IsSynced, x => x.MapFrom(m => m.IsSynced))
                         .ForMember(s => s.MeasurementId, x => x.MapFrom(_ => Constants.QolMeasurementId))

@@ -30,7 +30,10 @@ namespace DallaVik.Business.Config.FileProvider
         {
             get
             {
-                return CreateReadStream().Length;
+                using (var stream = CreateReadStream())
+                {
+                    return stream.Length;
+                }
             }
         }
 

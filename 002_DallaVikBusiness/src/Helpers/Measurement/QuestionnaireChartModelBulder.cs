@@ -66,13 +66,13 @@ namespace DallaVik.Business.Helpers.Measurement
 
             foreach (var answerSet in answerSets)
             {
-                // .DateTime drops the offset and returns an Unspecified value, which ToLocalTime
-                // treats as UTC. Value adds the raw answer integers, so answers 2, 3 and 4 give 9,
-                // and an empty set gives 0.
+                // LocalDateTime takes the offset into account and gives the device's local time.
+                // Value adds the raw answer integers, so answers 2, 3 and 4 give 9, and an empty set
+                // gives 0.
                 var dataPoint = new MeasurementDataModel
                 {
-                    DateModified = answerSet.DateModified.DateTime.ToLocalTime(),
-                    Date = answerSet.DateCreated.DateTime.ToLocalTime(),
+                    DateModified = answerSet.DateModified.LocalDateTime,
+                    Date = answerSet.DateCreated.LocalDateTime,
                     Id = answerSet.Id,
                     IsSynced = answerSet.IsSynced,
                     MeasurementId = MeasurementId,
