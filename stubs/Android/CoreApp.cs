@@ -103,6 +103,9 @@ namespace Android.App
         public static void Start(Context from, Intent intent)
         {
             if (intent == null) throw new ArgumentNullException(nameof(intent));
+            // As on Android 7+ for an app that targets it: a file:// URI may not leave the app (a FileProvider's content:// may).
+            var data = (intent.Action == Intent.ActionChooser ? intent.ChooserTarget : intent)?.Data;
+            if (data?.Scheme == "file") throw new Android.OS.FileUriExposedException(data + " exposed beyond app through Intent.getData()");
             if (intent.Action == Intent.ActionChooser) { Device.OutsideIntent("share chooser: " + intent.Describe()); return; }
             var type = intent.TargetType ?? Resolve(intent);
             if (type == null)

@@ -62,6 +62,11 @@ namespace Android.OS
         }
     }
 
+    public class FileUriExposedException : Java.Lang.RuntimeException
+    {
+        public FileUriExposedException(string message) : base(message) { }
+    }
+
     public static class Environment
     {
         /// <summary>The "sd card": a folder in the device's data directory.</summary>

@@ -254,6 +254,12 @@ namespace Android.Support.V4.Content
         public void UnregisterReceiver(BroadcastReceiver receiver) => BroadcastRegistry.Unregister(BroadcastRegistry.Local, receiver);
         public bool SendBroadcast(Intent intent) => BroadcastRegistry.Send(Device.App, intent, BroadcastRegistry.Local);
     }
+
+    public class FileProvider : Java.Lang.Object
+    {
+        public static Android.Net.Uri GetUriForFile(Context context, string authority, Java.IO.File file)
+            => Android.Net.Uri.Parse("content://" + authority + "/" + System.IO.Path.GetRelativePath(Device.DataDir, file.AbsolutePath).Replace('\\', '/'));
+    }
 }
 
 namespace Android.Support.V7.App

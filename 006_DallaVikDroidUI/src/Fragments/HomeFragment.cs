@@ -137,6 +137,12 @@ namespace DallaVik.Droid.UI.Fragments
 
             UpdateQuoteOfTheWeek();
 
+            _quoteRemove.Click += (sender, e) =>
+            {
+                _quoteContainer.Visibility = ViewStates.Gone;
+                _userService.SetQuoteIdHidden(_quote.Id);
+            };
+
             _quoteFavouriteIcon.Click += (sender, e) =>
             {
                 _quote.IsFavourite = !_quote.IsFavourite;
@@ -175,11 +181,6 @@ namespace DallaVik.Droid.UI.Fragments
                     DrawableCompat.SetTint(_quoteIcon.Drawable, quoteColorInt);
                     _quoteBorder.SetBackgroundColor(quoteColorInt);
                     DrawableCompat.SetTint(_quoteRemove.Drawable, quoteColorInt);
-                    _quoteRemove.Click += (sender, e) =>
-                    {
-                        _quoteContainer.Visibility = ViewStates.Gone;
-                        _userService.SetQuoteIdHidden(_quote.Id);
-                    };
 
                     SetFavouriteIcon(_quoteFavouriteIcon, _quote.IsFavourite);
                 }

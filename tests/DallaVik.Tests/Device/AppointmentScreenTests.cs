@@ -83,6 +83,10 @@ namespace DallaVik.Tests.Device
             var form = device.Run("tap appointments_fragment_recyclerView 1");
             Assert.Contains("AddAppointmentTypeSpinner Spinner \"Consultation\"", form);
             Assert.Contains($"AddAppointmentDateText TextView \"{Shown(First.AddHours(10))}\"", form);
+            // A day picked and its time cancelled changes nothing.
+            device.Run("tap AddAppointmentDateText");
+            device.Run("dialog positive " + Day(Later));
+            Assert.Contains($"AddAppointmentDateText TextView \"{Shown(First.AddHours(10))}\"", device.Run("dialog negative"));
             device.Run("tap AddAppointmentLocationSpinner 3");
             device.Run("tap button");
 
@@ -110,6 +114,20 @@ namespace DallaVik.Tests.Device
         }
 
         [Fact]
+        public async Task An_appointment_removed_on_the_server_leaves_the_schedule_when_the_dashboard_resumes()
+        {
+            var (device, email, _) = await WithOneAppointment();
+            using var _d = device;
+            Assert.Contains("tv_appointment_type TextView \"Consultation\"", device.Run("page 3"));
+
+            Server(d => d.Members.First(m => m.Email == email).Appointments.Clear());
+            device.Run("menu dashboard_settings");
+            var schedule = device.Run("back");
+            Assert.Contains("empty_appt_state_subtitle", schedule);
+            Assert.DoesNotContain("tv_appointment_type", schedule);
+        }
+
+        [Fact]
         public async Task The_guide_downloads_into_the_device_storage_and_an_intent_to_view_it_is_printed()
         {
             var (device, data, _) = await Dashboard();
@@ -119,7 +137,7 @@ namespace DallaVik.Tests.Device
             Assert.Contains("dialog AlertDialog \"File downloaded\"", device.Run("tap appointment_guide_button button"));
             var pdf = Assert.Single(Directory.GetFiles(Path.Combine(data, "sdcard", "DallaVik"), "*_appointment_guide.pdf"));
             Assert.StartsWith("%PDF", File.ReadAllText(pdf));
-            Assert.Contains($"ACTION_VIEW file://{pdf} type=application/pdf", device.Run("dialog neutral"));
+            Assert.Contains($"ACTION_VIEW content://com.norlalor.dallavik.fileprovider/{Path.GetRelativePath(data, pdf)} type=application/pdf", device.Run("dialog neutral"));
         }
     }
 }

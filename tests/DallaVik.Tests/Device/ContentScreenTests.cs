@@ -136,6 +136,11 @@ namespace DallaVik.Tests.Device
             var (device, data, _) = await Dashboard();
             using var _d = device;
             device.Run("page 1");
+            // A file where the audio folder goes: the download fails, says so and can be tried again.
+            var folder = Path.Combine(data, "files", "mindfulness");
+            File.WriteAllText(folder, "");
+            Assert.Contains("TV_Banner_Text TextView \"Something went wrong. Please try again.\"", device.Run("tap FragmentAllMindfulnessRecyclerView 1 mindful_download"));
+            File.Delete(folder);
             var row = device.Run("tap FragmentAllMindfulnessRecyclerView 1 mindful_download");
             Assert.Contains("module_icon ImageView \"@drawable/play\"", row);
             Assert.Single(Directory.GetFiles(Path.Combine(data, "files", "mindfulness"), "module-1214-2.mp3"));

@@ -137,15 +137,20 @@ namespace DallaVik.Tests.Device
         public async Task Export_saves_a_csv_of_my_data_and_offers_to_share_it()
         {
             var email = await Register();
-            var (device, _, _) = await Dashboard(email);
+            var (device, data, _) = await Dashboard(email);
             using var _d = device;
             Open(device, Privacy);
+            // A file where the export folder goes: the export fails, says so and can be tried again.
+            var folder = Path.Combine(data, "sdcard", "DallaVik");
+            File.WriteAllText(folder, "");
+            Assert.Contains("TV_Banner_Text TextView \"Something went wrong. Please try again.\"", device.Run("tap export_button button"));
+            File.Delete(folder);
 
             Assert.Contains("dialog AlertDialog \"File downloaded\"", device.Run("tap export_button button"));
             var shared = device.Run("dialog neutral");
-            var file = Regex.Match(shared, @"outside: share chooser: .*ACTION_VIEW file://(\S+\.csv) type=text/csv");
+            var file = Regex.Match(shared, @"outside: share chooser: .*ACTION_VIEW content://com\.norlalor\.dallavik\.fileprovider/(\S+\.csv) type=text/csv");
             Assert.True(file.Success, shared);
-            Assert.Contains("Profile,Email," + email, File.ReadAllText(file.Groups[1].Value));
+            Assert.Contains("Profile,Email," + email, File.ReadAllText(Path.Combine(data, file.Groups[1].Value)));
         }
 
         [Fact]
@@ -200,6 +205,22 @@ namespace DallaVik.Tests.Device
             Assert.Contains("dialog AlertDialog \"Remove link\"", again.Run("swipe recycler_view 0"));
             Assert.Contains("email_value EditText", again.Run("dialog positive"));
             Assert.True(Server(d => d.Links.Single(l => l.InvitedEmail == carer).Deleted));
+        }
+
+        [Fact]
+        public async Task Removing_a_link_the_server_no_longer_has_says_so_and_shows_the_link_again()
+        {
+            var (patient, carer) = await LinkRequest();
+            Server(d => d.Links.Single(l => l.InvitedEmail == carer).ApprovalStatus = 1);
+            var (device, _, _) = await Dashboard(patient);
+            using var _d = device;
+            Assert.Contains("link_status TextView \"Linked\"", Open(device, Link));
+
+            Server(d => d.Links.Single(l => l.InvitedEmail == carer).Deleted = true);
+            device.Run("swipe recycler_view 0");
+            var page = device.Run("dialog positive");
+            Assert.Contains("TV_Banner_Text TextView \"Something went wrong. Please try again.\"", page);
+            Assert.Contains("tv_account_email TextView \"" + carer + "\"", page);
         }
 
         [Fact]

@@ -14,6 +14,7 @@ using DallaVik.Droid.UI.Interfaces;
 using DallaVik.Droid.UI.ViewHolders;
 using Plugin.Connectivity;
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -31,7 +32,7 @@ namespace DallaVik.Droid.UI.Adapters.Mindfulness
         const int MIN_DOWNLOAD_VAL = 0;
         const int REFRESH_UI_COUNT = 50;
 
-        Dictionary<int, int> DownloadProgresses = new Dictionary<int, int>();
+        ConcurrentDictionary<int, int> DownloadProgresses = new ConcurrentDictionary<int, int>();
         IMindfulnessModuleService _mindfulnessModuleService;
         IDashboardEventHandler _dashboardEventHandler;
         Context _context;
@@ -175,8 +176,12 @@ namespace DallaVik.Droid.UI.Adapters.Mindfulness
                         {
                             ((Android.App.Activity)_context).RunOnUiThread(() =>
                             {
-                                _modules.RemoveAt(vh.LayoutPosition);
-                                NotifyItemRemoved(vh.LayoutPosition);
+                                var index = _modules.IndexOf(mindfulnessModule);
+                                if (index >= 0)
+                                {
+                                    _modules.RemoveAt(index);
+                                    NotifyItemRemoved(index);
+                                }
                             });
                         }
 
@@ -241,19 +246,19 @@ namespace DallaVik.Droid.UI.Adapters.Mindfulness
                     Task.Run(async () =>
                     {
 
-                        _modules[position].GetAudioFileMeta(_isMaleVoice).IsDownloading = true;
+                        module.GetAudioFileMeta(_isMaleVoice).IsDownloading = true;
 
                         _disableToggle?.Invoke(!_modules.Any(a => a.GetAudioFileMeta(_isMaleVoice).IsDownloading));
 
                         if (!DownloadProgresses.ContainsKey(position))
                         {
-                            DownloadProgresses.Add(position, 0);
+                            DownloadProgresses.TryAdd(position, 0);
                         }
 
                         _mindfulnessModuleService.SetDownloading(
-                            _modules[position].Id,
-                            _modules[position].GetAudioFileMeta(_isMaleVoice).MediaId,
-                            _modules[position].GetAudioFileMeta(_isMaleVoice).IsDownloading);
+                            module.Id,
+                            module.GetAudioFileMeta(_isMaleVoice).MediaId,
+                            module.GetAudioFileMeta(_isMaleVoice).IsDownloading);
 
                         WebClient client = new WebClient();
                         client.Proxy = null;
@@ -273,26 +278,45 @@ namespace DallaVik.Droid.UI.Adapters.Mindfulness
                                 });
                             }
                         };
-                        var content = await client.DownloadDataTaskAsync(_modules[position].GetAudioFileMeta(_isMaleVoice).AudioFileUrl);
-                        var fileName = string.Format(Constants.ModuleNameFormatted, _modules[position].GetAudioFileMeta(_isMaleVoice).MediaId, _modules[position].GetAudioFileMeta(_isMaleVoice).AudioFileVersion);
-                        var fileLoc = string.Format(Constants.ModuleDocumentsPath, AndroidApp.Context.FilesDir);
-                        if (!Directory.Exists(fileLoc))
+                        try
                         {
-                            Directory.CreateDirectory(fileLoc);
+                            var content = await client.DownloadDataTaskAsync(module.GetAudioFileMeta(_isMaleVoice).AudioFileUrl);
+                            var fileName = string.Format(Constants.ModuleNameFormatted, module.GetAudioFileMeta(_isMaleVoice).MediaId, module.GetAudioFileMeta(_isMaleVoice).AudioFileVersion);
+                            var fileLoc = string.Format(Constants.ModuleDocumentsPath, AndroidApp.Context.FilesDir);
+                            if (!Directory.Exists(fileLoc))
+                            {
+                                Directory.CreateDirectory(fileLoc);
+                            }
+
+                            var path = Path.Combine(fileLoc, fileName);
+                            FileStream Stream = new FileStream(path, FileMode.Create);
+                            await Stream.WriteAsync(content, 0, content.Length);
+                            Stream.Close();
+                        }
+                        catch (Exception)
+                        {
+                            module.GetAudioFileMeta(_isMaleVoice).IsDownloading = false;
+                            DownloadProgresses[position] = 0;
+                            _mindfulnessModuleService.SetDownloading(
+                                module.Id,
+                                module.GetAudioFileMeta(_isMaleVoice).MediaId,
+                                module.GetAudioFileMeta(_isMaleVoice).IsDownloading);
+                            ((Android.App.Activity)_context).RunOnUiThread(() =>
+                            {
+                                NotifyDataSetChanged();
+                                _disableToggle?.Invoke(!_modules.Any(a => a.GetAudioFileMeta(_isMaleVoice).IsDownloading));
+                                ((BaseActivity)_context).ShowUnexpectedErrorBanner(Constants.ErrorBannerTimeout);
+                            });
+                            return;
                         }
 
-                        var path = Path.Combine(fileLoc, fileName);
-                        FileStream Stream = new FileStream(path, FileMode.Create);
-                        await Stream.WriteAsync(content, 0, content.Length);
-                        Stream.Close();
-
-                        _modules[position].GetAudioFileMeta(_isMaleVoice).IsDownloaded = true;
-                        _modules[position].GetAudioFileMeta(_isMaleVoice).IsDownloading = false;
+                        module.GetAudioFileMeta(_isMaleVoice).IsDownloaded = true;
+                        module.GetAudioFileMeta(_isMaleVoice).IsDownloading = false;
                         DownloadProgresses[position] = 0;
                         _mindfulnessModuleService.SetDownloading(
-                            _modules[position].Id,
-                            _modules[position].GetAudioFileMeta(_isMaleVoice).MediaId,
-                            _modules[position].GetAudioFileMeta(_isMaleVoice).IsDownloading);
+                            module.Id,
+                            module.GetAudioFileMeta(_isMaleVoice).MediaId,
+                            module.GetAudioFileMeta(_isMaleVoice).IsDownloading);
                         ((Android.App.Activity)_context).RunOnUiThread(() =>
                         {
                             NotifyDataSetChanged();

@@ -74,10 +74,19 @@ namespace DallaVik.Droid.UI.Adapters.Quotes
                             if (!quote.IsFavourite && _settings.RemoveOnUnfavourite) {
                                 ((Activity)_context).RunOnUiThread(() =>
                                     {
-                                        _quotes.RemoveAt(vh.LayoutPosition);
-                                        NotifyItemRemoved(vh.LayoutPosition);
+                                        var index = _quotes.IndexOf(quote);
+                                        if (index >= 0)
+                                        {
+                                            _quotes.RemoveAt(index);
+                                            NotifyItemRemoved(index);
+                                        }
                                     });
                             }
+
+                            ((Activity)_context).RunOnUiThread(() =>
+                            {
+                                _settings.FavouritesClickCallback?.Invoke();
+                            });
                         });
                     };
                     vh.EventsBound = true;

@@ -1,3 +1,4 @@
+using System;
 using DallaVik.Droid.App.Enums;
 
 namespace DallaVik.Droid.UI.Adapters.Settings
@@ -5,6 +6,7 @@ namespace DallaVik.Droid.UI.Adapters.Settings
     public class QuoteAdapterSettings
     {
         public bool RemoveOnUnfavourite { get; set; }
+        public Action FavouritesClickCallback { get; set; }
         public EQuoteCardType CardType { get; set; }
     }
 }

@@ -27,6 +27,7 @@ namespace DallaVik.Droid.UI.Fragments.Appointments
         private readonly IAppointmentsService _appointmentsService;
 
         private DateTime _selectedDate;
+        private DateTime _pickedDate;
         private string _dateFormat;
 
         private AppointmentDataModel _appointmentData;
@@ -273,20 +274,20 @@ namespace DallaVik.Droid.UI.Fragments.Appointments
 
         private void ShowTimePickerDialog()
         {
-            var f = new TimePickerFragment(Activity, _selectedDate, this, String.Empty);
+            var f = new TimePickerFragment(Activity, _pickedDate, this, String.Empty);
             f.Show(Activity.FragmentManager, null);
         }
 
         public void OnDateSet(DatePicker view, int year, int monthOfYear, int dayOfMonth)
         {           
-            _selectedDate = new DateTime(year, monthOfYear + 1, dayOfMonth, 0,0,0);
+            _pickedDate = new DateTime(year, monthOfYear + 1, dayOfMonth, 0,0,0);
             ShowTimePickerDialog();
         }
         
         public void OnTimeSet(TimePicker view, int hourOfDay, int minute)
         {           
              TimeSpan timeOfDay = new TimeSpan(hourOfDay, minute, 0);
-            _selectedDate = _selectedDate.Date + timeOfDay;          
+            _selectedDate = _pickedDate.Date + timeOfDay;          
             _dateField.Text = _selectedDate.ToString(_dateFormat);
         }
 

@@ -116,9 +116,9 @@ namespace DallaVik.Droid.UI.Fragments.Appointments {
 
                     _appointments = _appointmentsService.GetFutureAppointmentsOrdered().ToList();
                     AddHeadingsToList();
+                    _adapter.Refresh(_appointments);
 
                     if(_appointments.Any()) {
-                        _adapter.Refresh(_appointments);
                         _emptyStateContainer.Visibility = ViewStates.Gone;
                     }else {
                         _emptyStateContainer.Visibility = ViewStates.Visible;
@@ -217,7 +217,7 @@ namespace DallaVik.Droid.UI.Fragments.Appointments {
                 Activity.RunOnUiThread(() => {
                     _activity.AlertDialog(Dictionary.Get("AppFileDownloadedTitle"), Dictionary.Get("AppFileDownloadedMessage"), Dictionary.Get("AppFileDialogOkButton"), () => {
                         Intent intent = new Intent(Intent.ActionView);
-                        intent.SetDataAndType(Android.Net.Uri.FromFile(new Java.IO.File(fullPath)), PDF_MIME_TYPE);
+                        intent.SetDataAndType(FileProvider.GetUriForFile(Activity, Activity.PackageName + ".fileprovider", new Java.IO.File(fullPath)), PDF_MIME_TYPE);
                         intent.SetFlags(ActivityFlags.GrantReadUriPermission);
                         Intent newIntent = Intent.CreateChooser(intent, Dictionary.Get("AppFileChooserTitle"));
 

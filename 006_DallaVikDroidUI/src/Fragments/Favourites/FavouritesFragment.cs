@@ -127,6 +127,7 @@ namespace DallaVik.Droid.UI.Fragments.Favourites
             {
                 CardType = App.Enums.EQuoteCardType.ENoDateCard,
                 RemoveOnUnfavourite = true,
+                FavouritesClickCallback = UpdateTotalCount
             };
             
             _quoteAdapter = new QuoteAdapter(Activity, _quoteService, quoteSettings, _favouriteQuotes);

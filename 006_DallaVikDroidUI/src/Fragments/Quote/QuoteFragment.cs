@@ -58,7 +58,7 @@ namespace DallaVik.Droid.UI.Fragments.Quote
                 await _quoteService.PullFromServerAsync(LanguageHelper.GetCurrentCulture());
                 GetQuotes();
 
-                Activity.RunOnUiThread(() =>
+                Activity?.RunOnUiThread(() =>
                 {
                     _adapter.Update(_quotes);
                 });

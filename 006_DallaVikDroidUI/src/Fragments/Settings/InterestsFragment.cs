@@ -45,6 +45,7 @@ namespace DallaVik.Droid.UI.Fragments.Settings
 
             var interestsLayout = view.FindViewById<LinearLayout>(Resource.Id.interests_layout);
             var icomoonTypeface = FontHelper.GetTypeface(Activity, "simple-line-icons.ttf");
+            _childViews.Clear();
             foreach (var interest in interests)
             {
                 var childView = LayoutInflater.Inflate(Resource.Layout.interests_list_item, null);

@@ -330,6 +330,7 @@ namespace DallaVik.Droid.UI.Fragments.Settings
       }
       else
       {
+          Update(_currentLink);
           _baseActivity.ShowUnexpectedErrorBanner(Constants.ErrorBannerTimeout);
       }
   });

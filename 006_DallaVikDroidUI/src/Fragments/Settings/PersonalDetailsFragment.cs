@@ -92,7 +92,7 @@ namespace DallaVik.Droid.UI.Fragments.Settings
             {
                 await _userService.SyncAsync(LanguageHelper.GetCurrentCulture());
                 _userModel = _userService.GetCurrentUser();
-                Activity.RunOnUiThread(() => UpdateUI(view));
+                Activity?.RunOnUiThread(() => UpdateUI(view));
             });
 
             if (!string.IsNullOrEmpty(_dataDisclaimerText))
@@ -274,8 +274,13 @@ namespace DallaVik.Droid.UI.Fragments.Settings
                     if (e.Position > 0)
                     {
                         birthYearField.Input = ((TextView)e.View).Text;
+                        _birthyearHasChanged |= ((TextView)e.View).Text != _userModel.YearOfBirth;
                         ((TextView)_birthyearSpinner.SelectedView).SetTextColor(new Color(ContextCompat.GetColor(Activity, Resource.Color.text_color)));
                         _yourDetailsForm.Validate(true);
+                    }
+                    else
+                    {
+                        birthYearField.Input = String.Empty;
                     }
                 };
 

@@ -28,6 +28,10 @@ namespace DallaVik.Droid.UI.Fragments.Settings
         private readonly IUserService _userService;
 
 
+        public SettingsFragment() : this(IoC.Container.Resolve<IFeaturesService>(), IoC.Container.Resolve<IUserService>())
+        {
+        }
+
         public SettingsFragment(IFeaturesService featuresService, IUserService userService)
         {
             _featuresService = featuresService;

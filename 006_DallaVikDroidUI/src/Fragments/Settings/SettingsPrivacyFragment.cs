@@ -18,7 +18,7 @@ using DallaVik.Droid.UI.Activities.Content;
 using DallaVik.Droid.UI.CustomViews;
 using DallaVik.Droid.UI.Fragments.Base;
 using Plugin.Connectivity;
-using Uri = Android.Net.Uri;
+using Unity;
 
 namespace DallaVik.Droid.UI.Fragments.Settings
 {
@@ -32,6 +32,13 @@ namespace DallaVik.Droid.UI.Fragments.Settings
 
         private StateButton _deleteButton;
         private StateButton _exportButton;
+
+        public SettingsPrivacyFragment() : this(
+            IoC.Container.Resolve<IAccountService>(),
+            IoC.Container.Resolve<IDictionaryItemService>(),
+            IoC.Container.Resolve<IUserService>())
+        {
+        }
 
         public SettingsPrivacyFragment(
             IAccountService accountService, 
@@ -252,7 +259,21 @@ namespace DallaVik.Droid.UI.Fragments.Settings
             _exportButton.StartBusy();
             Task.Run(async () =>
             {
-                var fullPath = await _accountService.ExportToCsv(Droid.App.Helpers.LanguageHelper.GetCurrentCulture());
+                string fullPath;
+                try
+                {
+                    fullPath = await _accountService.ExportToCsv(Droid.App.Helpers.LanguageHelper.GetCurrentCulture());
+                }
+                catch (Exception)
+                {
+                    Activity.RunOnUiThread(() =>
+                    {
+                        ((BaseActivity) Activity).ShowUnexpectedErrorBanner(
+                            Constants.ErrorBannerTimeout);
+                        _exportButton.StopBusy();
+                    });
+                    return;
+                }
                 Activity.RunOnUiThread(_exportButton.StopBusy);
 
                 if (!string.IsNullOrEmpty(fullPath))
@@ -266,8 +287,8 @@ namespace DallaVik.Droid.UI.Fragments.Settings
                             () =>
                             {
                                 var intent = new Intent(Intent.ActionView);
-                                intent.SetDataAndType(Uri.FromFile(new File(fullPath)), CSV_EXTENSION);
-                                intent.SetFlags(ActivityFlags.NoHistory);
+                                intent.SetDataAndType(FileProvider.GetUriForFile(Activity, Activity.PackageName + ".fileprovider", new File(fullPath)), CSV_EXTENSION);
+                                intent.SetFlags(ActivityFlags.NoHistory | ActivityFlags.GrantReadUriPermission);
                                 var chooser = Intent.CreateChooser(intent,
                                     Dictionary.Get("AppFileChooserTitle"));
                                 try

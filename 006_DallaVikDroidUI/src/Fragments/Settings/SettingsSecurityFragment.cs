@@ -3,6 +3,7 @@ using Android.OS;
 using Android.Views;
 using Android.Widget;
 using DallaVik.Business.Constants;
+using DallaVik.Business.DependencyResolution;
 using DallaVik.Business.Interfaces;
 using DallaVik.Droid.App;
 using DallaVik.Droid.App.Helpers;
@@ -12,6 +13,7 @@ using DallaVik.Droid.UI.Fragments.Base;
 using DallaVik.Droid.UI.Models.Forms;
 using DallaVik.Droid.UI.Models.InputModels;
 using Plugin.Connectivity;
+using Unity;
 
 namespace DallaVik.Droid.UI.Fragments.Settings
 {
@@ -22,6 +24,10 @@ namespace DallaVik.Droid.UI.Fragments.Settings
         private ChangePasswordForm _changePasswordForm;
         private StateButton _stateButton;
         private TextView _password;
+
+        public SettingsSecurityFragment() : this(IoC.Container.Resolve<IAccountService>())
+        {
+        }
 
         public SettingsSecurityFragment(IAccountService accountService)
         {
