@@ -107,7 +107,7 @@ namespace Android.App
             var type = intent.TargetType ?? Resolve(intent);
             if (type == null)
             {
-                if (IsOutside(intent)) { Device.OutsideIntent(OutsideName(intent) + ": " + intent.Describe()); return; }
+                if (IsOutside(intent) && !Device.MissingApps.Contains(OutsideName(intent))) { Device.OutsideIntent(OutsideName(intent) + ": " + intent.Describe()); return; }
                 throw new ActivityNotFoundException("No Activity found to handle " + intent);
             }
             if (!typeof(Activity).IsAssignableFrom(type)) throw new ActivityNotFoundException(type.FullName + " is not an activity");

@@ -179,6 +179,8 @@ namespace Android.App
         public static void Log(string line) { lock (_notes) _notes.AppendLine(line); }
         public static void Toast(string text) => Log("toast: " + text);
         public static void OutsideIntent(string what) => Log("outside: " + what);
+        /// <summary>Outside apps this device lacks (e.g. "e-mail app"): starting one throws ActivityNotFoundException.</summary>
+        public static readonly HashSet<string> MissingApps = new HashSet<string>();
         public static void LogException(Exception ex)
         {
             if (ex is TargetInvocationException tie && tie.InnerException != null) ex = tie.InnerException;

@@ -11,6 +11,7 @@ using DallaVik.Droid.UI.Models.Forms;
 using DallaVik.Droid.UI.Models.AccountLink;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using DallaVik.ServiceAccess;
 using DallaVik.Business.Models;
@@ -228,7 +229,7 @@ namespace DallaVik.Droid.UI.AutoMapper
                 // AddDataMeasurementViewHolder > entity
                 cfg.CreateMap<AddDataMeasurementViewHolder, MeasurementDataModel>()
                     .ForMember(s => s.MeasurementId, c => c.MapFrom(m => m.MeasurementId))
-                    .ForMember(s => s.Value, c => c.MapFrom(m => double.Parse(m.Input.Text)));
+                    .ForMember(s => s.Value, c => c.MapFrom(m => double.Parse(m.Input.Text.Replace(',', '.'), CultureInfo.InvariantCulture)));
 
 
                 // Measurement  

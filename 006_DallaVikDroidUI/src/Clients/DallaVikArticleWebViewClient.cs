@@ -70,11 +70,11 @@ namespace DallaVik.Droid.UI.Clients
         /// </summary>
         private bool FollowLink(string url)
         {
-            if (url.Contains(Constants.DallaVikScheme))
+            if (url.StartsWith(Constants.DallaVikScheme))
             {
-                // The id is the text after the scheme's length; for example, the scheme followed
-                // by 42 gives 42. Non-numeric text makes Convert throw.
-                var articleId = Convert.ToInt32(url.Substring(Constants.DallaVikScheme.Length));
+                // The id is the link's host; for example, the scheme followed by 42 or by 42/
+                // gives 42. A non-numeric host makes Convert throw.
+                var articleId = Convert.ToInt32(Android.Net.Uri.Parse(url).Host);
                 // Offline, an article still opens if it is stored locally; otherwise the
                 // connection alert shows and nothing opens.
                 if (CrossConnectivity.Current.IsConnected || _articleService.IsStoredLocally(articleId))

@@ -70,11 +70,11 @@ namespace DallaVik.Droid.UI.Clients
         /// </summary>
         private bool FollowLink(string url)
         {
-            if (url.Contains(Constants.DallaVikScheme))
+            if (url.StartsWith(Constants.DallaVikScheme))
             {
-                // The grid id is the text past the scheme's length, so the scheme followed by 7
-                // gives 7; non-numeric text throws FormatException.
-                var gridId = Convert.ToInt32(url.Substring(Constants.DallaVikScheme.Length));
+                // The grid id is the link's host, so the scheme followed by 7 or by 7/ gives 7; a
+                // non-numeric host throws FormatException.
+                var gridId = Convert.ToInt32(Android.Net.Uri.Parse(url).Host);
                 // Unlike articles, grid pages have no local-copy check here: without a connection
                 // only the alert is shown.
                 if (CrossConnectivity.Current.IsConnected)

@@ -81,6 +81,8 @@ namespace DallaVik.Droid.UI.Helpers
 
         protected override void ComputeSize()
         {
+            base.ComputeSize();
+
             var longest = MXAxis.LongestLabel;
             MAxisLabelPaint.SetTypeface(MXAxis.Typeface);
             MAxisLabelPaint.TextSize = MXAxis.TextSize;
@@ -98,8 +100,6 @@ namespace DallaVik.Droid.UI.Helpers
 
             FSize.RecycleInstance(labelRotatedSize);
             FSize.RecycleInstance(labelSize);
-
-            base.ComputeSize();
         }
 
         public override void RenderLimitLineLabel(Canvas c, LimitLine limitLine, float[] position, float yOffset)

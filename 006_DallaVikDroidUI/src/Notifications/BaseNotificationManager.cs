@@ -107,7 +107,7 @@ namespace DallaVik.Droid.UI.Notifications
             if (lastQuestionnareEntryDate == null)
                 return TimeSpan.FromSeconds(5);
 
-            var lastEntryDate = lastQuestionnareEntryDate.Value.DateTime;
+            var lastEntryDate = lastQuestionnareEntryDate.Value.UtcDateTime;
             // Example: if the delay constant were 7 days and the last entry was 3 days ago, this
             // gives about 4 days. An entry 10 days ago gives minus 3 days, which is clamped below
             // to 5 seconds.

@@ -124,6 +124,29 @@ namespace DallaVik.Tests.Device
             Assert.Contains("outside: e-mail app", device.Run("tap button"));
         }
 
+        [Fact]
+        public void Without_an_email_app_the_open_email_buttons_leave_the_success_screens_open()
+        {
+            using var device = new DeviceSession(NewDeviceData());
+            Android.App.Device.MissingApps.Add("e-mail app");
+            try
+            {
+                device.Run("start RegisterSuccessActivity");
+                var register = device.Run("tap button");
+                Assert.Contains("== RegisterSuccessActivity", register);
+                Assert.DoesNotContain("E/AndroidRuntime", register);
+
+                device.Run("start ForgottenPasswordSuccessActivity");
+                var forgotten = device.Run("tap button");
+                Assert.Contains("== ForgottenPasswordSuccessActivity", forgotten);
+                Assert.DoesNotContain("E/AndroidRuntime", forgotten);
+            }
+            finally
+            {
+                Android.App.Device.MissingApps.Clear();
+            }
+        }
+
         // ---- links ----
 
         [Fact]
@@ -149,6 +172,8 @@ namespace DallaVik.Tests.Device
             var inside = device.Run("link dallavik://1001");
             Assert.Contains("content WebView \"Terms and conditions", inside);
             Assert.Contains("(below: GridContentPageActivity, LoginActivity)", inside);
+            Assert.Contains("content WebView \"Privacy policy", device.Run("link dallavik://1002/"));
+            Assert.Contains("dialog AlertDialog \"Open external link?\"", device.Run("link https://www.example.org/share?to=dallavik://1002"));
         }
 
         // ---- updated terms ----

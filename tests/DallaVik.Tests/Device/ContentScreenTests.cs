@@ -40,6 +40,10 @@ namespace DallaVik.Tests.Device
             Assert.Contains("Go to bed and get up at the same time each day.", article);
             Assert.Contains("tv_article_title TextView \"Staying active\"", device.Run("link dallavik://1102"));
             device.Run("back");
+            Assert.Contains("tv_article_title TextView \"Staying active\"", device.Run("link dallavik://1102/"));
+            device.Run("back");
+            Assert.Contains("dialog AlertDialog \"Open external link?\"", device.Run("link https://www.example.org/share?to=dallavik://1102"));
+            device.Run("dialog negative");
             Assert.Contains("dialog AlertDialog \"Open external link?\"", device.Run("link https://www.example.org/sleep"));
             Assert.Contains("outside: browser: ACTION_VIEW https://www.example.org/sleep", device.Run("dialog positive"));
         }
@@ -148,6 +152,17 @@ namespace DallaVik.Tests.Device
             var player = device.Run("tap FragmentAllMindfulnessRecyclerView 1");
             Assert.Contains("audio_seekbar SeekBar \"5000/10000\"", player);
             Assert.Contains("[analytics] play_mindfulness {item_name=Body scan}", player);
+        }
+
+        [Fact]
+        public async Task The_player_started_without_a_module_closes_without_error()
+        {
+            var (device, _, _) = await Dashboard();
+            using var _d = device;
+            var screen = device.Run("start AudioPlayerActivity");
+
+            Assert.Contains("== DashboardActivity", screen);
+            Assert.DoesNotContain("E/AndroidRuntime", screen);
         }
 
         [Fact]

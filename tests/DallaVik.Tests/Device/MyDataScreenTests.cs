@@ -97,6 +97,23 @@ namespace DallaVik.Tests.Device
         }
 
         [Fact]
+        public async Task A_reading_typed_with_the_keyboards_decimal_point_is_saved_as_typed_in_a_comma_locale()
+        {
+            Environment.SetEnvironmentVariable("DALLAVIK_LOCALE", "de-DE");
+            try
+            {
+                var (device, _, email) = await Dashboard();
+                using var _d = device;
+                AddWeight(device, "25.5");
+                Assert.True(await Eventually(() => Member(email).Measurements.Any(r => r.MeasurementValueInputted == 25.5)));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("DALLAVIK_LOCALE", null);
+            }
+        }
+
+        [Fact]
         public async Task My_data_charts_two_readings_of_different_dates_and_the_disclaimer_stays_dismissed()
         {
             var (device, data, _) = await Dashboard();

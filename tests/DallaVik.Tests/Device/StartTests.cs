@@ -25,6 +25,28 @@ namespace DallaVik.Tests.Device
         }
 
         [Fact]
+        public void A_first_start_whose_dictionary_download_fails_shows_the_error_and_ok_closes_the_app()
+        {
+            var data = NewDeviceData();
+            var closed = new TcpListener(IPAddress.Loopback, 0);
+            closed.Start();
+            var root = Environment.GetEnvironmentVariable("DALLAVIK_API_ROOT");
+            Environment.SetEnvironmentVariable("DALLAVIK_API_ROOT", $"http://{IPAddress.Loopback}:{((IPEndPoint)closed.LocalEndpoint).Port}/");
+            closed.Stop();
+            try
+            {
+                using var device = new DeviceSession(data);
+
+                Assert.Contains("\"Something went wrong. Please try again.\"", device.StartScreen);
+                Assert.Contains("(no activity: the app is closed)", device.Run("dialog neutral"));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("DALLAVIK_API_ROOT", root);
+            }
+        }
+
+        [Fact]
         public void Leaving_a_login_field_shows_its_message()
         {
             using var device = new DeviceSession(NewDeviceData());

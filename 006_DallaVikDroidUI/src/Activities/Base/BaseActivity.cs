@@ -157,14 +157,21 @@ namespace DallaVik.Droid.UI.Activities.Base
                     alertDialog.SetTitle(title);
                 }
                 alertDialog.SetMessage(message);
+                var answered = false;
                 alertDialog.SetPositiveButton(continueButtonText, (senderAlert, args) => {
+                    answered = true;
                     onPossitiveButtonClick?.Invoke();
                 });
                 alertDialog.SetNegativeButton(dismissButtonText, (senderAlert, args) => {
+                    answered = true;
                     dismissAction?.Invoke();
                 });
                 var dismissalListener = new OnDismissCancelListener(() => {
-                    dismissAction?.Invoke();
+                    if (!answered)
+                    {
+                        answered = true;
+                        dismissAction?.Invoke();
+                    }
                 });
                 alertDialog.SetOnDismissListener(dismissalListener);
                 alertDialog.SetOnCancelListener(dismissalListener);

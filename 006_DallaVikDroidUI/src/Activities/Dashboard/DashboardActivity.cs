@@ -195,13 +195,19 @@ namespace DallaVik.Droid.UI.Activities.Dashboard
 
             if (_cameFromSetup)
             {
-                // Profile completion and link setup run off the UI thread. The Task from
-                // CompleteMemberLinkSetup is not awaited here, so this Task.Run finishes once that
-                // method reaches its first await.
-                Task.Run(() => 
+                // Profile completion and link setup run off the UI thread; a failing link step
+                // shows the error banner.
+                Task.Run(async () => 
                 {
                     _userService.SetProfileSetupComplete();
-                    CompleteMemberLinkSetup();
+                    try
+                    {
+                        await CompleteMemberLinkSetup();
+                    }
+                    catch (Exception)
+                    {
+                        ShowUnexpectedErrorBanner(DallaVik.Business.Constants.Constants.ErrorBannerTimeout);
+                    }
                 });
             }
         }

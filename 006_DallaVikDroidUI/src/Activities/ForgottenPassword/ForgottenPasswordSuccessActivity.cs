@@ -36,7 +36,14 @@ namespace DallaVik.Droid.UI.Activities.ForgottenPassword
 
                 Intent intent = Intent.MakeMainSelectorActivity(Intent.ActionMain, Intent.CategoryAppEmail);
                 intent.AddFlags(ActivityFlags.NewTask);
-                StartActivity(intent);
+                try
+                {
+                    StartActivity(intent);
+                }
+                catch (ActivityNotFoundException)
+                {
+                    //Some users might not have an e-mail app.
+                }
 
         }
 

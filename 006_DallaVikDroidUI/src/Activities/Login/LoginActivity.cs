@@ -139,7 +139,7 @@ namespace DallaVik.Droid.UI.Activities.Login
         {
             if (e.ActionId == ImeAction.Done && !IsBusy)
             {
-                Task.Run(async () =>
+                RunOnUiThread(async () =>
                 {
                     IsBusy = true;
                     await Login(sender, e);

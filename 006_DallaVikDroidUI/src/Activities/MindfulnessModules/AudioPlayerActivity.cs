@@ -222,8 +222,8 @@ namespace DallaVik.Droid.UI.Activities.MindfulnessModules
 
         protected override void OnDestroy()
         {
-            _mediaPlayer.Stop();
-            _mediaPlayer.Release();
+            _mediaPlayer?.Stop();
+            _mediaPlayer?.Release();
             
             base.OnDestroy();
         }

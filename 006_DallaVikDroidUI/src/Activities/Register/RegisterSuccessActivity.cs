@@ -34,7 +34,14 @@ namespace DallaVik.Droid.UI.Activities.Register
             {
                 Intent emailIntent = Intent.MakeMainSelectorActivity(Intent.ActionMain, Intent.CategoryAppEmail);
                 emailIntent.AddFlags(ActivityFlags.NewTask);
-                this.StartActivity(emailIntent);
+                try
+                {
+                    this.StartActivity(emailIntent);
+                }
+                catch (ActivityNotFoundException)
+                {
+                    //Some users might not have an e-mail app.
+                }
             };
         }
 

@@ -128,6 +128,10 @@ namespace DallaVik.Droid.UI.Activities.Splash
                                 });
                             }
                         }
+                        else
+                        {
+                            ShowUnexpectedErrorAlert(null, Finish);
+                        }
                     });
                 }
             });

@@ -18,7 +18,7 @@ namespace DallaVik.Droid.UI.Models.Forms
             BindInputInteractions();
         }
 
-        [ValidationRequired("FirstNameRequiredMessage", 1, true)]
+        [ValidationRequired("EmailRequiredMessage", 1, true)]
         [ValidationEmail("EmailFormatMessage", 2, false)]
         public TextInputAndError EmailField { get; set; }
         
