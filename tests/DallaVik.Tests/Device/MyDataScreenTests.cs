@@ -99,14 +99,15 @@ namespace DallaVik.Tests.Device
         }
 
         [Fact]
-        public async Task A_reading_with_a_decimal_point_is_saved_on_a_device_whose_locale_writes_decimal_commas()
+        public async Task A_reading_typed_with_the_keyboards_decimal_point_is_saved_as_typed_in_a_comma_locale()
         {
             Environment.SetEnvironmentVariable("DALLAVIK_LOCALE", "de-DE");
             try
             {
-                var (device, _, _) = await Dashboard();
+                var (device, _, email) = await Dashboard();
                 using var _d = device;
                 AddWeight(device, "72.5");
+                Assert.True(await Eventually(() => Member(email).Measurements.Any(r => r.MeasurementValueInputted == 72.5)));
             }
             finally
             {
