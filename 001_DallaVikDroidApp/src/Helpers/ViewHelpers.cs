@@ -2,6 +2,7 @@ using Android.Content;
 using Android.Util;
 using Android.Views;
 using Android.Widget;
+using System;
 
 namespace DallaVik.Droid.App.Helpers
 {
@@ -31,7 +32,7 @@ namespace DallaVik.Droid.App.Helpers
             }
 
             var param = listView.LayoutParameters;
-            param.Height = totalHeight + (listView.DividerHeight * (listAdapter.Count - 1));
+            param.Height = totalHeight + (listView.DividerHeight * Math.Max(listAdapter.Count - 1, 0));
             listView.LayoutParameters = param;
             listView.RequestLayout();
 

@@ -35,12 +35,12 @@ namespace DallaVik.ServiceAccess.Clients
                 Encoding.UTF8,
                 _contentTypeJson);
 
-            Config.HttpClient.DefaultRequestHeaders.Authorization = authenticationToken != null ? new AuthenticationHeaderValue(_authenticationTokenType, authenticationToken) : null;
-            Config.HttpClient.DefaultRequestHeaders.Remove("cookie");
-            Config.HttpClient.DefaultRequestHeaders.TryAddWithoutValidation("cookie",ServerCookie.Instance.Cookie);
+            var request = new HttpRequestMessage(HttpMethod.Post, relativePath) { Content = json };
+            request.Headers.Authorization = authenticationToken != null ? new AuthenticationHeaderValue(_authenticationTokenType, authenticationToken) : null;
+            request.Headers.TryAddWithoutValidation("cookie",ServerCookie.Instance.Cookie);
 
             try{
-                var response = await Config.HttpClient.PostAsync(relativePath, json);
+                var response = await Config.HttpClient.SendAsync(request);
 
                 LogRequest(response);
 
@@ -55,10 +55,10 @@ namespace DallaVik.ServiceAccess.Clients
             string relativePath, string authenticationToken = null)
         {
             try{
-                Config.HttpClient.DefaultRequestHeaders.Authorization = authenticationToken != null ? new AuthenticationHeaderValue(_authenticationTokenType, authenticationToken) : null;
-                Config.HttpClient.DefaultRequestHeaders.Remove("cookie");
-                Config.HttpClient.DefaultRequestHeaders.TryAddWithoutValidation("cookie",ServerCookie.Instance.Cookie);
-                var result = await Config.HttpClient.GetAsync(relativePath);
+                var request = new HttpRequestMessage(HttpMethod.Get, relativePath);
+                request.Headers.Authorization = authenticationToken != null ? new AuthenticationHeaderValue(_authenticationTokenType, authenticationToken) : null;
+                request.Headers.TryAddWithoutValidation("cookie",ServerCookie.Instance.Cookie);
+                var result = await Config.HttpClient.SendAsync(request);
                 LogRequest(result);
                 return result;
 
@@ -70,12 +70,12 @@ namespace DallaVik.ServiceAccess.Clients
         protected async Task<HttpResponseMessage> DeleteAsync(
             string relativePath, string authenticationToken = null)
         {
-            Config.HttpClient.DefaultRequestHeaders.Authorization = authenticationToken != null ? new AuthenticationHeaderValue(_authenticationTokenType, authenticationToken) : null;
-            Config.HttpClient.DefaultRequestHeaders.Remove("cookie");
-            Config.HttpClient.DefaultRequestHeaders.TryAddWithoutValidation("cookie",ServerCookie.Instance.Cookie);
+            var request = new HttpRequestMessage(HttpMethod.Delete, relativePath);
+            request.Headers.Authorization = authenticationToken != null ? new AuthenticationHeaderValue(_authenticationTokenType, authenticationToken) : null;
+            request.Headers.TryAddWithoutValidation("cookie",ServerCookie.Instance.Cookie);
 
             try{
-                var result = await Config.HttpClient.DeleteAsync(relativePath);
+                var result = await Config.HttpClient.SendAsync(request);
                 LogRequest(result);
                 return result;
 
@@ -87,17 +87,17 @@ namespace DallaVik.ServiceAccess.Clients
         protected async Task<HttpResponseMessage> PutAsync<TRequest>(
            string relativePath, TRequest data, string authenticationToken = null)
         {
-            Config.HttpClient.DefaultRequestHeaders.Authorization = authenticationToken != null ? new AuthenticationHeaderValue(_authenticationTokenType, authenticationToken) : null;
-            Config.HttpClient.DefaultRequestHeaders.Remove("cookie");
-            Config.HttpClient.DefaultRequestHeaders.TryAddWithoutValidation("cookie",ServerCookie.Instance.Cookie);
+            var request = new HttpRequestMessage(HttpMethod.Put, relativePath);
+            request.Headers.Authorization = authenticationToken != null ? new AuthenticationHeaderValue(_authenticationTokenType, authenticationToken) : null;
+            request.Headers.TryAddWithoutValidation("cookie",ServerCookie.Instance.Cookie);
 
-            var json = new StringContent(
+            request.Content = new StringContent(
                 JsonConvert.SerializeObject(data),
                 Encoding.UTF8,
                 _contentTypeJson);
 
             try{
-                var result = await Config.HttpClient.PutAsync(relativePath, json);
+                var result = await Config.HttpClient.SendAsync(request);
                 LogRequest(result);
                 return result;
 

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using DallaVik.Business.Interfaces;
 using DallaVik.Business.Models.MyData;
+using DallaVik.ServiceAccess.Interfaces;
 using Xunit;
 using static DallaVik.Tests.Api.ApiServer;
 
@@ -72,6 +73,21 @@ namespace DallaVik.Tests.Api
             store.UpdateAccountStore(userId, fresh, store.GetRefreshToken(userId), DateTime.UtcNow.AddSeconds(-1));
             Assert.Equal("", await auth.GetAuthTokenAsync());
             Assert.Equal(logouts + 1, TestApp.LogoutCount);
+        }
+
+        [Fact]
+        public async Task Calls_at_the_same_time_reach_the_server_each_with_its_own_token()
+        {
+            var ann = await Register(firstName: "Ann");
+            var (bob, _) = await NewMember(firstName: "Bob");
+            var tokens = await Task.WhenAll(new[] { ann, bob }.Select(async e => (await TestApp.Resolve<IAccountClient>().LoginAsync(e, Password)).Response.AccessToken));
+            var users = TestApp.Resolve<IUserClient>();
+
+            for (var round = 0; round < 300; round++)
+            {
+                var profiles = await Task.WhenAll(Enumerable.Range(0, 40).Select(i => Task.Run(() => users.GetProfile(tokens[i % 2]))));
+                Assert.Equal(Enumerable.Range(0, 40).Select(i => i % 2 == 0 ? "Ann" : "Bob"), profiles.Select(p => p.FirstName));
+            }
         }
 
         [Fact]
