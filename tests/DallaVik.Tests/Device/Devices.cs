@@ -1,8 +1,10 @@
 // What the screen tests share: a new device folder, a new e-mail, a member logged in on a new device at the Dashboard,
-// and a server content file changed for the length of a test.
+// a server content file changed and the server out of reach, each for the length of a test.
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Threading.Tasks;
 using DallaVik.Device;
 using DallaVikApi;
@@ -32,6 +34,17 @@ namespace DallaVik.Tests.Device
             device.Run("type loginActivity_passwordInput " + Password);
             Assert.Contains("== DashboardActivity", device.Run("tap button"));
             return (device, data, email);
+        }
+
+        /// <summary>Points the app at a loopback port where nothing listens, for the length of a test.</summary>
+        public static IDisposable NoServer()
+        {
+            var closed = new TcpListener(IPAddress.Loopback, 0);
+            closed.Start();
+            var root = Environment.GetEnvironmentVariable("DALLAVIK_API_ROOT");
+            Environment.SetEnvironmentVariable("DALLAVIK_API_ROOT", $"http://{IPAddress.Loopback}:{((IPEndPoint)closed.LocalEndpoint).Port}/");
+            closed.Stop();
+            return new Restore(() => Environment.SetEnvironmentVariable("DALLAVIK_API_ROOT", root));
         }
 
         /// <summary>Changes a content file of the server for the length of a test.</summary>

@@ -1,8 +1,6 @@
 // The start path on the device stand-in: application, splash, launch (dictionary download, and the sync again when the
 // locale changed) and login, with what crash reporting gets when the server can't be reached.
 using System;
-using System.Net;
-using System.Net.Sockets;
 using System.Threading.Tasks;
 using DallaVik.Device;
 using DallaVik.Tests.Api;
@@ -28,21 +26,12 @@ namespace DallaVik.Tests.Device
         public void A_first_start_whose_dictionary_download_fails_shows_the_error_and_ok_closes_the_app()
         {
             var data = NewDeviceData();
-            var closed = new TcpListener(IPAddress.Loopback, 0);
-            closed.Start();
-            var root = Environment.GetEnvironmentVariable("DALLAVIK_API_ROOT");
-            Environment.SetEnvironmentVariable("DALLAVIK_API_ROOT", $"http://{IPAddress.Loopback}:{((IPEndPoint)closed.LocalEndpoint).Port}/");
-            closed.Stop();
-            try
+            using (NoServer())
             {
                 using var device = new DeviceSession(data);
 
                 Assert.Contains("\"Something went wrong. Please try again.\"", device.StartScreen);
                 Assert.Contains("(no activity: the app is closed)", device.Run("dialog neutral"));
-            }
-            finally
-            {
-                Environment.SetEnvironmentVariable("DALLAVIK_API_ROOT", root);
             }
         }
 
@@ -109,12 +98,7 @@ namespace DallaVik.Tests.Device
         {
             var data = NewDeviceData();
             using (new DeviceSession(data)) { }
-            var closed = new TcpListener(IPAddress.Loopback, 0);
-            closed.Start();
-            var root = Environment.GetEnvironmentVariable("DALLAVIK_API_ROOT");
-            Environment.SetEnvironmentVariable("DALLAVIK_API_ROOT", $"http://{IPAddress.Loopback}:{((IPEndPoint)closed.LocalEndpoint).Port}/");
-            closed.Stop();
-            try
+            using (NoServer())
             {
                 using var device = new DeviceSession(data);
                 device.Run("type loginActivity_emailInput a@b.example");
@@ -123,10 +107,6 @@ namespace DallaVik.Tests.Device
 
                 Assert.Contains("TV_Banner_Text TextView \"Something went wrong. Please try again.\"", screen);
                 Assert.Contains("[crashlytics] System.Net.Http.HttpRequestException", screen);
-            }
-            finally
-            {
-                Environment.SetEnvironmentVariable("DALLAVIK_API_ROOT", root);
             }
         }
     }

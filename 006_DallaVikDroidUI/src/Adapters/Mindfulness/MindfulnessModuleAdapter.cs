@@ -278,6 +278,7 @@ namespace DallaVik.Droid.UI.Adapters.Mindfulness
                                 });
                             }
                         };
+                        var downloaded = false;
                         try
                         {
                             var content = await client.DownloadDataTaskAsync(module.GetAudioFileMeta(_isMaleVoice).AudioFileUrl);
@@ -292,25 +293,14 @@ namespace DallaVik.Droid.UI.Adapters.Mindfulness
                             FileStream Stream = new FileStream(path, FileMode.Create);
                             await Stream.WriteAsync(content, 0, content.Length);
                             Stream.Close();
+                            downloaded = true;
                         }
                         catch (Exception)
                         {
-                            module.GetAudioFileMeta(_isMaleVoice).IsDownloading = false;
-                            DownloadProgresses[position] = 0;
-                            _mindfulnessModuleService.SetDownloading(
-                                module.Id,
-                                module.GetAudioFileMeta(_isMaleVoice).MediaId,
-                                module.GetAudioFileMeta(_isMaleVoice).IsDownloading);
-                            ((Android.App.Activity)_context).RunOnUiThread(() =>
-                            {
-                                NotifyDataSetChanged();
-                                _disableToggle?.Invoke(!_modules.Any(a => a.GetAudioFileMeta(_isMaleVoice).IsDownloading));
-                                ((BaseActivity)_context).ShowUnexpectedErrorBanner(Constants.ErrorBannerTimeout);
-                            });
-                            return;
+                            // A failed download leaves the module to be downloaded again
                         }
 
-                        module.GetAudioFileMeta(_isMaleVoice).IsDownloaded = true;
+                        module.GetAudioFileMeta(_isMaleVoice).IsDownloaded = downloaded;
                         module.GetAudioFileMeta(_isMaleVoice).IsDownloading = false;
                         DownloadProgresses[position] = 0;
                         _mindfulnessModuleService.SetDownloading(
@@ -320,7 +310,14 @@ namespace DallaVik.Droid.UI.Adapters.Mindfulness
                         ((Android.App.Activity)_context).RunOnUiThread(() =>
                         {
                             NotifyDataSetChanged();
-                            _dashboardEventHandler?.UpdateMindfulnessData();
+                            if (downloaded)
+                            {
+                                _dashboardEventHandler?.UpdateMindfulnessData();
+                            }
+                            else
+                            {
+                                ((BaseActivity)_context).ShowUnexpectedErrorBanner(Constants.ErrorBannerTimeout);
+                            }
                             _disableToggle?.Invoke(!_modules.Any(a => a.GetAudioFileMeta(_isMaleVoice).IsDownloading));
                         });
                     });
