@@ -1,6 +1,6 @@
 using Android.Content;
 using Android.Support.V4.Content;
-using DallaVik.Droid.App.BroadcastRecievers;
+using DallaVik.Droid.App.BroadcastReceivers;
 using DallaVik.Droid.UI.Activities.Consent;
 using DallaVik.Droid.UI.Activities.Content;
 using DallaVik.Droid.UI.Activities.Login;

@@ -1,7 +1,7 @@
 using System;
 using Android.Content;
 
-namespace DallaVik.Droid.App.BroadcastRecievers
+namespace DallaVik.Droid.App.BroadcastReceivers
 {
     [BroadcastReceiver]
     public class AuthenticationBroadcastReceiver : BroadcastReceiver
