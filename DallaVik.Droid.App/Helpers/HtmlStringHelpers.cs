@@ -8,7 +8,7 @@ namespace DallaVik.Droid.App.Helpers
 
         public static ISpanned FromHtml(string text)
         {
-            if ((int)Build.VERSION.SdkInt >= 24)
+            if (Build.VERSION.SdkInt >= BuildVersionCodes.N)
                 return Html.FromHtml(text, FromHtmlOptions.ModeLegacy);
             else
                 return Html.FromHtml(text);
