@@ -34,14 +34,14 @@ namespace DallaVik.ServiceAccess.Clients
             throw new Exception("Cant get measurements");
         }
 
-        public async Task<IEnumerable<MeasurementDataPostReponse>> Post(string authToken, MeasurementDataRequest postRequest){
+        public async Task<IEnumerable<MeasurementDataPostResponse>> Post(string authToken, MeasurementDataRequest postRequest){
          
             var response = await PostAsync(POST_MEASUREMENT_DATA_ROUTE, postRequest, authToken);
 
             if (response.IsSuccessStatusCode)
             {
                 var json = await response.Content.ReadAsStringAsync();
-                return JsonConvert.DeserializeObject<IEnumerable<MeasurementDataPostReponse>>(json);
+                return JsonConvert.DeserializeObject<IEnumerable<MeasurementDataPostResponse>>(json);
             }
 
             throw new Exception("Cant post measurements");

@@ -8,7 +8,7 @@ namespace DallaVik.ServiceAccess.Interfaces
     public interface IMeasurementDataClient
     {
         Task<IEnumerable<MeasurementDataResponse>> GetAll(string authToken);
-        Task<IEnumerable<MeasurementDataPostReponse>> Post(string authToken, MeasurementDataRequest postRequest);
+        Task<IEnumerable<MeasurementDataPostResponse>> Post(string authToken, MeasurementDataRequest postRequest);
         Task<bool> Delete(string authToken, int id);
     }
 }

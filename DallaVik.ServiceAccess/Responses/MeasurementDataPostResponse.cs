@@ -5,7 +5,7 @@ using System;
 
 namespace DallaVik.ServiceAccess.Responses
 {
-    public class MeasurementDataPostReponse
+    public class MeasurementDataPostResponse
     {
         public int MeasurementNodeId { get; set; }
         public int GeneratedMeasurementEntryId { get; set; }
