@@ -7,7 +7,7 @@ namespace DallaVik.ServiceAccess.Interfaces
 {
     public interface IBaseQuestionnaireClient
     {
-        Task<QolQuestionnaireResponse> GetQuestionnaire(string authToke, string languageCode);
+        Task<QolQuestionnaireResponse> GetQuestionnaire(string authToken, string languageCode);
 
         Task<bool> PostAnswerSet(string authToken, QolAnswerSetRequest answerSet);
 
