@@ -133,9 +133,7 @@ namespace DallaVik.ServiceAccess.Clients
             if (response.IsSuccessStatusCode)
             {
                 var json = await response.Content.ReadAsStringAsync();
-                var result = JsonConvert.DeserializeObject<TokenResponse>(json);
-
-                return result;
+                return JsonConvert.DeserializeObject<TokenResponse>(json);
             }
             throw new UnauthorizedAccessException();
         }
@@ -166,7 +164,7 @@ namespace DallaVik.ServiceAccess.Clients
         {
             // The response is never inspected, so the method returns true whenever the post
             // completes without throwing, even on an error status.
-            var response = await PostAsync(string.Format(FORGOTTEN_PASSWORD_ROUTE, languageCode),
+            await PostAsync(string.Format(FORGOTTEN_PASSWORD_ROUTE, languageCode),
                 request, null);
             //Request wouldn't return a 200 OK because the call would take too long.
             return true;
@@ -190,8 +188,7 @@ namespace DallaVik.ServiceAccess.Clients
 
             if (response.IsSuccessStatusCode)
             {
-                var json = await response.Content.ReadAsStringAsync();
-                return json;
+                return await response.Content.ReadAsStringAsync();
             }
             return "";
 
