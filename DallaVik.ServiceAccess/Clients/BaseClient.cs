@@ -109,9 +109,9 @@ namespace DallaVik.ServiceAccess.Clients
         protected async Task<HttpResponseMessage> PostUrlFormEncodedAsync(string relativePath, object data)
         {
             var formData = ConvertToKeyValuePair(data);
-            var json = new FormUrlEncodedContent(formData);
+            var content = new FormUrlEncodedContent(formData);
             try{
-                var result = await Config.HttpClient.PostAsync(relativePath, json);
+                var result = await Config.HttpClient.PostAsync(relativePath, content);
                 LogRequest(result);
                 return result;
 
