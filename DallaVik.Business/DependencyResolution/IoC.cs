@@ -130,7 +130,7 @@ namespace DallaVik.Business.DependencyResolution
             Container.RegisterType<IFeaturesRepository, FeaturesRepository>(
               new Unity.Injection.InjectionConstructor(new Unity.Injection.ResolvedParameter<RealmConfiguration>(USER_REALM_CONFIGURATION_NAME)));
 
-            Container.RegisterType<IAccountLinkRepository, AccountLinkRepsoitory>(
+            Container.RegisterType<IAccountLinkRepository, AccountLinkRepository>(
               new Unity.Injection.InjectionConstructor(new Unity.Injection.ResolvedParameter<RealmConfiguration>(USER_REALM_CONFIGURATION_NAME)));
 
             Container.RegisterType<IQuoteRepository, QuoteRepository>(

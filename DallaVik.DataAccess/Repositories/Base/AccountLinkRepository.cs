@@ -5,10 +5,10 @@ using Realms;
 
 namespace DallaVik.DataAccess.Repositories.Base
 {
-    public class AccountLinkRepsoitory : BaseRepository<AccountLink>, IAccountLinkRepository
+    public class AccountLinkRepository : BaseRepository<AccountLink>, IAccountLinkRepository
     {
         [Preserve]
-        public AccountLinkRepsoitory(RealmConfiguration realmConfiguration) : base(realmConfiguration) { }
+        public AccountLinkRepository(RealmConfiguration realmConfiguration) : base(realmConfiguration) { }
 
         public AccountLink Get()
         {
