@@ -88,7 +88,7 @@ namespace DallaVik.Business.DependencyResolution
             Container.RegisterType<IUserRepository, UserRepository>(
                 new Unity.Injection.InjectionConstructor(new Unity.Injection.ResolvedParameter<RealmConfiguration>(USER_REALM_CONFIGURATION_NAME)));
 
-            Container.RegisterType<IQolQuestionSectionRespository, QolQuestionSectionRepository>(
+            Container.RegisterType<IQolQuestionSectionRepository, QolQuestionSectionRepository>(
                 new Unity.Injection.InjectionConstructor(new Unity.Injection.ResolvedParameter<RealmConfiguration>(USER_REALM_CONFIGURATION_NAME)));
 
             Container.RegisterType<IQolQuestionnaireRepository, QolQuestionnaireRepository>(

@@ -21,7 +21,7 @@ namespace DallaVik.Business.Services
 	public class QuestionnaireService : BaseAuthenticatedService, IQuestionnaireService
 	{
 		private readonly IQolQuestionnaireRepository _qolQuestionnaireRepository;
-		private readonly IQolQuestionSectionRespository _qolQuestionSectionRepository;
+		private readonly IQolQuestionSectionRepository _qolQuestionSectionRepository;
 		private readonly IQolQuestionRepository _qolQuestionRepository;
 		private readonly IQuestionnaireAnswerSetRepository _qolAnswerSetRepository;
 		private readonly IQolAnswerRepository _qolAnswerRepository;
@@ -34,7 +34,7 @@ namespace DallaVik.Business.Services
 		[Android.Runtime.Preserve]
 		public QuestionnaireService(
 			IQolQuestionnaireRepository qolQuestionnaireRepository,
-			IQolQuestionSectionRespository qolQuestionSectionRepository,
+			IQolQuestionSectionRepository qolQuestionSectionRepository,
 			IQolQuestionRepository qolQuestionRepository,
 			IQuestionnaireAnswerSetRepository qolAnswerSetRepository,
 			IQolAnswerRepository qolAnswerRepository,

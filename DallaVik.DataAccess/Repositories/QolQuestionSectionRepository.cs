@@ -5,7 +5,7 @@ using Realms;
 
 namespace DallaVik.DataAccess.Repositories
 {
-    public class QolQuestionSectionRepository : BaseRepository<QolQuestionSection>, IQolQuestionSectionRespository
+    public class QolQuestionSectionRepository : BaseRepository<QolQuestionSection>, IQolQuestionSectionRepository
         {
         [Preserve]
         public QolQuestionSectionRepository(RealmConfiguration realmConfiguration) : base(realmConfiguration) { }

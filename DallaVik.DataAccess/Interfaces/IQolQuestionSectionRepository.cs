@@ -3,7 +3,7 @@ using DallaVik.DataAccess.Interfaces.Base;
 
 namespace DallaVik.DataAccess.Interfaces
 {
-    public interface IQolQuestionSectionRespository : IBaseRepository<QolQuestionSection>
+    public interface IQolQuestionSectionRepository : IBaseRepository<QolQuestionSection>
     {
     }
 }
