@@ -128,7 +128,7 @@ namespace DallaVik.Business.Services
                 {
                     //Push all waiting data
                     var pushed = true;
-                    var unsyncedAppointments = _appointmentRepository.GetAllUnsycedData();
+                    var unsyncedAppointments = _appointmentRepository.GetAllUnsyncedData();
 
                     if (unsyncedAppointments.Any())
                     {
@@ -165,7 +165,7 @@ namespace DallaVik.Business.Services
                         var items = Mapper.Map<IEnumerable<Appointment>>(response);
 
                         //Replacing now would lose one saved during this sync, or not sent: it waits for the next sync
-                        if (_appointmentRepository.GetAllUnsycedData().Any())
+                        if (_appointmentRepository.GetAllUnsyncedData().Any())
                         {
                             return;
                         }

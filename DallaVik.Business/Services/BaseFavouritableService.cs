@@ -55,7 +55,7 @@ namespace DallaVik.Business.Services
 
         public async Task SyncWithServerAsync(string languageCode)
         {
-            foreach (var entity in EntityRepository.GetAllUnsycedData().ToList())
+            foreach (var entity in EntityRepository.GetAllUnsyncedData().ToList())
             {
                 await PostFavouriteAsync(entity.Id, entity.IsFavourite);
             }

@@ -125,7 +125,7 @@ namespace DallaVik.Business.Services
                 {
                     startedSync = true;
 
-                    var unsyncedItems = this._measurementDataRepository.GetAllUnsycedData();
+                    var unsyncedItems = this._measurementDataRepository.GetAllUnsyncedData();
                     if (unsyncedItems.Any())
                     {
                         var request = new MeasurementDataRequest()
@@ -151,7 +151,7 @@ namespace DallaVik.Business.Services
 
                     var allMeasurements = await _measurementDataClient.GetAll(authtoken);
                     // A refused delete, or a reading saved during this sync, waits for the next sync
-                    if (_measurementDataRepository.GetAllUnsycedData().Any(a => !a.IsDeleted || a.ApiId.HasValue))
+                    if (_measurementDataRepository.GetAllUnsyncedData().Any(a => !a.IsDeleted || a.ApiId.HasValue))
                         return;
                     _measurementDataRepository.DeleteAll();
                     _measurementDataRepository.AddOrUpdateMany(Mapper.Map<IEnumerable<MeasurementData>>(allMeasurements));

@@ -131,7 +131,7 @@ namespace DallaVik.Business.Services
 				_isSyncing = true;
 				try
 				{
-					IEnumerable<QolAnswerSetRequest> requests = Mapper.Map<IEnumerable<QolAnswerSetRequest>>(_qolAnswerSetRepository.GetAllUnsycedData().ToList());
+					IEnumerable<QolAnswerSetRequest> requests = Mapper.Map<IEnumerable<QolAnswerSetRequest>>(_qolAnswerSetRepository.GetAllUnsyncedData().ToList());
 
 					var pushed = true;
 					foreach (var request in requests)

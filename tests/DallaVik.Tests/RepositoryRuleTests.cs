@@ -32,10 +32,10 @@ namespace DallaVik.Tests
 
             data.SetIsDeleted(1, true);
             Assert.True(data.GetById(1).IsDeleted);
-            Assert.Equal(new[] { 1 }, data.GetAllUnsycedData().Select(a => a.Id));
+            Assert.Equal(new[] { 1 }, data.GetAllUnsyncedData().Select(a => a.Id));
 
             data.SetIsSynced(1, true);
-            Assert.Empty(data.GetAllUnsycedData());
+            Assert.Empty(data.GetAllUnsyncedData());
         }
 
         [Fact]
@@ -52,7 +52,7 @@ namespace DallaVik.Tests
             Assert.Equal(new[] { 1 }, quotes.GetFavourites().Select(a => a.Id));
             Assert.NotNull(quotes.GetById(1).DateFavourited);
             Assert.Null(quotes.GetById(2).DateFavourited);
-            Assert.Equal(new[] { 1, 2 }, quotes.GetAllUnsycedData().Select(a => a.Id).OrderBy(a => a));
+            Assert.Equal(new[] { 1, 2 }, quotes.GetAllUnsyncedData().Select(a => a.Id).OrderBy(a => a));
         }
     }
 }

@@ -6,7 +6,7 @@ namespace DallaVik.DataAccess.Interfaces.Base
 {
     public interface IBaseSynchronizableRepository<TEntity> where TEntity : IIdentifiable, ISynchronizable
     {
-        IEnumerable<TEntity> GetAllUnsycedData();
+        IEnumerable<TEntity> GetAllUnsyncedData();
         bool SetIsSynced(int id, bool isSynced);
 
         void SetIsDeleted(int id, bool isDeleted);

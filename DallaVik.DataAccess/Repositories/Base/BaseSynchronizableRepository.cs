@@ -52,7 +52,7 @@ namespace DallaVik.DataAccess.Repositories.Base
             }
         }
 
-        public IEnumerable<TEntity> GetAllUnsycedData() => Realm.GetInstance(_realmConfiguration).All<TEntity>()
+        public IEnumerable<TEntity> GetAllUnsyncedData() => Realm.GetInstance(_realmConfiguration).All<TEntity>()
             .ToList()
             .Where(a => !a.IsSynced);
 
