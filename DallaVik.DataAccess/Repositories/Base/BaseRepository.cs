@@ -54,7 +54,7 @@ namespace DallaVik.DataAccess.Repositories.Base
         private TEntity AddOrUpdate(Realm realm, TEntity entity)
         {
             var isNew = entity.Id == 0;
-            var exsiting = false;
+            var existing = false;
 
             if (isNew)
             {
@@ -70,10 +70,10 @@ namespace DallaVik.DataAccess.Repositories.Base
             }
             else
             {
-                exsiting = realm.Find<TEntity>(entity.Id) != null;
+                existing = realm.Find<TEntity>(entity.Id) != null;
             }
 
-            realm.Add(entity, exsiting);
+            realm.Add(entity, existing);
 
             return entity;
         }
