@@ -9,7 +9,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Android.Runtime;
-using DallaVik.Business.Comparitors;
+using DallaVik.Business.Comparators;
 using DallaVik.Business.Interfaces;
 using DallaVik.Data.Entities;
 using DallaVik.DataAccess.Interfaces;

@@ -1,7 +1,7 @@
 using DallaVik.Data.Entities;
 using System.Collections.Generic;
 
-namespace DallaVik.Business.Comparitors
+namespace DallaVik.Business.Comparators
 {
     public class ItemEqualityComparer : IEqualityComparer<DictionaryItem>
     {  
