@@ -201,7 +201,7 @@ namespace DallaVik.Business.DependencyResolution
 
             Container.RegisterType<IFavouritesService, FavouritesService>(new Unity.Lifetime.ContainerControlledLifetimeManager());
 
-            Container.RegisterType<IAppointmentsService, AppoinnmentsService>(new Unity.Lifetime.ContainerControlledLifetimeManager());
+            Container.RegisterType<IAppointmentsService, AppointmentsService>(new Unity.Lifetime.ContainerControlledLifetimeManager());
 
             Container.RegisterType<IFeaturesService, FeaturesService>(new Unity.Lifetime.ContainerControlledLifetimeManager());
 

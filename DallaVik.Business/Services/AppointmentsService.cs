@@ -22,7 +22,7 @@ using Android.Runtime;
 
 namespace DallaVik.Business.Services
 {
-    public class AppoinnmentsService : BaseAuthenticatedService, IAppointmentsService
+    public class AppointmentsService : BaseAuthenticatedService, IAppointmentsService
     {
         private readonly IAppointmentsClient _appointmentsClient;
 
@@ -40,7 +40,7 @@ namespace DallaVik.Business.Services
         private int _isSyncing;
 
         [Preserve]
-        public AppoinnmentsService(
+        public AppointmentsService(
             IAppointmentsClient appointmentsClient,
             IAppointmentsTypeRepository appointmentTypeRepository,
             IAppointmentsLocationRepository appointmentLocationRepository,
