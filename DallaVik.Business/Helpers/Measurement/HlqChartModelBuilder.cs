@@ -13,7 +13,7 @@ using DallaVik.Data.Entities;
 
 namespace DallaVik.Business.Helpers.Measurement
 {
-    public class HlqChartModelBuilder : QuestionnaireChartModelBulder, IHlqChartModelBuilder
+    public class HlqChartModelBuilder : QuestionnaireChartModelBuilder, IHlqChartModelBuilder
     {
         public HlqChartModelBuilder(IDictionaryItemService dictionary) : base(dictionary)
         {

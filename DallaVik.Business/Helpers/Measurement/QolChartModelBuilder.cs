@@ -13,7 +13,7 @@ using DallaVik.Data.Entities;
 
 namespace DallaVik.Business.Helpers.Measurement
 {
-    public class QolChartModelBuilder : QuestionnaireChartModelBulder, IQolChartModelBuilder
+    public class QolChartModelBuilder : QuestionnaireChartModelBuilder, IQolChartModelBuilder
     {
         public QolChartModelBuilder(IDictionaryItemService dictionary) : base(dictionary)
         {

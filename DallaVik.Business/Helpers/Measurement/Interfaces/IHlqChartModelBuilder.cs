@@ -1,6 +1,6 @@
 namespace DallaVik.Business.Helpers.Measurement.Interfaces
 {
-    public interface IHlqChartModelBuilder : IQuestionnaireChartModelBulder
+    public interface IHlqChartModelBuilder : IQuestionnaireChartModelBuilder
     {
     }
 }

@@ -1,6 +1,6 @@
 namespace DallaVik.Business.Helpers.Measurement.Interfaces
 {
-    public interface IQolChartModelBuilder : IQuestionnaireChartModelBulder
+    public interface IQolChartModelBuilder : IQuestionnaireChartModelBuilder
     {
     }
 }

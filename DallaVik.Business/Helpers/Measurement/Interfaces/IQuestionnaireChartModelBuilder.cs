@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 namespace DallaVik.Business.Helpers.Measurement.Interfaces
 {
-    public interface IQuestionnaireChartModelBulder
+    public interface IQuestionnaireChartModelBuilder
     {
         MyDataMeasurementGroupModel GetMeasurementGroupModel(QolQuestionnaireModel questionnaire, IEnumerable<QolAnswerSet> answerSets);
     }

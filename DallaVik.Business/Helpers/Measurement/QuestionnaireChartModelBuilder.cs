@@ -17,14 +17,14 @@ using DallaVik.Data.Entities;
 
 namespace DallaVik.Business.Helpers.Measurement
 {
-    public abstract class QuestionnaireChartModelBulder
+    public abstract class QuestionnaireChartModelBuilder
     {
         /// <summary>
         /// Dictionary service that subclasses read their chart text from.
         /// </summary>
         protected readonly IDictionaryItemService Dictionary;
 
-        protected QuestionnaireChartModelBulder(IDictionaryItemService dictionary)
+        protected QuestionnaireChartModelBuilder(IDictionaryItemService dictionary)
         {
             Dictionary = dictionary;
         }
