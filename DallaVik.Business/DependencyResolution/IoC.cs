@@ -26,7 +26,7 @@ namespace DallaVik.Business.DependencyResolution
     public static class IoC
     {
         private const string USER_REALM_CONFIGURATION_NAME = "UserRealmConfiguration";
-        private const string DEFUALT_REALM_CONFIGURATION_NAME = "DefualtRealmConfiguration";
+        private const string DEFAULT_REALM_CONFIGURATION_NAME = "DefaultRealmConfiguration";
 
         public static UnityContainer Container { get; set; }
 
@@ -52,7 +52,7 @@ namespace DallaVik.Business.DependencyResolution
 
             Container.RegisterInstance(activeConfig.Api);
 
-            Container.RegisterInstance(DEFUALT_REALM_CONFIGURATION_NAME, GetDefaultRealmConfiguration());
+            Container.RegisterInstance(DEFAULT_REALM_CONFIGURATION_NAME, GetDefaultRealmConfiguration());
 
             Container.RegisterType<IAccountStoreHelper, AccountStoreHelper>();
 
@@ -68,7 +68,7 @@ namespace DallaVik.Business.DependencyResolution
                 new Unity.Injection.InjectionConstructor(typeof(ApiConfig)));
 
             Container.RegisterType<IDictionaryItemRepository, DictionaryItemRepository>(
-               new Unity.Injection.InjectionConstructor(new Unity.Injection.ResolvedParameter<RealmConfiguration>(DEFUALT_REALM_CONFIGURATION_NAME)));
+               new Unity.Injection.InjectionConstructor(new Unity.Injection.ResolvedParameter<RealmConfiguration>(DEFAULT_REALM_CONFIGURATION_NAME)));
 
            Container.RegisterType<IAccountService, AccountService>(new Unity.Lifetime.ContainerControlledLifetimeManager());
 
@@ -138,7 +138,7 @@ namespace DallaVik.Business.DependencyResolution
 
 
             Container.RegisterType<IDictionaryItemRepository, DictionaryItemRepository>(
-               new Unity.Injection.InjectionConstructor(new Unity.Injection.ResolvedParameter<RealmConfiguration>(DEFUALT_REALM_CONFIGURATION_NAME)));
+               new Unity.Injection.InjectionConstructor(new Unity.Injection.ResolvedParameter<RealmConfiguration>(DEFAULT_REALM_CONFIGURATION_NAME)));
 
 
             Container.RegisterType<IQolClient, QolClient>(
