@@ -40,7 +40,7 @@ namespace DallaVik.Business.Services
 			IQolAnswerRepository qolAnswerRepository,
 			IDictionaryItemService dictionary,
 			IQolClient qolClient,
-			IHlqClient hlcClient,
+			IHlqClient hlqClient,
 			IAccountClient accountClient,
 			IAccountStoreHelper accountStoreHelper,
 			IAuthenticationService authenticationService,
@@ -50,7 +50,7 @@ namespace DallaVik.Business.Services
 			: base(accountStoreHelper, accountClient, authenticationService, serviceConfig)
 		{
 			_qolClient = qolClient;
-			_hlqClient = hlcClient;
+			_hlqClient = hlqClient;
 			_qolQuestionnaireRepository = qolQuestionnaireRepository;
 			_qolQuestionSectionRepository = qolQuestionSectionRepository;
 			_qolQuestionRepository = qolQuestionRepository;
