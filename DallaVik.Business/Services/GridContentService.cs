@@ -11,7 +11,7 @@ namespace DallaVik.Business.Services
     public class GridContentService : BaseService, IGridContentService
     {
         /// <summary>
-        /// Preserve stops the Xamarin linker from removing this constructor, which no shown code
+        /// Preserve stops the Xamarin linker from removing this constructor, which no code
         /// calls directly.
         /// </summary>
         [Android.Runtime.Preserve]
