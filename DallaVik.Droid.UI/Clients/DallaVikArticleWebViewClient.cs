@@ -94,7 +94,7 @@ namespace DallaVik.Droid.UI.Clients
                     _dictionary.Get("ExternalModalLinkSubTitle") + " " + _dictionary.Get("ExternalModalLinkInstruction"),
                     _dictionary.Get("ExternalModalLinkCancelButtonText"),
                     _dictionary.Get("ExternalModalLinkContinueButtonText"),
-                    onPossitiveButtonClick: () =>
+                    onPositiveButtonClick: () =>
                     {
                         // Runs only on the continue button; cancel leaves the user in the app.
                         var intent = new Intent(Intent.ActionView);

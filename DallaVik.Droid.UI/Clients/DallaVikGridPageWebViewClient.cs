@@ -93,7 +93,7 @@ namespace DallaVik.Droid.UI.Clients
                     _dictionary.Get("ExternalModalLinkSubTitle") + " " + _dictionary.Get("ExternalModalLinkInstruction"),
                     _dictionary.Get("ExternalModalLinkCancelButtonText"),
                     _dictionary.Get("ExternalModalLinkContinueButtonText"),
-                    onPossitiveButtonClick: () =>
+                    onPositiveButtonClick: () =>
                     {
                         // Reached only through the continue button of the confirmation dialog.
                         var intent = new Intent(Intent.ActionView);

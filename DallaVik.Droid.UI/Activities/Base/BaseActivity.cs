@@ -147,7 +147,7 @@ namespace DallaVik.Droid.UI.Activities.Base
             }
         }
 
-        public void AlertDialog(string title, string message, string dismissButtonText, string continueButtonText, Action dismissAction = null, Action onPossitiveButtonClick = null)
+        public void AlertDialog(string title, string message, string dismissButtonText, string continueButtonText, Action dismissAction = null, Action onPositiveButtonClick = null)
         {
             if (!IsFinishing && !IsDestroyed)
             {
@@ -160,7 +160,7 @@ namespace DallaVik.Droid.UI.Activities.Base
                 var answered = false;
                 alertDialog.SetPositiveButton(continueButtonText, (senderAlert, args) => {
                     answered = true;
-                    onPossitiveButtonClick?.Invoke();
+                    onPositiveButtonClick?.Invoke();
                 });
                 alertDialog.SetNegativeButton(dismissButtonText, (senderAlert, args) => {
                     answered = true;

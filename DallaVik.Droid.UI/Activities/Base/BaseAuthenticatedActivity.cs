@@ -17,7 +17,7 @@ namespace DallaVik.Droid.UI.Activities.Base
     {
         private bool _isLoggingOut = false;
         protected readonly IAccountService NorralinAccountService;
-        private AuthenticationBroadcastReceiver _authenticationBroadcastReciever;
+        private AuthenticationBroadcastReceiver _authenticationBroadcastReceiver;
 
         protected BaseAuthenticatedActivity() : base()
         {
@@ -26,7 +26,7 @@ namespace DallaVik.Droid.UI.Activities.Base
 
         protected override void OnCreate(Android.OS.Bundle savedInstanceState)
         {
-            _authenticationBroadcastReciever = new AuthenticationBroadcastReceiver(RedirectToLogin);
+            _authenticationBroadcastReceiver = new AuthenticationBroadcastReceiver(RedirectToLogin);
             base.OnCreate(savedInstanceState);
         }
 
@@ -34,7 +34,7 @@ namespace DallaVik.Droid.UI.Activities.Base
         {
             if (SharedPreferencesHelper.GetBool(EPreferenceKey.LoggedIn))
             {
-                LocalBroadcastManager.GetInstance(this).RegisterReceiver(_authenticationBroadcastReciever, new IntentFilter(DallaVik.Droid.App.Constants.IntentActions.Logout));
+                LocalBroadcastManager.GetInstance(this).RegisterReceiver(_authenticationBroadcastReceiver, new IntentFilter(DallaVik.Droid.App.Constants.IntentActions.Logout));
 
                 //Triggered here as want to ensure the user is logged in first before consent form is checked.
                 Task.Run(() =>
@@ -65,7 +65,7 @@ namespace DallaVik.Droid.UI.Activities.Base
 
         protected override void OnPause()
         {
-            LocalBroadcastManager.GetInstance(this).UnregisterReceiver(_authenticationBroadcastReciever);
+            LocalBroadcastManager.GetInstance(this).UnregisterReceiver(_authenticationBroadcastReceiver);
             base.OnPause();
         }
 

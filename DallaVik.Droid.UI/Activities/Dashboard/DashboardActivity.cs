@@ -57,7 +57,7 @@ namespace DallaVik.Droid.UI.Activities.Dashboard
         #region Resolve Services via Unity DI
 
         /// <summary>
-        /// All services are set only by ResolveDependancies from IoC.Container, so they are ready
+        /// All services are set only by ResolveDependencies from IoC.Container, so they are ready
         /// before any lifecycle method runs.
         /// </summary>
         private ISyncService _syncService;
@@ -70,8 +70,8 @@ namespace DallaVik.Droid.UI.Activities.Dashboard
         private ILinkAccountService _linkAccountService;
         private IQuoteService _quoteService;
         private IQuestionnaireService _questionnaireService;
-        private IQolNotificationManager _qolNoificationManager;
-        private IHlqNotificationManager _hlqNoificationManager;
+        private IQolNotificationManager _qolNotificationManager;
+        private IHlqNotificationManager _hlqNotificationManager;
         private IAppointmentsService _appointmentService;
 
         #endregion
@@ -126,16 +126,16 @@ namespace DallaVik.Droid.UI.Activities.Dashboard
                 // If any resolve throws, the container is initialized for the user last stored in
                 // shared preferences and resolution is retried; a second failure propagates out of
                 // the constructor.
-                ResolveDependancies();
+                ResolveDependencies();
             }
             catch (Exception)
             {
                 AndroidIoC.InitializeForUser(new SharedPreferencesHelper(Android.App.Application.Context).GetString(EPreferenceKey.Username));
-                ResolveDependancies();
+                ResolveDependencies();
             }
         }
 
-        private void ResolveDependancies()
+        private void ResolveDependencies()
         {
             _syncService = IoC.Container.Resolve<ISyncService>();
             _measurementTypeService = IoC.Container.Resolve<IMeasurementService>();
@@ -148,8 +148,8 @@ namespace DallaVik.Droid.UI.Activities.Dashboard
             _quoteService = IoC.Container.Resolve<IQuoteService>();
             _questionnaireService = IoC.Container.Resolve<IQuestionnaireService>();
             _appointmentService = IoC.Container.Resolve<IAppointmentsService>();
-            _qolNoificationManager = IoC.Container.Resolve<IQolNotificationManager>();
-            _hlqNoificationManager = IoC.Container.Resolve<IHlqNotificationManager>();
+            _qolNotificationManager = IoC.Container.Resolve<IQolNotificationManager>();
+            _hlqNotificationManager = IoC.Container.Resolve<IHlqNotificationManager>();
         }
 
         protected override void OnNewIntent(Intent intent)
@@ -330,8 +330,8 @@ namespace DallaVik.Droid.UI.Activities.Dashboard
         private void UpdateQuestionnaireData()
         {
             // Both questionnaire reminders are scheduled before the My Data fragment is refreshed.
-            _qolNoificationManager.ScheduleNotification(this);
-            _hlqNoificationManager.ScheduleNotification(this);
+            _qolNotificationManager.ScheduleNotification(this);
+            _hlqNotificationManager.ScheduleNotification(this);
 
             _adapter.UpdateMyDataFragment();
         }
@@ -551,18 +551,18 @@ namespace DallaVik.Droid.UI.Activities.Dashboard
             var overlayItemsContainer = FindViewById<LinearLayout>(Resource.Id.dashboard_overlay_button_container);
             foreach (var group in measurementGroups)
             {
-                var overayView = LayoutInflater.Inflate(Resource.Layout.dashboard_overlay_item, overlayItemsContainer, false);
-                overayView.FindViewById<TextView>(Resource.Id.overlay_cell_title).Text = group.DisplayName;
-                var abbreviationTextView = overayView.FindViewById<TextView>(Resource.Id.overlay_cell_circle);
+                var overlayView = LayoutInflater.Inflate(Resource.Layout.dashboard_overlay_item, overlayItemsContainer, false);
+                overlayView.FindViewById<TextView>(Resource.Id.overlay_cell_title).Text = group.DisplayName;
+                var abbreviationTextView = overlayView.FindViewById<TextView>(Resource.Id.overlay_cell_circle);
                 abbreviationTextView.Text = group.Abbreviation;
                 var color = Android.Graphics.Color.ParseColor(group.Colour);
                 DrawableCompat.SetTint(abbreviationTextView.Background, (int)color);
                 var darkenedColor = ColorHelper.DarkenColor((int)color, 0.6f);
                 abbreviationTextView.SetTextColor(darkenedColor);
-                overlayItemsContainer.AddView(overayView);
+                overlayItemsContainer.AddView(overlayView);
 
                 //set click
-                overayView.Click += (sender, e) =>
+                overlayView.Click += (sender, e) =>
                 {
                     var intent = new Intent(this, typeof(MyDataAddActivity));
                     // Each handler captures its own foreach variable, so every row opens
@@ -582,18 +582,18 @@ namespace DallaVik.Droid.UI.Activities.Dashboard
         /// </summary>
         private void AddQolOption(ViewGroup container)
         {
-            var overayView = LayoutInflater.Inflate(Resource.Layout.dashboard_overlay_item, container, false);
-            overayView.FindViewById<TextView>(Resource.Id.overlay_cell_title).Text = Dictionary.Get("MyDataQoLChartTitle");
-            var abbreviationTextView = overayView.FindViewById<TextView>(Resource.Id.overlay_cell_circle);
+            var overlayView = LayoutInflater.Inflate(Resource.Layout.dashboard_overlay_item, container, false);
+            overlayView.FindViewById<TextView>(Resource.Id.overlay_cell_title).Text = Dictionary.Get("MyDataQoLChartTitle");
+            var abbreviationTextView = overlayView.FindViewById<TextView>(Resource.Id.overlay_cell_circle);
             abbreviationTextView.Text = Dictionary.Get("MyDataQoLChartAbbreviation");
             var color = Android.Graphics.Color.ParseColor(Dictionary.Get("MyDataQoLChartColour"));
             DrawableCompat.SetTint(abbreviationTextView.Background, (int)color);
             var darkenedColor = ColorHelper.DarkenColor((int)color, 0.6f);
             abbreviationTextView.SetTextColor(darkenedColor);
-            container.AddView(overayView);
+            container.AddView(overlayView);
 
             //set click
-            overayView.Click += (sender, e) =>
+            overlayView.Click += (sender, e) =>
             {
                 var intent = new Intent(this, typeof(TakeQolActivity));
                 StartActivity(intent);
@@ -605,18 +605,18 @@ namespace DallaVik.Droid.UI.Activities.Dashboard
         /// </summary>
         private void AddHlqOption(ViewGroup container)
         {
-            var overayView = LayoutInflater.Inflate(Resource.Layout.dashboard_overlay_item, container, false);
-            overayView.FindViewById<TextView>(Resource.Id.overlay_cell_title).Text = Dictionary.Get("MyDataHlqChartTitle");
-            var abbreviationTextView = overayView.FindViewById<TextView>(Resource.Id.overlay_cell_circle);
+            var overlayView = LayoutInflater.Inflate(Resource.Layout.dashboard_overlay_item, container, false);
+            overlayView.FindViewById<TextView>(Resource.Id.overlay_cell_title).Text = Dictionary.Get("MyDataHlqChartTitle");
+            var abbreviationTextView = overlayView.FindViewById<TextView>(Resource.Id.overlay_cell_circle);
             abbreviationTextView.Text = Dictionary.Get("MyDataHlqChartAbbreviation");
             var color = Android.Graphics.Color.ParseColor(Dictionary.Get("MyDataHlqChartColour"));
             DrawableCompat.SetTint(abbreviationTextView.Background, (int)color);
             var darkenedColor = ColorHelper.DarkenColor((int)color, 0.6f);
             abbreviationTextView.SetTextColor(darkenedColor);
-            container.AddView(overayView);
+            container.AddView(overlayView);
 
             //set click
-            overayView.Click += (sender, e) =>
+            overlayView.Click += (sender, e) =>
             {
                 var intent = new Intent(this, typeof(TakeHlqActivity));
                 StartActivity(intent);

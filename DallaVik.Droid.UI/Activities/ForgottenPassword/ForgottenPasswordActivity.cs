@@ -30,7 +30,7 @@ namespace DallaVik.Droid.UI.Activities.ForgottenPassword
     {
         private readonly IAccountService _accountService;
         
-        private ForgottenPasswordForm _forgottenPasswordFrom;
+        private ForgottenPasswordForm _forgottenPasswordForm;
         public ForgottenPasswordActivity()
         {
             _accountService = IoC.Container.Resolve<IAccountService>();
@@ -60,8 +60,8 @@ namespace DallaVik.Droid.UI.Activities.ForgottenPassword
             var button = FindViewById<StateButton>(Resource.Id.btn_forgottenpassword);
             button.SetText(Dictionary.Get("ProfileSetupContinueButtonText"));
 
-            _forgottenPasswordFrom = new ForgottenPasswordForm(Dictionary, emailField, button.Button, HideBanner);
-            _forgottenPasswordFrom.SubmitButton.Click += TrySendEmail;
+            _forgottenPasswordForm = new ForgottenPasswordForm(Dictionary, emailField, button.Button, HideBanner);
+            _forgottenPasswordForm.SubmitButton.Click += TrySendEmail;
             BindNavBack(FinishActivityWithAnimation);
         }
 
@@ -74,13 +74,13 @@ namespace DallaVik.Droid.UI.Activities.ForgottenPassword
                 return;
             }
 
-            if (_forgottenPasswordFrom.Validate(false))
+            if (_forgottenPasswordForm.Validate(false))
             {
                 Task.Run(async () =>
                 {
                     try
                     {
-                        if (!await _accountService.SendForgottenPasswordEmailAsync(LanguageHelper.GetCurrentCulture(), Mapper.Map<ForgottenPasswordModel>(_forgottenPasswordFrom)))
+                        if (!await _accountService.SendForgottenPasswordEmailAsync(LanguageHelper.GetCurrentCulture(), Mapper.Map<ForgottenPasswordModel>(_forgottenPasswordForm)))
                         {
                             ShowUnexpectedErrorBanner();
                             return;
