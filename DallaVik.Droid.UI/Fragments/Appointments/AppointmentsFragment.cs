@@ -202,10 +202,10 @@ namespace DallaVik.Droid.UI.Fragments.Appointments {
         private void DownloadPdf() {
             _appointmentGuideButton.StartBusy();
             _appointmentsService.DownloadAppointmentGuide(CompleteDownloadAction);
-            Task.Run(() => LogPdfDownloadAnaylticEvent());
+            Task.Run(() => LogPdfDownloadAnalyticEvent());
         }
 
-        private void LogPdfDownloadAnaylticEvent() {
+        private void LogPdfDownloadAnalyticEvent() {
             var parameters = new Bundle();
             FirebaseAnalyticsInstance.LogEvent("download_appointment_pdf", parameters);
         }

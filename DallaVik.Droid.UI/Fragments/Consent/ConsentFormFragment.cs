@@ -25,7 +25,7 @@ namespace DallaVik.Droid.UI.Fragments.Consent {
         private bool _showUpdatedText;
         private StateButton _button;
         private bool _marketingRadioHasChanged;
-        private bool _manditoryCheckboxIsChecked;
+        private bool _mandatoryCheckboxIsChecked;
         private UserModel _currentUser;
 
         public ConsentFormFragment(Action<bool, bool> continueAction, UserModel currentUser, bool showUpdatedText = false) {
@@ -41,14 +41,14 @@ namespace DallaVik.Droid.UI.Fragments.Consent {
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState) {
             var view = inflater.Inflate(Resource.Layout.consent_form_layout, container, false);
 
-            var manditoryCheckbox = SetUpManditoryCheckbox(view);
+            var mandatoryCheckbox = SetUpMandatoryCheckbox(view);
             var optionalCheckbox = SetUpOptionalCheckbox(view);
             var marketingRadio = SetUpMarketingCheckbox(view);
             setupMarketingDisclaimerText(view);
 
             StateButton button = SetUpButton(view);
 
-            _consentForm = new ConsentForm(Dictionary, manditoryCheckbox, optionalCheckbox, marketingRadio, button.Button, null);
+            _consentForm = new ConsentForm(Dictionary, mandatoryCheckbox, optionalCheckbox, marketingRadio, button.Button, null);
 
             if(_showUpdatedText) {
                 TextView termsUpdatedTextView = view.FindViewById<TextView>(Resource.Id.consent_form_terms_updated_textview);
@@ -85,23 +85,23 @@ namespace DallaVik.Droid.UI.Fragments.Consent {
             var radioButtonReject = view.FindViewById<RadioButton>(Resource.Id.consent_marketing_reject_radiobutton);
             radioButtonReject.Text = rejectText;
 
-            var marketingRadioGrouo = view.FindViewById<RadioGroup>(Resource.Id.consent_marketing_radiogroup);
+            var marketingRadioGroup = view.FindViewById<RadioGroup>(Resource.Id.consent_marketing_radiogroup);
             var errorMessage = view.FindViewById<TextView>(Resource.Id.consent_marketing_error_textview);
 
             var radioGroupInput = new RadioGroupInputAndError(Activity) {
                 ErrorMessage = errorMessage,
-                Input = marketingRadioGrouo
+                Input = marketingRadioGroup
             };
 
-            marketingRadioGrouo.CheckedChange += (sender, e) => {
+            marketingRadioGroup.CheckedChange += (sender, e) => {
                 _marketingRadioHasChanged = true;
-                _button.Button.Enabled = _manditoryCheckboxIsChecked && _marketingRadioHasChanged;
+                _button.Button.Enabled = _mandatoryCheckboxIsChecked && _marketingRadioHasChanged;
             };
 
             return radioGroupInput;
         }
 
-        private CheckBoxAndError SetUpManditoryCheckbox(View view) {
+        private CheckBoxAndError SetUpMandatoryCheckbox(View view) {
             var textView = view.FindViewById<TextView>(Resource.Id.consent_cb_textView);
             var consentTextFormat = Dictionary.Get("ConsentPageTermsDataText");
             string url = string.Format(Constants.DallaVikSchemeFormatted, Dictionary.Get("TermsAndConditionsPageNodeId"));
@@ -121,8 +121,8 @@ namespace DallaVik.Droid.UI.Fragments.Consent {
             };
 
             button.CheckedChange += (sender, e) => {
-                _manditoryCheckboxIsChecked = e.IsChecked;
-                _button.Button.Enabled = _manditoryCheckboxIsChecked && _marketingRadioHasChanged;
+                _mandatoryCheckboxIsChecked = e.IsChecked;
+                _button.Button.Enabled = _mandatoryCheckboxIsChecked && _marketingRadioHasChanged;
             };
 
             return input;

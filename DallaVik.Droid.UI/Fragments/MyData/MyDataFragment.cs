@@ -35,7 +35,7 @@ namespace DallaVik.Droid.UI.Fragments.MyData
 
         private LinearLayout _yourClinicalDataContainer;
         private RecyclerView _recyclerView;
-        private View _seperator;
+        private View _separator;
         private TextView _memberLinkDisclaimerMessage;
         private CardView _noDataCardView;
 
@@ -76,7 +76,7 @@ namespace DallaVik.Droid.UI.Fragments.MyData
             #region Your clinical data section - Only revealed if there are items to display
 
             _yourClinicalDataContainer = view.FindViewById<LinearLayout>(Resource.Id.fragment_my_data_your_clinical_data_container);
-            _seperator = view.FindViewById<View>(Resource.Id.fragment_my_data_seperator);
+            _separator = view.FindViewById<View>(Resource.Id.fragment_my_data_seperator);
 
             LinearLayout.LayoutParams layoutParams = new LinearLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.WrapContent)
             {
@@ -86,7 +86,7 @@ namespace DallaVik.Droid.UI.Fragments.MyData
                 RightMargin = (Int32)Resources.GetDimension(Resource.Dimension.defaultpaddingandmarginsmall),
             };
 
-            _seperator.LayoutParameters = layoutParams;
+            _separator.LayoutParameters = layoutParams;
 
             _recyclerView = view.FindViewById<RecyclerView>(Resource.Id.fragment_my_data_recycler_view);
 
@@ -170,12 +170,12 @@ namespace DallaVik.Droid.UI.Fragments.MyData
                         _recyclerView.Visibility = ViewStates.Visible;
 
                         _yourClinicalDataContainer.Visibility = ViewStates.Visible;
-                        _seperator.Visibility = ViewStates.Visible;
+                        _separator.Visibility = ViewStates.Visible;
                     }
                     else
                     {
                         _noDataCardView.Visibility = ViewStates.Visible;
-                        _seperator.Visibility = ViewStates.Visible;
+                        _separator.Visibility = ViewStates.Visible;
 
                         _recyclerView.Visibility = ViewStates.Gone;
                     }
@@ -186,7 +186,7 @@ namespace DallaVik.Droid.UI.Fragments.MyData
                 Activity.RunOnUiThread(() =>
                 {
                     _memberLinkStatusContainer.Visibility = ViewStates.Visible;
-                    _seperator.Visibility = ViewStates.Visible;
+                    _separator.Visibility = ViewStates.Visible;
 
                     _noDataCardView.Visibility = ViewStates.Gone;
                     _recyclerView.Visibility = ViewStates.Gone;

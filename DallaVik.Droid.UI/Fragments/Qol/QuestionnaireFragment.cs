@@ -25,7 +25,7 @@ namespace DallaVik.Droid.UI.Fragments.Qol
         private readonly Action _onComplete;
         private QolAnswerSetModel _answerSetModel;
         private readonly string _buttonText;
-        private readonly string _instructionDictionaykey;
+        private readonly string _instructionDictionaryKey;
         
         private StateButton _button;
         private bool _isReadOnly => _answerSetModel != null;
@@ -34,7 +34,7 @@ namespace DallaVik.Droid.UI.Fragments.Qol
                                      QolQuestionnaireModel questionnaire,
                                      QolAnswerSetModel answerSetModel,
                                      string buttonText,
-                                     string instructionDictionaykey,
+                                     string instructionDictionaryKey,
                                      Action onComplete)
         {
             _answerSetModel = answerSetModel;
@@ -42,7 +42,7 @@ namespace DallaVik.Droid.UI.Fragments.Qol
             _questionnaire = questionnaire;
             _onComplete = onComplete;
             _buttonText = buttonText;
-            _instructionDictionaykey = instructionDictionaykey;
+            _instructionDictionaryKey = instructionDictionaryKey;
         }
 
         public override void OnCreate(Bundle savedInstanceState)
@@ -66,7 +66,7 @@ namespace DallaVik.Droid.UI.Fragments.Qol
                 view.FindViewById<TextView>(Resource.Id.SubTitle).TextFormatted = HtmlStringHelpers.FromHtml(subTitle);
             }
 
-            view.FindViewById<TextView>(Resource.Id.InstructionText).Text = Dictionary.Get(_instructionDictionaykey);
+            view.FindViewById<TextView>(Resource.Id.InstructionText).Text = Dictionary.Get(_instructionDictionaryKey);
 
             _button = view.FindViewById<StateButton>(Resource.Id.Button);
             _button.Button.Text = _buttonText;

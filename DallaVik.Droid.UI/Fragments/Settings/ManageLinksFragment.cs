@@ -39,13 +39,13 @@ namespace DallaVik.Droid.UI.Fragments.Settings
         private StateButton _btn;
         private StateButton _btnDecline;
         private StateButton _btnApprove;
-        private ManageAccountLinkAdapter _adapater;
+        private ManageAccountLinkAdapter _adapter;
         private TextView _tvLinkText;
         private RelativeLayout _addLinkContainer;
         private RelativeLayout _currentLinkContainer;
         private RecyclerView _recyclerView;
         private ItemTouchHelper _itemTouchHelper;
-        private readonly bool _shpwTermsAndConditions;
+        private readonly bool _showTermsAndConditions;
         private readonly string _buttonText;
         private RelativeLayout _progressBarContainer;
 
@@ -64,7 +64,7 @@ namespace DallaVik.Droid.UI.Fragments.Settings
             _addLinkFunc = addLinkFunc;
             _currentLink = currentLink;
             _buttonText = buttonText;
-            _shpwTermsAndConditions = showTermsAndConditions;
+            _showTermsAndConditions = showTermsAndConditions;
         }
 
         public override void OnCreate(Bundle savedInstanceState)
@@ -80,10 +80,10 @@ namespace DallaVik.Droid.UI.Fragments.Settings
             _addLinkContainer = view.FindViewById<RelativeLayout>(Resource.Id.addLinkConatiner);
             _currentLinkContainer = view.FindViewById<RelativeLayout>(Resource.Id.currentLinkContainer);
 
-            SetupLinkAccountFromUI(view);
+            SetupLinkAccountFormUI(view);
             SetupCurrentLinkUI(view);
 
-            if (_shpwTermsAndConditions)
+            if (_showTermsAndConditions)
             {
                 SetupTermsAndConditionsLinks(view);
             }
@@ -110,7 +110,7 @@ namespace DallaVik.Droid.UI.Fragments.Settings
             _progressBarContainer.Visibility = ViewStates.Visible;
         }
 
-        private void SetupLinkAccountFromUI(View view)
+        private void SetupLinkAccountFormUI(View view)
         {
             _btn = view.FindViewById<StateButton>(Resource.Id.link_btn);
             _btn.SetText(_buttonText);
@@ -218,14 +218,14 @@ namespace DallaVik.Droid.UI.Fragments.Settings
 
             _recyclerView = view.FindViewById<RecyclerView>(Resource.Id.recycler_view);
 
-            _adapater = new ManageAccountLinkAdapter(Dictionary, Activity);
+            _adapter = new ManageAccountLinkAdapter(Dictionary, Activity);
             var layoutManager = new LinearLayoutManager(Activity);
 
             _recyclerView.SetLayoutManager(layoutManager);
 
-            _recyclerView.SetAdapter(_adapater);
+            _recyclerView.SetAdapter(_adapter);
 
-            var swipeHandler = new SwipeToDeleteCallback(Activity, DeleteLink, _adapater);
+            var swipeHandler = new SwipeToDeleteCallback(Activity, DeleteLink, _adapter);
 
             _itemTouchHelper = new ItemTouchHelper(swipeHandler);
 
@@ -317,7 +317,7 @@ namespace DallaVik.Droid.UI.Fragments.Settings
                     Dictionary.Get("MemberLinkDeleteModalInstruction"),
                     Dictionary.Get("ExternalModalLinkCancelButtonText"),
                     Dictionary.Get("ExternalModalLinkContinueButtonText"),
-                    _adapater.Reset, 
+                    _adapter.Reset, 
                     () =>
                     {
                         Task.Run(async () =>
@@ -339,7 +339,7 @@ namespace DallaVik.Droid.UI.Fragments.Settings
             }
             else
             {
-                _baseActivity.ShowInternetConnectionAlert(_adapater.Reset);
+                _baseActivity.ShowInternetConnectionAlert(_adapter.Reset);
             }
         }
 
@@ -388,7 +388,7 @@ namespace DallaVik.Droid.UI.Fragments.Settings
 
                 Activity.RunOnUiThread(() =>
                 {
-                    _adapater.Update(tempList);
+                    _adapter.Update(tempList);
 
                     _addLinkContainer.Visibility = ViewStates.Gone;
                     _currentLinkContainer.Visibility = ViewStates.Visible;

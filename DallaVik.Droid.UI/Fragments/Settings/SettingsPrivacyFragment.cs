@@ -156,7 +156,7 @@ namespace DallaVik.Droid.UI.Fragments.Settings
             };
         }
 
-        private void DeleteAccountConfimAction()
+        private void DeleteAccountConfirmAction()
         {
             _deleteButton.StartBusy();
             Task.Run(async () =>
@@ -199,7 +199,7 @@ namespace DallaVik.Droid.UI.Fragments.Settings
                     Dictionary.Get("ExternalModalLinkCancelButtonText"),
                     Dictionary.Get("ExternalModalLinkContinueButtonText"),
                     () => { }, //Do nothing.
-                    DeleteAccountConfimAction);
+                    DeleteAccountConfirmAction);
             }
             else
             {
