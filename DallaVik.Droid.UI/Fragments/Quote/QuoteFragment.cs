@@ -43,9 +43,9 @@ namespace DallaVik.Droid.UI.Fragments.Quote
 
             var quotesRecycleManager = view.FindViewById<RecyclerView>(Resource.Id.quote_recycle_manager);
             _adapter = new QuoteAdapter(Activity, _quoteService, QUOTE_ADAPTER_SETTINGS, _quotes);
-            LinearLayoutManager articlesLayoutManager = new LinearLayoutManager(Activity);
+            LinearLayoutManager quotesLayoutManager = new LinearLayoutManager(Activity);
             quotesRecycleManager.NestedScrollingEnabled = false;
-            quotesRecycleManager.SetLayoutManager(articlesLayoutManager);
+            quotesRecycleManager.SetLayoutManager(quotesLayoutManager);
             quotesRecycleManager.SetAdapter(_adapter);
             quotesRecycleManager.SetItemAnimator(null);
             return view;

@@ -50,7 +50,7 @@ namespace DallaVik.Droid.UI.Fragments.Settings
 
             var view = inflater.Inflate(Resource.Layout.fragment_link_account, container, false);
 
-            SetupUserType(view);
+            SetupLinkAccountRadioGroup(view);
             var DiscoverText = view.FindViewById<TextView>(Resource.Id.text_view_discover_forum);
             DiscoverText.Text = "If you’re looking after someone with NORRALIN, you can both contribute to - and monitor - the same pool of data.";
             _container = view.FindViewById<LinearLayout>(Resource.Id.settings_linkaccount_container);
@@ -103,7 +103,7 @@ namespace DallaVik.Droid.UI.Fragments.Settings
             }
         }
 
-        private void SetupUserType(View view)
+        private void SetupLinkAccountRadioGroup(View view)
         {
             _linkAccountRadioGroup = view.FindViewById<RadioGroup>(Resource.Id.settings_linkaccount_answer_radiogroup);
             RadioButton radioButtonDecline = view.FindViewById<RadioButton>(Resource.Id.settings_linkaccount_radio_decline);

@@ -28,7 +28,7 @@ namespace DallaVik.Droid.UI.Fragments.Settings
         private readonly IDictionaryItemService _dictionary;
         private readonly IUserService _userService;
         private UserModel _user;
-        private const string CSV_EXTENSION = "text/csv";
+        private const string CSV_MIME_TYPE = "text/csv";
 
         private StateButton _deleteButton;
         private StateButton _exportButton;
@@ -287,7 +287,7 @@ namespace DallaVik.Droid.UI.Fragments.Settings
                             () =>
                             {
                                 var intent = new Intent(Intent.ActionView);
-                                intent.SetDataAndType(FileProvider.GetUriForFile(Activity, Activity.PackageName + ".fileprovider", new File(fullPath)), CSV_EXTENSION);
+                                intent.SetDataAndType(FileProvider.GetUriForFile(Activity, Activity.PackageName + ".fileprovider", new File(fullPath)), CSV_MIME_TYPE);
                                 intent.SetFlags(ActivityFlags.NoHistory | ActivityFlags.GrantReadUriPermission);
                                 var chooser = Intent.CreateChooser(intent,
                                     Dictionary.Get("AppFileChooserTitle"));
