@@ -17,7 +17,7 @@ using Android.Support.V4.App;
 namespace DallaVik.Droid.UI.Activities.MyData
 {
     [Activity(Theme = "@style/AppTheme_Light.NoActionBar.NoStatusBackground", ConfigurationChanges = ConfigChanges.Orientation, ScreenOrientation = ScreenOrientation.Portrait)]
-    public class MyDataReviewActivity : global::DallaVik.Droid.UI.Activities.Base.BaseMeasurementWithTitleFragmentActivity
+    public class MyDataReviewActivity : BaseMeasurementWithTitleFragmentActivity
     {
         private MyDataReviewFragment _fragment;
         private List<MeasurementDataModel> _data;

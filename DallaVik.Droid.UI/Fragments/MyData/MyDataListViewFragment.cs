@@ -29,9 +29,7 @@ namespace DallaVik.Droid.UI.Fragments.MyData
         public MyDataListViewFragment(IMeasurementService measurementService , List<MeasurementDataModel> measurementData ,int measurementGroupId , int measurementId)
         {
             _measurementData = measurementData;
-            var tempList =  new ListAdpaterHelper<MeasurementDataModel>().AddHeadingsToList(_measurementData);
-
-            _measurementData = tempList;
+            _measurementData = new ListAdpaterHelper<MeasurementDataModel>().AddHeadingsToList(_measurementData);
 
             _measurementService = measurementService;
             _measurementGroupId = measurementGroupId;
@@ -78,9 +76,7 @@ namespace DallaVik.Droid.UI.Fragments.MyData
         {
             _measurementData = measurementData.OrderByDescending(a => a.Date).ToList();
 
-            var tempList = new ListAdpaterHelper<MeasurementDataModel>().AddHeadingsToList(_measurementData);
-
-            _measurementData = tempList;
+            _measurementData = new ListAdpaterHelper<MeasurementDataModel>().AddHeadingsToList(_measurementData);
 
             _adapter.Refresh(_measurementData);
         }

@@ -384,11 +384,9 @@ namespace DallaVik.Droid.UI.Fragments.Settings
 
                 viewModel.Add(Mapper.Map<AccountLinkViewModel>(_currentLink));
 
-                var tempList = viewModel;
-
                 Activity.RunOnUiThread(() =>
                 {
-                    _adapter.Update(tempList);
+                    _adapter.Update(viewModel);
 
                     _addLinkContainer.Visibility = ViewStates.Gone;
                     _currentLinkContainer.Visibility = ViewStates.Visible;

@@ -96,9 +96,7 @@ namespace DallaVik.Droid.UI.Fragments.Settings
         {
             try
             {
-                var excutionTask = _accountService.ChangePassword(_changePasswordForm.PasswordField.GetValue().ToString());
-
-                var success = await excutionTask;
+                var success = await _accountService.ChangePassword(_changePasswordForm.PasswordField.GetValue().ToString());
 
                 Activity.RunOnUiThread(() =>
                 {
