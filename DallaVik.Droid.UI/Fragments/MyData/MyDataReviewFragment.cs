@@ -185,7 +185,7 @@ namespace DallaVik.Droid.UI.Fragments.MyData
                     // Set the X axis range to 1 (Which is this X axis is 1 point, so date/value)
                     _chart.SetVisibleXRangeMaximum(1);
                 }
-                else if (_data.Count > 7)
+                else if (_data.Count > Constants.MaxGraphDataPoints)
                 {
                     _chart.SetVisibleXRangeMaximum(_maxDataPoints - 1);
                 }
