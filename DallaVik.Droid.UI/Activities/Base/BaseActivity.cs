@@ -19,7 +19,7 @@ using DallaVik.Business.Interfaces;
 using DallaVik.Business.DependencyResolution;
 using DallaVik.Droid.App.Helpers;
 using DallaVik.Droid.App.Helpers.Interfaces;
-using static DallaVik.Droid.UI.Listeners.BaseActivity;
+using static DallaVik.Droid.UI.Listeners.DialogListeners;
 using Android.Runtime;
 using Unity;
 

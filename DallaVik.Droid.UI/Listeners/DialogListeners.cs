@@ -8,9 +8,9 @@ using Java.Lang;
 
 namespace DallaVik.Droid.UI.Listeners
 {
-    public abstract class BaseActivity
+    public abstract class DialogListeners
     {
-        protected BaseActivity()
+        protected DialogListeners()
         {
         }
 
