@@ -29,7 +29,7 @@ namespace DallaVik.Droid.UI.Fragments.MyData
         public MyDataListViewFragment(IMeasurementService measurementService , List<MeasurementDataModel> measurementData ,int measurementGroupId , int measurementId)
         {
             _measurementData = measurementData;
-            _measurementData = new ListAdpaterHelper<MeasurementDataModel>().AddHeadingsToList(_measurementData);
+            _measurementData = new ListAdapterHelper<MeasurementDataModel>().AddHeadingsToList(_measurementData);
 
             _measurementService = measurementService;
             _measurementGroupId = measurementGroupId;
@@ -76,7 +76,7 @@ namespace DallaVik.Droid.UI.Fragments.MyData
         {
             _measurementData = measurementData.OrderByDescending(a => a.Date).ToList();
 
-            _measurementData = new ListAdpaterHelper<MeasurementDataModel>().AddHeadingsToList(_measurementData);
+            _measurementData = new ListAdapterHelper<MeasurementDataModel>().AddHeadingsToList(_measurementData);
 
             _adapter.Refresh(_measurementData);
         }

@@ -68,7 +68,7 @@ namespace DallaVik.Droid.UI.Fragments.Quote
         public void GetQuotes()
         {
             _quotes = _quoteService.GetAll().OrderByDescending(a => a.Date).ToList();
-            _quotes = new ListAdpaterHelper<QuoteModel>().AddHeadingsToList(_quotes);
+            _quotes = new ListAdapterHelper<QuoteModel>().AddHeadingsToList(_quotes);
         }
     }
 }

@@ -7,7 +7,7 @@ using System.Collections.Generic;
 
 namespace DallaVik.Droid.UI.Helpers
 {
-    public class ListAdpaterHelper<T> where T : BaseAdapterItem, new()
+    public class ListAdapterHelper<T> where T : BaseAdapterItem, new()
     {
         #region List Utils
         public List<T> AddHeadingsToList(List<T> items)
