@@ -10,11 +10,11 @@ namespace DallaVik.Droid.UI.ViewHolders.MyData
     /// <summary>
     /// ViewHolder for the month separator rows of the data and quote lists
     /// </summary>
-    public class DataSeperatorViewHolder : RecyclerView.ViewHolder
+    public class DataSeparatorViewHolder : RecyclerView.ViewHolder
     {
         public TextView Title { get; set; }
 
-        public DataSeperatorViewHolder(View itemView) : base(itemView)
+        public DataSeparatorViewHolder(View itemView) : base(itemView)
         {
             Title = itemView.FindViewById<TextView>(Resource.Id.tv_list_subheading);
         }
@@ -55,7 +55,7 @@ namespace DallaVik.Droid.UI.ViewHolders.MyData
         public TextView ChartDataLabel1 { get; set; }
         public TextView ChartDataLabel2 { get; set; }
         public TextView XAxisDateRange { get; set; }
-        public View ColorSeperator { get; set; }
+        public View ColorSeparator { get; set; }
         public View ColorUnderline { get; set; }
         public LineChart Chart { get; set; }
 
@@ -70,7 +70,7 @@ namespace DallaVik.Droid.UI.ViewHolders.MyData
             ChartDataLabel1 = itemView.FindViewById<TextView>(Resource.Id.tv_chart_data_label_1);
             ChartDataLabel2 = itemView.FindViewById<TextView>(Resource.Id.tv_chart_data_label_2);
             XAxisDateRange = itemView.FindViewById<TextView>(Resource.Id.tv_chart_xaxis_range);
-            ColorSeperator = itemView.FindViewById(Resource.Id.v_color_seperator);
+            ColorSeparator = itemView.FindViewById(Resource.Id.v_color_seperator);
             ColorUnderline = itemView.FindViewById(Resource.Id.v_color_underline);
             Chart = itemView.FindViewById<LineChart>(Resource.Id.chart_measurement);
         }

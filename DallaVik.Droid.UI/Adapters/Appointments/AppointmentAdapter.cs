@@ -46,7 +46,7 @@ namespace DallaVik.Droid.UI.Adapters.Appointments
             var model = _appointments[position];
             if (holder.ItemViewType == (int)EDataListViewType.Header)
             {
-                var separator = holder as DataSeperatorViewHolder;
+                var separator = holder as DataSeparatorViewHolder;
                 separator.Title.Text = model.AppointmentDate.ToString(MonthFormat);
                 return;
             }
@@ -73,7 +73,7 @@ namespace DallaVik.Droid.UI.Adapters.Appointments
             if (viewType == (int)EDataListViewType.Header)
             {
                 var headerView = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.fragment_appointment_list_header, parent, false);
-                return new DataSeperatorViewHolder(headerView);
+                return new DataSeparatorViewHolder(headerView);
             }
 
             var itemView = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.card_appointment, parent, false);

@@ -107,7 +107,7 @@ namespace DallaVik.Droid.UI.Adapters.MyData
             }
             else
             {
-                var vh = holder as DataSeperatorViewHolder;
+                var vh = holder as DataSeparatorViewHolder;
                 vh.Title.Text = currentModel.Date.ToString(_dateMonthFormat);
             }
         }
@@ -119,7 +119,7 @@ namespace DallaVik.Droid.UI.Adapters.MyData
                 View itemView = LayoutInflater.From(parent.Context).Inflate(
                     Resource.Layout.item_data_seperator, parent, false);
 
-                return new DataSeperatorViewHolder(itemView);
+                return new DataSeparatorViewHolder(itemView);
             }
 
             View itemView1 = LayoutInflater.From(parent.Context).Inflate(

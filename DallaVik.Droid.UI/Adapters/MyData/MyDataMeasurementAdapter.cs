@@ -67,7 +67,7 @@ namespace DallaVik.Droid.UI.Adapters.MyData
 
             var textColor = ColorHelper.DarkenColor((int) groupColor, 0.9f);
 
-            viewHolder.ColorSeperator.SetBackgroundColor(groupColor);
+            viewHolder.ColorSeparator.SetBackgroundColor(groupColor);
             viewHolder.ColorUnderline.SetBackgroundColor(textColor);
 
             viewHolder.ChartDataData1.SetTextColor(textColor);

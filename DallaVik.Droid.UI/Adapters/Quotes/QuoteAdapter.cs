@@ -107,7 +107,7 @@ namespace DallaVik.Droid.UI.Adapters.Quotes
             }
             else if (holder.ItemViewType == 0) //separator
             {
-                var vh = holder as DataSeperatorViewHolder;
+                var vh = holder as DataSeparatorViewHolder;
                 vh.Title.Text = model.Date.ToString("MMMM yyyy");
             }
         }
@@ -119,7 +119,7 @@ namespace DallaVik.Droid.UI.Adapters.Quotes
             {
                 var itemView2 = LayoutInflater.From(parent.Context).Inflate(
                     Resource.Layout.View_DataSeparator, parent, false);
-                return new DataSeperatorViewHolder(itemView2);
+                return new DataSeparatorViewHolder(itemView2);
             }
 
             // Wisdom Quote
