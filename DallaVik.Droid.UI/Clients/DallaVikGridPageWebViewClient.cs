@@ -21,7 +21,7 @@ namespace DallaVik.Droid.UI.Clients
 {
     public class DallaVikGridPageWebViewClient : WebViewClient
     {
-        private readonly IGridContentService _gridContentServiceService;
+        private readonly IGridContentService _gridContentService;
         private readonly IDictionaryItemService _dictionary;
         private readonly Context _context;
         private readonly ApiConfig _config;
@@ -29,7 +29,7 @@ namespace DallaVik.Droid.UI.Clients
 
         public DallaVikGridPageWebViewClient(Context context, ApiConfig config, Action finishLoadAction = null)
         {
-            _gridContentServiceService = IoC.Container.Resolve<IGridContentService>();
+            _gridContentService = IoC.Container.Resolve<IGridContentService>();
             _dictionary = IoC.Container.Resolve<IDictionaryItemService>();
             _context = context;
             _config = config;

@@ -18,18 +18,18 @@ namespace DallaVik.Droid.UI.CustomViews
         public Button Button;
         
         public StateButton(Context context) : base(context) {
-            Initalize(context);
+            Initialize(context);
         }
         
         public StateButton(Context context, IAttributeSet attrs) : base(context, attrs) {
-            Initalize(context);
+            Initialize(context);
         }
         
         public StateButton(Context context, IAttributeSet attrs, int defStyle) : base(context, attrs, defStyle) {
-            Initalize(context);
+            Initialize(context);
         }
 
-        private void Initalize(Context context) {
+        private void Initialize(Context context) {
             _context = context;
             var view = View.Inflate(context, Resource.Layout.View_StateButton, null);
             _progressBar = view.FindViewById<ProgressBar>(Resource.Id.loading);

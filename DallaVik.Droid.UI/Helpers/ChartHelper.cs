@@ -61,7 +61,7 @@ namespace DallaVik.Droid.UI.Helpers
             axisLeft.TextColor = ContextCompat.GetColor(context, Resource.Color.graph_data_label);
             axisLeft.TextSize = fontSize;
             axisLeft.XOffset = CHART_PADDING;
-            axisLeft.ValueFormatter = new DecimalValueFormatted();
+            axisLeft.ValueFormatter = new DecimalValueFormatter();
         }
 
         // Right Axis
@@ -82,7 +82,7 @@ namespace DallaVik.Droid.UI.Helpers
         }
 
         // Formatting
-        internal class DecimalValueFormatted : Java.Lang.Object, IAxisValueFormatter
+        internal class DecimalValueFormatter : Java.Lang.Object, IAxisValueFormatter
         {
             public string GetFormattedValue(float value, MikePhil.Charting.Components.AxisBase axis)
             {

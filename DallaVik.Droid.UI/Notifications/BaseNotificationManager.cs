@@ -95,19 +95,19 @@ namespace DallaVik.Droid.UI.Notifications
 
         public void ScheduleNotification(Context context)
         {
-            var lastQuestionnareEntryDate = _questionnaireAnswerSetRepository.GetLastSubmittedDate(GetQuestionnaireId());
-            var timeToDelay = GetNotificationDelay(lastQuestionnareEntryDate);
+            var lastQuestionnaireEntryDate = _questionnaireAnswerSetRepository.GetLastSubmittedDate(GetQuestionnaireId());
+            var timeToDelay = GetNotificationDelay(lastQuestionnaireEntryDate);
 
             ScheduleNotification(context, (long) timeToDelay.TotalMilliseconds);
         }
 
-        public TimeSpan GetNotificationDelay(DateTimeOffset? lastQuestionnareEntryDate)
+        public TimeSpan GetNotificationDelay(DateTimeOffset? lastQuestionnaireEntryDate)
         {
             // A questionnaire that was never submitted gets a reminder almost at once.
-            if (lastQuestionnareEntryDate == null)
+            if (lastQuestionnaireEntryDate == null)
                 return TimeSpan.FromSeconds(5);
 
-            var lastEntryDate = lastQuestionnareEntryDate.Value.UtcDateTime;
+            var lastEntryDate = lastQuestionnaireEntryDate.Value.UtcDateTime;
             // Example: if the delay constant were 7 days and the last entry was 3 days ago, this
             // gives about 4 days. An entry 10 days ago gives minus 3 days, which is clamped below
             // to 5 seconds.

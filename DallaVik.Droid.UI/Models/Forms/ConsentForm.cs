@@ -8,9 +8,9 @@ namespace DallaVik.Droid.UI.Models.Forms
 {
     public class ConsentForm : BaseForm
     {
-        public ConsentForm(IDictionaryItemService dictionary, CheckBoxAndError manditoryCheckbox, CheckBoxAndError optionalCheckbox, RadioGroupInputAndError marketingRadio, Button button, Action removeOtherErrorsAction) : base(dictionary, button, removeOtherErrorsAction)
+        public ConsentForm(IDictionaryItemService dictionary, CheckBoxAndError mandatoryCheckbox, CheckBoxAndError optionalCheckbox, RadioGroupInputAndError marketingRadio, Button button, Action removeOtherErrorsAction) : base(dictionary, button, removeOtherErrorsAction)
         {
-            ManditoryCheckbox = manditoryCheckbox;
+            MandatoryCheckbox = mandatoryCheckbox;
             OptionalCheckbox = optionalCheckbox;
             MarketingRadio = marketingRadio;
 
@@ -19,7 +19,7 @@ namespace DallaVik.Droid.UI.Models.Forms
             BindInputInteractions();
         }
 
-        public CheckBoxAndError ManditoryCheckbox { get; set; }
+        public CheckBoxAndError MandatoryCheckbox { get; set; }
 
         public CheckBoxAndError OptionalCheckbox { get; set; }
 
