@@ -10,6 +10,7 @@ using DallaVik.Business.Interfaces;
 using DallaVik.Business.Models;
 using DallaVik.Droid.App.Enums;
 using DallaVik.Droid.App.Helpers;
+using DallaVik.Droid.Business.Enums;
 using DallaVik.Droid.UI.Adapters.Settings;
 using DallaVik.Droid.UI.ViewHolders.MyData;
 using DallaVik.Droid.UI.ViewHolders.Quote;
@@ -48,7 +49,7 @@ namespace DallaVik.Droid.UI.Adapters.Quotes
         public override void OnBindViewHolder(RecyclerView.ViewHolder holder, int position)
         {
             var model = _quotes[position];
-            if (holder.ItemViewType == 1)//Quote
+            if (holder.ItemViewType == (int)EDataListViewType.Data)//Quote
             {
                 var vh = holder as QuoteViewHolder;
                 vh.Quote.Text = model.Text;
@@ -105,7 +106,7 @@ namespace DallaVik.Droid.UI.Adapters.Quotes
                     vh.FavouriteIcon.SetImageDrawable(vh.FavouriteIconUnselected);
                 }
             }
-            else if (holder.ItemViewType == 0) //separator
+            else if (holder.ItemViewType == (int)EDataListViewType.Header) //separator
             {
                 var vh = holder as DataSeparatorViewHolder;
                 vh.Title.Text = model.Date.ToString("MMMM yyyy");
@@ -115,7 +116,7 @@ namespace DallaVik.Droid.UI.Adapters.Quotes
         public override RecyclerView.ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType)
         {
             // Separator
-            if (viewType == 0)
+            if (viewType == (int)EDataListViewType.Header)
             {
                 var itemView2 = LayoutInflater.From(parent.Context).Inflate(
                     Resource.Layout.View_DataSeparator, parent, false);

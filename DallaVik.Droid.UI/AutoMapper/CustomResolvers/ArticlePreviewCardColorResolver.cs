@@ -13,7 +13,7 @@ namespace DallaVik.Droid.UI.AutoMapper.CustomResolvers
 		public int Resolve(Article source, ArticlePreviewModel destination, int destMember,
 			ResolutionContext context)
 		{
-			return 2131558502;
+			return Resource.Color.articlePreviewThirdCardColor;
 		}
 	}
 }

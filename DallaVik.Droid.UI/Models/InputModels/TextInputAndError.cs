@@ -13,9 +13,9 @@ namespace DallaVik.Droid.UI.Models.InputModels
 {
 	public class TextInputAndError : InputAndError
 	{
-		public const int ERROR_BG_RESOURCE = 2130837628;
+		public const int ERROR_BG_RESOURCE = Resource.Drawable.edittext_primary_error;
 
-		public const int BG_RESOURCE = 2130837626;
+		public const int BG_RESOURCE = Resource.Drawable.edittext_primary;
 
 		public TextInputAndError(Activity activity) : base(activity)
 		{
