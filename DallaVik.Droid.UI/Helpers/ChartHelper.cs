@@ -183,7 +183,7 @@ namespace DallaVik.Droid.UI.Helpers
                 }
                 else
                 {
-                    var padding = (int)((int)max - (int)min) * CHART_PADDING_AS_PERCENTAGE;
+                    var padding = ((int)max - (int)min) * CHART_PADDING_AS_PERCENTAGE;
                     yAxis.AxisMinimum = (int)min - (int)padding;
                     yAxis.AxisMaximum = (int)max + (int)padding;
                     if (yAxis.AxisMinimum < 0)

@@ -25,8 +25,7 @@ namespace DallaVik.Droid.UI.Helpers
                     if (currentMonth.Month != nextMonth.Month
                         || currentMonth.Year != nextMonth.Year)
                     {
-                        var nextMonthHeader = new T { Date = nextMonth, ViewType = EDataListViewType.Header };
-                        objectToAdd = nextMonthHeader;
+                        objectToAdd = new T { Date = nextMonth, ViewType = EDataListViewType.Header };
                         currentMonth = objectToAdd.Date;
                         items.Insert(i, objectToAdd);
                         i++;

@@ -75,8 +75,7 @@ namespace DallaVik.Droid.UI.Adapters.ChartSettings
             var cornerRadius = _context.Resources.GetDimension(Resource.Dimension.card_view_corner_radius);
             var rrDrawable = new RRDrawable(_backgroundColor, (int) cornerRadius, itemView, dX);
 
-            Drawable background = rrDrawable;
-            background.Draw(c);
+            rrDrawable.Draw(c);
 
             int iconTop = itemView.Top + (itemHeight - _deleteIcon.IntrinsicHeight) / 2;
             int iconMargin = (itemHeight - _deleteIcon.IntrinsicHeight) / 2;
