@@ -79,7 +79,7 @@ namespace DallaVik.Droid.UI.Notifications
         {
             // Channels exist only from API 26; on older versions the builder's channel id is
             // ignored and priority and defaults apply instead.
-            if ((int)Build.VERSION.SdkInt >= 26)
+            if (Build.VERSION.SdkInt >= BuildVersionCodes.O)
             {
                 var channel = new NotificationChannel(CHANNEL_ID,
                     context.Resources.GetString(Resource.String.notification_channel_name),
