@@ -27,10 +27,10 @@ namespace DallaVik.Business.Services
         private readonly IDictionaryItemService _dictionary;
 
         [Preserve]
-        public AccountService(IAccountStoreHelper accountStoreHelper, IAccountClient accountService, IAuthenticationService authenticationService, IDictionaryItemService dictionary, ServiceConfig serviceConfig) : base(accountStoreHelper, accountService, authenticationService, serviceConfig)
+        public AccountService(IAccountStoreHelper accountStoreHelper, IAccountClient accountClient, IAuthenticationService authenticationService, IDictionaryItemService dictionary, ServiceConfig serviceConfig) : base(accountStoreHelper, accountClient, authenticationService, serviceConfig)
         {
             _accountStoreHelper = accountStoreHelper;
-            _accountClient = accountService;
+            _accountClient = accountClient;
             _dictionary = dictionary;
         }
 

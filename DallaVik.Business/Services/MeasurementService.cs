@@ -19,7 +19,7 @@ namespace DallaVik.Business.Services
 {
     public class MeasurementService : BaseAuthenticatedService, IMeasurementService
     {
-        private readonly IMeasurementGroupRepository _measurementTypeRepository;
+        private readonly IMeasurementGroupRepository _measurementGroupRepository;
         private readonly IMeasurementDataRepository _measurementDataRepository;
         private readonly IMeasurementClient _measurementClient;
         private readonly IMeasurementDataClient _measurementDataClient;
@@ -27,17 +27,17 @@ namespace DallaVik.Business.Services
 
         //Design time constructor do not delete!
         [Preserve]
-        public MeasurementService(IMeasurementGroupRepository measurementTypeRepository, IMeasurementDataRepository measurementAnswerRepository, IMeasurementClient measurementClient, IMeasurementDataClient measurementAnswerClient, IAccountStoreHelper accountStoreHelper, IAccountClient accountClient, IAuthenticationService authenticationService, ServiceConfig serviceConfig) : base(accountStoreHelper, accountClient, authenticationService, serviceConfig)
+        public MeasurementService(IMeasurementGroupRepository measurementGroupRepository, IMeasurementDataRepository measurementDataRepository, IMeasurementClient measurementClient, IMeasurementDataClient measurementDataClient, IAccountStoreHelper accountStoreHelper, IAccountClient accountClient, IAuthenticationService authenticationService, ServiceConfig serviceConfig) : base(accountStoreHelper, accountClient, authenticationService, serviceConfig)
         {
-            this._measurementTypeRepository = measurementTypeRepository;
-            this._measurementDataRepository = measurementAnswerRepository;
+            this._measurementGroupRepository = measurementGroupRepository;
+            this._measurementDataRepository = measurementDataRepository;
             this._measurementClient = measurementClient;
-            this._measurementDataClient = measurementAnswerClient;
+            this._measurementDataClient = measurementDataClient;
         }
 
         public IEnumerable<MeasurementGroupModel> GetAllMeasurementGroups()
         {
-            return Mapper.Map<IEnumerable<MeasurementGroupModel>>(this._measurementTypeRepository.GetAll());
+            return Mapper.Map<IEnumerable<MeasurementGroupModel>>(this._measurementGroupRepository.GetAll());
         }
 
         public async Task<bool> SaveMeasurementGroupsFromServerAsync(string languageCode)
@@ -48,9 +48,9 @@ namespace DallaVik.Business.Services
             {
                 var measurementGroupResponses = await _measurementClient.GetMeasurementGroups(authtoken, languageCode);
                 var measurementGroups = Mapper.Map<IEnumerable<MeasurementGroup>>(measurementGroupResponses);
-                _measurementTypeRepository.DeleteAll();
+                _measurementGroupRepository.DeleteAll();
 
-                this._measurementTypeRepository.AddOrUpdateMany(measurementGroups);
+                this._measurementGroupRepository.AddOrUpdateMany(measurementGroups);
 
                 return true;
             }
@@ -60,7 +60,7 @@ namespace DallaVik.Business.Services
 
         public MeasurementGroupModel GetMeasurementGroupById(int id)
         {
-            return Mapper.Map<MeasurementGroupModel>(this._measurementTypeRepository.GetById(id));
+            return Mapper.Map<MeasurementGroupModel>(this._measurementGroupRepository.GetById(id));
         }
 
         public bool Save(IEnumerable<MeasurementDataModel> measurementGroup, DateTime measurementDate)

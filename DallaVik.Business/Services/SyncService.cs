@@ -32,7 +32,7 @@ namespace DallaVik.Business.Services
 		[Android.Runtime.Preserve]
 		public SyncService(
 			IAccountStoreHelper accountStoreHelper,
-			IAccountClient accountService,
+			IAccountClient accountClient,
 			IQuestionnaireService qolService,
 			IUserService userService,
 			IMindfulnessModuleService mindfulnessModuleService,
@@ -45,7 +45,7 @@ namespace DallaVik.Business.Services
 			IQuoteService quoteService,
 			IAuthenticationService authenticationService,
 			ServiceConfig serviceConfig)
-			: base(accountStoreHelper, accountService, authenticationService, serviceConfig)
+			: base(accountStoreHelper, accountClient, authenticationService, serviceConfig)
 		{
 			_qolService = qolService;
 			_userService = userService;
