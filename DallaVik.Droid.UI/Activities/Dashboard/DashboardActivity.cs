@@ -61,7 +61,7 @@ namespace DallaVik.Droid.UI.Activities.Dashboard
         /// before any lifecycle method runs.
         /// </summary>
         private ISyncService _syncService;
-        private IMeasurementService _measurementTypeService;
+        private IMeasurementService _measurementService;
         private IMindfulnessModuleService _mindfulnessModuleService;
         private IArticlesService _articlesService;
         private IUserService _userService;
@@ -138,7 +138,7 @@ namespace DallaVik.Droid.UI.Activities.Dashboard
         private void ResolveDependencies()
         {
             _syncService = IoC.Container.Resolve<ISyncService>();
-            _measurementTypeService = IoC.Container.Resolve<IMeasurementService>();
+            _measurementService = IoC.Container.Resolve<IMeasurementService>();
             _mindfulnessModuleService = IoC.Container.Resolve<IMindfulnessModuleService>();
             _articlesService = IoC.Container.Resolve<IArticlesService>();
             _userService = IoC.Container.Resolve<IUserService>();
@@ -547,7 +547,7 @@ namespace DallaVik.Droid.UI.Activities.Dashboard
             // are appended after them. Each circle is tinted with the group colour and its text
             // uses that colour darkened by 0.6 through ColorHelper. ParseColor throws on a colour
             // string it cannot parse.
-            var measurementGroups = _measurementTypeService.GetAllMeasurementGroups();
+            var measurementGroups = _measurementService.GetAllMeasurementGroups();
             var overlayItemsContainer = FindViewById<LinearLayout>(Resource.Id.dashboard_overlay_button_container);
             foreach (var group in measurementGroups)
             {
